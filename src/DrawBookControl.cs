@@ -45,6 +45,11 @@ public class DrawBookControl : MonoBehaviour{
 		}
 	}
 
+	/// <summary>
+	/// The button group last clicked.
+	/// </summary>
+	public Transform getModelTran4Me{ get; private set; }
+
 	private bool isAnimationAllStop;
 	private bool isTouchModel;
 	private int judgeCount;
@@ -306,6 +311,9 @@ public class DrawBookControl : MonoBehaviour{
 			}
 		}
 
+	}
+
+	public void ModelBtnLeftClickEvent(GameObject buttonGroupRoot){
 	}
 
 	//set animation stop sign

@@ -1,0 +1,9 @@
+/// <summary>
+/// Debug log of the scripts.
+/// </summary>
+public static class ADLog
+{
+    public static void Log(object msg)
+    {
+    }
+}

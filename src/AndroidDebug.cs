@@ -1,0 +1,9 @@
+/// <summary>
+/// Logs how long loading steps take, with the time and a label.
+/// </summary>
+public static class AndroidDebug
+{
+    public static void ShowDebugTime(float time, string label)
+    {
+    }
+}

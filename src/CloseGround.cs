@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Hides a model's ground.
+/// </summary>
+public class CloseGround : MonoBehaviour
+{
+    public void CloseGrounds()
+    {
+    }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Error log of the courseware scripts.
+/// </summary>
+public static class DebugLogger
+{
+    public static void LogError(string msg)
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Destroys the object it is added to.
+/// </summary>
+public class DestroyGameObject : MonoBehaviour
+{
+    public void DestroyObj()
+    {
+    }
+}

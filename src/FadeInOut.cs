@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Fades the screen in and out.
+/// </summary>
+public class FadeInOut : MonoBehaviour
+{
+}

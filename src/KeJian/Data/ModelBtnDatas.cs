@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace KeJian.Data
+{
+    /// <summary>
+    /// The buttons placed on a courseware model.
+    /// </summary>
+    public class ModelBtnDatas : ScriptableObject
+    {
+    }
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+
+namespace KeJian.Data
+{
+    /// <summary>
+    /// A saved view of the model: the rotation it is seen from and its position.
+    /// </summary>
+    [System.Serializable]
+    public class ViewPointData
+    {
+        public Vector3 m_AngleVector;
+        public Vector3 m_PosVector;
+
+        /// <summary>
+        /// Angle of the camera rig, camera distance, model position and a time.
+        /// </summary>
+        public ViewPointData(Vector3 angle, float distance, Vector3 position, float time)
+        {
+            m_AngleVector = angle;
+            m_PosVector = position;
+        }
+
+        public static bool IsNull(ViewPointData data)
+        {
+            return data == null;
+        }
+    }
+}

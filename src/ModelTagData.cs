@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The word tags of a courseware model.
+/// </summary>
+public class ModelTagData : ScriptableObject
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The guide overlay of class-schedule books, shown while enabled.
+/// </summary>
+public class UITipScheduleControl : MonoBehaviour
+{
+}

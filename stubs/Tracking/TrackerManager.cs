@@ -1,0 +1,39 @@
+// Stand-in for the AR tracking SDK's tracker manager (global namespace): the switches the program
+// turns on and off and the pose of the tracked page, which the host sets through TrackerHost.
+public class TrackerManager
+{
+    /// <summary>Size of the tracked page relative to the default marker, per axis.</summary>
+    public static float markerScaleX = 1f;
+    public static float markerScaleZ = 1f;
+
+    /// <summary>Marker (page) tracking runs; TrackerHost raises marker events only while on.</summary>
+    public bool RunFrameTrack;
+
+    /// <summary>Recognition runs; TrackerHost raises recognition events only while on.</summary>
+    public bool RunRecognition;
+
+    /// <summary>A marker is currently tracked.</summary>
+    public bool isTracking;
+
+    /// <summary>The tracker keeps its loading view while it starts.</summary>
+    public bool needStayLoading;
+
+    internal float rotationY;
+    internal vecPt2D corners = new vecPt2D(new double[0]);
+
+    internal TrackerManager()
+    {
+    }
+
+    /// <summary>Y rotation of the tracked page in degrees.</summary>
+    public float GetMarkerRotationY
+    {
+        get { return rotationY; }
+    }
+
+    /// <summary>The corners of the tracked page in camera-image pixels.</summary>
+    public vecPt2D GetCornersTempValue
+    {
+        get { return corners; }
+    }
+}

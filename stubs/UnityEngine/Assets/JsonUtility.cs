@@ -1,0 +1,254 @@
+// Stand-in for the engine's JsonUtility (UnityEngine): JSON to and from the serialized fields of
+// plain classes: public or [SerializeField] instance fields of numbers, bool, string, enums (as
+// ints), the engine's vector/quaternion/color structs, [Serializable] classes and structs, and
+// arrays or List<T> of those. Unknown JSON members are ignored; missing ones keep their values.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Text.Encodings.Web;
+using System.Text.Json;
+
+namespace UnityEngine
+{
+    public static class JsonUtility
+    {
+        const int MaxDepth = 10;
+
+        public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
+
+        public static object FromJson(string json, Type type)
+        {
+            if (typeof(Object).IsAssignableFrom(type))
+            {
+                throw new ArgumentException("Cannot deserialize JSON to new instances of type '" + type.Name + "'; use FromJsonOverwrite.");
+            }
+            if (string.IsNullOrEmpty(json))
+            {
+                return type.IsValueType ? Activator.CreateInstance(type) : null;
+            }
+            object target = Activator.CreateInstance(type, true);
+            Fill(target, Root(json));
+            return target;
+        }
+
+        public static void FromJsonOverwrite(string json, object objectToOverwrite)
+        {
+            if (objectToOverwrite == null)
+            {
+                throw new ArgumentNullException(nameof(objectToOverwrite));
+            }
+            if (!string.IsNullOrEmpty(json))
+            {
+                Fill(objectToOverwrite, Root(json));
+            }
+        }
+
+        public static string ToJson(object obj, bool prettyPrint = false)
+        {
+            if (obj == null)
+            {
+                return "";
+            }
+            var stream = new MemoryStream();
+            var options = new JsonWriterOptions { Indented = prettyPrint, IndentSize = 4, Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
+            using (var w = new Utf8JsonWriter(stream, options))
+            {
+                WriteObject(w, obj, 0);
+            }
+            return Encoding.UTF8.GetString(stream.ToArray());
+        }
+
+        static JsonElement Root(string json)
+        {
+            try
+            {
+                using JsonDocument doc = JsonDocument.Parse(json);
+                if (doc.RootElement.ValueKind != JsonValueKind.Object)
+                {
+                    throw new ArgumentException("JSON must represent an object type.");
+                }
+                return doc.RootElement.Clone();
+            }
+            catch (JsonException e)
+            {
+                throw new ArgumentException("JSON parse error: " + e.Message, e);
+            }
+        }
+
+        /// <summary>Serialized fields, base classes first, stopping at the engine's own object types.</summary>
+        static IEnumerable<FieldInfo> Fields(Type type)
+        {
+            var chain = new List<Type>();
+            for (Type t = type; t != null && t != typeof(object) && t != typeof(ValueType); t = t.BaseType)
+            {
+                if (t.Assembly == typeof(Object).Assembly && typeof(Object).IsAssignableFrom(t))
+                {
+                    break;
+                }
+                chain.Insert(0, t);
+            }
+            return chain.SelectMany(t => t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                .Where(f => !f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && Supported(f.FieldType));
+        }
+
+        static Type ElementType(Type t)
+        {
+            if (t.IsArray)
+            {
+                return t.GetArrayRank() == 1 ? t.GetElementType() : null;
+            }
+            return t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) ? t.GetGenericArguments()[0] : null;
+        }
+
+        static bool Scalar(Type t) => t.IsPrimitive || t.IsEnum || t == typeof(string);
+
+        static bool Supported(Type t)
+        {
+            if (Scalar(t))
+            {
+                return t != typeof(IntPtr) && t != typeof(UIntPtr);
+            }
+            if (t.IsArray || (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)))
+            {
+                Type e = ElementType(t);
+                return e != null && ElementType(e) == null && Supported(e);
+            }
+            if (typeof(Object).IsAssignableFrom(t) || Nullable.GetUnderlyingType(t) != null || t.IsAbstract || t.IsInterface || t.IsGenericTypeDefinition || t.IsPointer)
+            {
+                return false;
+            }
+            return (t.Attributes & TypeAttributes.Serializable) != 0 || (t.IsValueType && t.Namespace == "UnityEngine");
+        }
+
+        static void WriteObject(Utf8JsonWriter w, object obj, int depth)
+        {
+            w.WriteStartObject();
+            foreach (FieldInfo f in Fields(obj.GetType()))
+            {
+                object v = f.GetValue(obj);
+                if (depth >= MaxDepth && v == null && !Scalar(f.FieldType))
+                {
+                    continue;
+                }
+                w.WritePropertyName(f.Name);
+                WriteValue(w, f.FieldType, v, depth + 1);
+            }
+            w.WriteEndObject();
+        }
+
+        static void WriteValue(Utf8JsonWriter w, Type t, object v, int depth)
+        {
+            if (t == typeof(string))
+            {
+                w.WriteStringValue((string)v ?? "");
+            }
+            else if (t == typeof(bool))
+            {
+                w.WriteBooleanValue((bool)v);
+            }
+            else if (t == typeof(float))
+            {
+                w.WriteNumberValue((float)v);
+            }
+            else if (t == typeof(double))
+            {
+                w.WriteNumberValue((double)v);
+            }
+            else if (t == typeof(ulong))
+            {
+                w.WriteNumberValue((ulong)v);
+            }
+            else if (t.IsPrimitive || t.IsEnum)
+            {
+                w.WriteNumberValue(Convert.ToInt64(v));
+            }
+            else if (ElementType(t) is Type e)
+            {
+                w.WriteStartArray();
+                if (v != null)
+                {
+                    foreach (object item in (IEnumerable)v)
+                    {
+                        WriteValue(w, e, item, depth);
+                    }
+                }
+                w.WriteEndArray();
+            }
+            else
+            {
+                // The engine writes a missing nested object as one with its default values.
+                WriteObject(w, v ?? Activator.CreateInstance(t, true), depth);
+            }
+        }
+
+        static void Fill(object target, JsonElement json)
+        {
+            foreach (FieldInfo f in Fields(target.GetType()))
+            {
+                if (json.TryGetProperty(f.Name, out JsonElement e) && Read(e, f.FieldType, f.GetValue(target), out object value))
+                {
+                    f.SetValue(target, value);
+                }
+            }
+        }
+
+        /// <summary>The value of JSON e as type t; false when the JSON kind does not fit, so the field keeps its value.</summary>
+        static bool Read(JsonElement e, Type t, object existing, out object value)
+        {
+            value = null;
+            switch (e.ValueKind)
+            {
+                case JsonValueKind.String when t == typeof(string):
+                    value = e.GetString();
+                    return true;
+                case JsonValueKind.Null when !t.IsValueType:
+                    return true;
+                case JsonValueKind.True or JsonValueKind.False when t == typeof(bool):
+                    value = e.GetBoolean();
+                    return true;
+                case JsonValueKind.Number when t.IsEnum:
+                    value = Enum.ToObject(t, e.TryGetInt64(out long n) ? n : (long)e.GetDouble());
+                    return true;
+                case JsonValueKind.Number when t == typeof(float) || t == typeof(double):
+                    value = Convert.ChangeType(e.GetDouble(), t);
+                    return true;
+                case JsonValueKind.Number when t.IsPrimitive && t != typeof(bool):
+                    value = t == typeof(ulong) && e.TryGetUInt64(out ulong u) ? u
+                        : Convert.ChangeType(e.TryGetInt64(out long l) ? l : (long)e.GetDouble(), t);
+                    return true;
+                case JsonValueKind.Array when ElementType(t) is Type et:
+                    var items = new List<object>();
+                    foreach (JsonElement item in e.EnumerateArray())
+                    {
+                        items.Add(Read(item, et, null, out object iv) ? iv : (et.IsValueType ? Activator.CreateInstance(et) : null));
+                    }
+                    if (t.IsArray)
+                    {
+                        Array array = Array.CreateInstance(et, items.Count);
+                        for (int i = 0; i < items.Count; i++)
+                        {
+                            array.SetValue(items[i], i);
+                        }
+                        value = array;
+                    }
+                    else
+                    {
+                        var list = (IList)Activator.CreateInstance(t);
+                        items.ForEach(item => list.Add(item));
+                        value = list;
+                    }
+                    return true;
+                case JsonValueKind.Object when !Scalar(t) && ElementType(t) == null:
+                    value = existing ?? Activator.CreateInstance(t, true);
+                    Fill(value, e);
+                    return true;
+                default:
+                    return false;
+            }
+        }
+    }
+}
