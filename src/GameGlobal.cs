@@ -62,4 +62,56 @@ public class GameGlobal : MonoBehaviour
     public static PointControl m_pointControl;
     public static CourseWareControl m_courseWareControl;
     public static NewCourseWareControl m_NewCourseWareControl;
+
+    /// <summary>
+    /// Fills the shared state when the scene starts: the resource root is the app's data folder,
+    /// bundles are the engine-5 builds ("...5x_android.unity3d"), and every controller and scene
+    /// object is looked up once.
+    /// </summary>
+    void Awake()
+    {
+        appPath = Application.persistentDataPath;
+        defaultResourcePath = "/books/";
+        allPath = commonPath = downLoadingModelPath = string.Empty;
+        canMove = isColorEggs = isModelType = isNormalModel = isPanoMode = isSpecialMode = false;
+        needAdjustModelScale = true;
+        dreamBookModePub = DreamBookModes.CustomBooksMode;
+        markerRatio = 1f;
+        unityVersionInt = 5;
+        unityVersionValue = 5f;
+
+        videoTrackingPlane = null;
+        faceUI = null;
+        tipUI = GameObject.Find("TipUI");
+        waterMark = GameObject.Find("WaterMark");
+
+        m_gamecontrol = FindObjectOfType<GameControl>();
+        m_modelclickcontrolforproduct = FindObjectOfType<ModelClickControlForProduct>();
+        m_onlineButtonController = FindObjectOfType<OnlineButtonController>();
+        m_mxrsdkfunction = FindObjectOfType<MXRSDKFunction>();
+        m_vxmlparse = FindObjectOfType<VXMLParse>();
+        m_vjsonparse = FindObjectOfType<VJsonParse>();
+        m_linemove = FindObjectOfType<LINE_MOVE>();
+        m_soundcontrol = FindObjectOfType<SoundControl>();
+        m_switchtipui = FindObjectOfType<SwitchTipUI>();
+        m_yaoyiyaoscript = FindObjectOfType<YaoYiYaoScript>();
+        m_uitipcontrol = FindObjectOfType<UITipControl>();
+        m_uitiprecwordcontrol = FindObjectOfType<UITipRecWordControl>();
+        m_uitipSchedule = FindObjectOfType<UITipScheduleControl>();
+        m_MoviePlayTrackControl = null;
+        m_drawbookcontrol = FindObjectOfType<DrawBookControl>();
+        m_fourdexperiencecontrol = FindObjectOfType<FourDExperienceControl>();
+        m_puzzlecontrol = FindObjectOfType<PuzzleControl>();
+        m_taobaocardmodelcontrol = FindObjectOfType<TaoBaoCardModelControl>();
+        m_baikebookcontrol = FindObjectOfType<BaiKeBookControl>();
+        m_classschedulecontrol = FindObjectOfType<ClassScheduleControl>();
+        m_magicMirrorBookControl = FindObjectOfType<MagicMirrorBookControl>();
+        m_wordrecognitioncpntrol = FindObjectOfType<WordRecognitionControl>();
+        m_WordRecognitionControlForBtnList = FindObjectOfType<WordRecognitionControlForBtnList>();
+        m_ScanCoverToBookControl = FindObjectOfType<ScanCoverToBookControl>();
+        m_panoramaControl = FindObjectOfType<PanoramaControl>();
+        m_pointControl = FindObjectOfType<PointControl>();
+        m_courseWareControl = FindObjectOfType<CourseWareControl>();
+        m_NewCourseWareControl = FindObjectOfType<NewCourseWareControl>();
+    }
 }

@@ -7,14 +7,44 @@ public static class ModelControl
 {
     public static GameObject modelInstantiate(GameObject prefab)
     {
-        return null;
+        return (GameObject)Object.Instantiate(prefab);
     }
 
+    /// <summary>
+    /// Shows or hides every renderer of the model except particle renderers, which
+    /// modelParticleRendererSetVisible handles.
+    /// </summary>
     public static void modelMaterialsSetVisible(GameObject model, bool visible)
     {
+        foreach (Renderer renderer in model.GetComponentsInChildren<Renderer>(true))
+        {
+            if (renderer.GetComponent<ParticleSystem>() == null)
+            {
+                renderer.enabled = visible;
+            }
+        }
     }
 
+    /// <summary>
+    /// Plays or stops the model's particle systems and shows or hides their renderers.
+    /// </summary>
     public static void modelParticleRendererSetVisible(GameObject model, bool visible)
     {
+        foreach (ParticleSystem particles in model.GetComponentsInChildren<ParticleSystem>(true))
+        {
+            Renderer renderer = particles.GetComponent<Renderer>();
+            if (renderer != null)
+            {
+                renderer.enabled = visible;
+            }
+            if (visible)
+            {
+                particles.Play();
+            }
+            else
+            {
+                particles.Stop();
+            }
+        }
     }
 }

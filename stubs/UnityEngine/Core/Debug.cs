@@ -13,7 +13,11 @@ namespace UnityEngine
 
         public static void LogError(object message, Object context = null) => Write("Error: ", message);
 
-        public static void LogException(Exception exception, Object context = null) => Write("Exception: ", exception);
+        public static void LogException(Exception exception, Object context = null)
+        {
+            EngineHost.Exceptions.Add(exception);
+            Write("Exception: ", exception);
+        }
 
         private static void Write(string prefix, object message)
         {

@@ -15,6 +15,9 @@ namespace UnityEngine
         /// <summary>Debug.Log* write to Console.Error when true.</summary>
         public static bool LogToStderr = true;
 
+        /// <summary>Exceptions the scripts threw and the engine logged and swallowed, since the last Reset().</summary>
+        public static readonly List<Exception> Exceptions = new List<Exception>();
+
         /// <summary>Raised at the end of Reset(), after the engine statics are back to their defaults.</summary>
         internal static event Action OnReset;
 
@@ -42,6 +45,7 @@ namespace UnityEngine
             }
             Objects.Clear();
             Components.Clear();
+            Exceptions.Clear();
             PendingStart.Clear();
             PendingDestroy.Clear();
             Coroutines.Clear();

@@ -1,0 +1,206 @@
+// The host's scene: every object the scripts look up by name or path, with the program's
+// components on them and their inspector fields set. Art is blank placeholders.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using KeJian.Manager;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Example
+{
+    public static partial class Scene
+    {
+        /// <summary>
+        /// Resets the engine and builds the scene with its data under <paramref name="dataRoot"/>
+        /// (the app's persistent data path), then runs the first frame so every Start has run.
+        /// </summary>
+        public static void Build(string dataRoot)
+        {
+            EngineHost.Reset();
+            Application.persistentDataPath = Path.GetFullPath(dataRoot);
+            Application.streamingAssetsPath = Path.Combine(Application.persistentDataPath, "StreamingAssets");
+            Screen.SetResolution(1080, 1920, true);
+            roots.Clear();
+
+            // Camera, its background plane and the UI camera that ModelClickControlForProduct picks with.
+            GameObject camera = Root("Main Camera", typeof(Camera), typeof(GyroGameUpdate));
+            camera.tag = "MainCamera";
+            GameObject cameraBg = Child(camera, "CameraBg", typeof(MeshRenderer), typeof(VideoPlaneControl));
+            cameraBg.transform.localPosition = new Vector3(0, 0, 50);
+            Camera uiCamera = Child(camera, "UICamera", typeof(Camera)).GetComponent<Camera>();
+            Root("m_ARCamera");
+
+            // The tracked page: models and buttons go under LoadModel.
+            GameObject modelNode = Root("ModelNode");
+            modelNode.transform.position = new Vector3(0, 0, 5);
+            modelNode.transform.eulerAngles = new Vector3(-90, 0, 0);
+            Child(modelNode, "LoadModel");
+
+            GameObject posTips = Root("ModelPosTips");
+            foreach (string sphere in new[] { "SphereLeft", "SphereRight", "SphereTop", "SphereBottom", "SphereTop_Right", "SphereTop_Left", "SphereBottom_Right", "SphereBottom_Left", "CenterPoint" })
+            {
+                Child(posTips, sphere, typeof(MeshRenderer)).SetActive(false);
+            }
+
+            Root("SDK", typeof(TrackerOptions));
+
+            // Scan and hint UI.
+            GameObject scanUI = Root("ScanUI");
+            Child(scanUI, "ScanFrame", typeof(MeshRenderer));
+            GameObject scanLine = Child(scanUI, "ScanLine", typeof(MeshRenderer), typeof(LINE_MOVE));
+            Child(scanUI, "SaoMiao", typeof(MeshRenderer));
+            GameObject fingerTip = Root("FingerTip", typeof(UITipControl));
+            Child(fingerTip, "RotateTip", typeof(MeshRenderer));
+            Child(fingerTip, "ScaleTip", typeof(MeshRenderer));
+            Root("TipUI", typeof(MeshRenderer), typeof(SwitchTipUI));
+            Root("AimATUI", typeof(MeshRenderer));
+            GameObject recWordTipUI = Root("RecWordTipUI", typeof(MeshRenderer), typeof(UITipRecWordControl));
+            Root("RenZhiAimAtUI", typeof(MeshRenderer), typeof(RenZhiKaAimAtControl));
+            Root("ScheduleBookTipUI", typeof(MeshRenderer), typeof(UITipScheduleControl));
+            Root("WaterMark", typeof(MeshRenderer));
+            GameObject yaoyiyaoUI = Root("YaoYiYaoUI", typeof(YaoYiYaoScript));
+            GameObject bottomView = Root("BottomView");
+            GameObject noCameraBg = Root("NoCameraBg", typeof(MeshRenderer));
+            Root("WordUIBtn");
+            Root("HomePage", typeof(RectTransform));
+            Root("CameraObjParent");
+            Root("SecuritySystem", typeof(SecuritySystem_v1));
+            Root("SecurityUI");
+            Root("OtherSettings", typeof(MagicGlassOtherSettings));
+            Light[] lights = { Root("Light0", typeof(Light)).GetComponent<Light>(), Root("Light1", typeof(Light)).GetComponent<Light>() };
+
+            // Courseware: the player, its actor and the home page.
+            Root("NewCourseWareBook", typeof(GameManager));
+            Root("Actor", typeof(BaseActor));
+            BuildHomePage();
+
+            // The object the host's messages go to, with every controller that GameGlobal holds.
+            GameObject game = Root("GameControl",
+                typeof(GameGlobal), typeof(GameControl), typeof(PointControl), typeof(GameInteraction),
+                typeof(GameControlForProduct), typeof(ModelClickControlForProduct), typeof(DrawBookControl),
+                typeof(OnlineButtonController), typeof(MXRSDKFunction), typeof(VXMLParse), typeof(VJsonParse),
+                typeof(SoundControl), typeof(FourDExperienceControl), typeof(PuzzleControl),
+                typeof(TaoBaoCardModelControl), typeof(BaiKeBookControl), typeof(ClassScheduleControl),
+                typeof(MagicMirrorBookControl), typeof(WordRecognitionControl),
+                typeof(WordRecognitionControlForBtnList), typeof(ScanCoverToBookControl),
+                typeof(PanoramaControl), typeof(CourseWareControl), typeof(NewCourseWareControl),
+                typeof(ModelUIControl), typeof(YaoYaoBookControl));
+
+            GameObject videoPlane = EngineHost.NewPrefab("VideoPlane");
+            videoPlane.AddComponent<MeshRenderer>();
+            videoPlane.AddComponent<MoviePlayer>();
+            videoPlane.AddComponent<MoviePlayTrackControl>();
+            GameObject floor = EngineHost.NewPrefab("Floor");
+            floor.AddComponent<MeshRenderer>();
+
+            GameControl control = game.GetComponent<GameControl>();
+            control.videoGameObject = videoPlane;
+            control.m_Light = lights;
+            control.m_NoCameraBg = noCameraBg;
+            control.yaoyiyaoUI = yaoyiyaoUI;
+            control.ScanUI = scanUI;
+            control.bottomView = bottomView;
+            control.cameraShowMat = new Material(Shader.Find("CameraShow"));
+            control.RecWordTipUIGM = recWordTipUI.GetComponent<UITipRecWordControl>();
+            game.GetComponent<DrawBookControl>().floorPref = floor;
+            game.GetComponent<ModelClickControlForProduct>().uiCamera = uiCamera;
+            MXRSDKFunction sdk = game.GetComponent<MXRSDKFunction>();
+            sdk.DrawBookMarker = scanLine;
+            sdk.CustomBooksMarker = scanLine;
+
+            AddParts(game);
+
+            // Activated in order, as the engine loads a scene: the camera first, the controllers last.
+            foreach (GameObject root in roots)
+            {
+                root.SetActive(true);
+            }
+            EngineHost.Step();
+        }
+
+        /// <summary>Where an issue adds the scene parts and inspector fields only its jobs need.</summary>
+        static partial void AddParts(GameObject game);
+
+        static readonly List<GameObject> roots = new List<GameObject>();
+
+        /// <summary>The courseware page with the child paths HomePageControl reads.</summary>
+        static void BuildHomePage()
+        {
+            GameObject page = Root("NewCourseWarePage", typeof(RectTransform));
+            GameObject vertical = Child(page, "HomePage_Vertical", typeof(RectTransform));
+            GameObject panel = Child(vertical, "Panel_Knowledge", typeof(RectTransform), typeof(UIMoveControl));
+            Child(panel, "Btn_Open/Mask/Image", typeof(Image));
+            GameObject grid = Child(panel, "Grid", typeof(RectTransform));
+            GameObject horizontal = Child(page, "HomePage_Horizontal", typeof(RectTransform));
+            GameObject panelH = Child(horizontal, "Panel_Knowledge_horizontal", typeof(RectTransform), typeof(UIMoveControl));
+            Child(panelH, "Btn_Open/Mask/Image", typeof(Image));
+            Child(panelH, "Text_Tile/Text", typeof(Text));
+            GameObject scroll = Child(panelH, "Scroll", typeof(RectTransform), typeof(ScrollRect));
+            GameObject gridH = Child(scroll, "Grid", typeof(RectTransform));
+            horizontal.SetActive(false);
+            GameObject mask = Child(page, "Mask", typeof(Image));
+
+            GameObject button = EngineHost.NewPrefab("KnowledgeButton");
+            button.AddComponent<RectTransform>();
+            Child(button, "BG/Image", typeof(Image));
+            Child(button, "BG/BG_State", typeof(Image));
+            Child(button, "Play", typeof(Image));
+            GameObject linkPoint = EngineHost.NewPrefab("LinkPoint");
+            linkPoint.AddComponent<MeshRenderer>();
+
+            HomePageControl home = page.AddComponent<HomePageControl>();
+            home.m_MaskObj = mask;
+            home.m_LinkPointPrefab = linkPoint;
+            Set(home, "knowledge_Grid", grid.transform);
+            Set(home, "knowledge_Grid_horizontal", gridH.transform);
+            Set(home, "knowledgePreab", button);
+            Set(home, "knowledgePreab_horizontal", button);
+            Sprite blank = Sprite.Create(new Texture2D(2, 2), new Rect(0, 0, 2, 2), new Vector2(0.5f, 0.5f));
+            foreach (string sprite in new[] { "spr_BG_Play", "spr_BG_Pause", "spr_Btn_Play", "spr_Btn_Pause" })
+            {
+                Set(home, sprite, blank);
+            }
+        }
+
+        /// <summary>A root object, inactive until the whole scene is built.</summary>
+        static GameObject Root(string name, params Type[] components)
+        {
+            GameObject go = new GameObject(name);
+            go.SetActive(false);
+            roots.Add(go);
+            foreach (Type type in components)
+            {
+                go.AddComponent(type);
+            }
+            return go;
+        }
+
+        /// <summary>A child at a '/' path under <paramref name="parent"/>; missing steps are made.</summary>
+        static GameObject Child(GameObject parent, string path, params Type[] components)
+        {
+            Transform at = parent.transform;
+            foreach (string name in path.Split('/'))
+            {
+                Transform next = at.Find(name);
+                if (next == null)
+                {
+                    next = new GameObject(name).transform;
+                    next.SetParent(at, false);
+                }
+                at = next;
+            }
+            foreach (Type type in components)
+            {
+                at.gameObject.AddComponent(type);
+            }
+            return at.gameObject;
+        }
+
+        /// <summary>Sets a serialized private inspector field, as the scene file would.</summary>
+        static void Set(object target, string field, object value)
+        {
+            target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).SetValue(target, value);
+        }
+    }
+}

@@ -1,0 +1,191 @@
+// Runs a session of host commands on the scene, one command a line, and reports every call the
+// program makes on the host activity.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text;
+using UnityEngine;
+
+namespace Example
+{
+    public class Session
+    {
+        readonly TextWriter output;
+
+        /// <summary>Builds the scene with its data under <paramref name="dataRoot"/>; host calls and
+        /// `show` output go to <paramref name="output"/>.</summary>
+        public Session(string dataRoot, TextWriter output)
+        {
+            this.output = output;
+            AndroidHost.Called -= Print;
+            AndroidHost.Called += Print;
+            Scene.Build(dataRoot);
+        }
+
+        void Print(AndroidCall call)
+        {
+            output.WriteLine("  " + call);
+        }
+
+        /// <summary>Runs every command of a session text; lines that are blank or start with # are skipped.</summary>
+        public void RunAll(string text)
+        {
+            foreach (string raw in text.Split('\n'))
+            {
+                string line = raw.Trim();
+                if (line.Length == 0 || line.StartsWith("#"))
+                {
+                    continue;
+                }
+                output.WriteLine("> " + line);
+                Run(line);
+            }
+        }
+
+        /// <summary>Runs one command, then one frame.</summary>
+        public void Run(string line)
+        {
+            string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            switch (words[0])
+            {
+                case "send":
+                    {
+                        // The argument is the rest of the line after the method name, spaces included.
+                        string[] parts = line.Split(' ', 4, StringSplitOptions.RemoveEmptyEntries);
+                        GameObject target = GameObject.Find(parts[1]);
+                        if (target == null)
+                        {
+                            throw new ArgumentException("no object " + parts[1]);
+                        }
+                        target.SendMessage(parts[2], parts.Length > 3 ? parts[3] : null);
+                        break;
+                    }
+                case "marker":
+                    TrackerHost.ShowMarker(Int(words[1]));
+                    break;
+                case "lost":
+                    TrackerHost.LoseMarker(Int(words[1]));
+                    break;
+                case "recognize":
+                    TrackerHost.Recognize(Int(words[1]));
+                    break;
+                case "recognizelost":
+                    TrackerHost.LoseRecognition(Int(words[1]));
+                    break;
+                case "tap":
+                    Touches(new[] { Point(words, 1) }, new[] { Point(words, 1) }, 1);
+                    break;
+                case "drag":
+                    Touches(new[] { Point(words, 1) }, new[] { Point(words, 3) }, 10);
+                    break;
+                case "pinch":
+                    {
+                        Vector2 centre = Point(words, 1);
+                        float from = Float(words[3]) / 2, to = Float(words[4]) / 2;
+                        Touches(new[] { centre - new Vector2(from, 0), centre + new Vector2(from, 0) },
+                                new[] { centre - new Vector2(to, 0), centre + new Vector2(to, 0) }, 10);
+                        break;
+                    }
+                case "wait":
+                    EngineHost.Run(Float(words[1]));
+                    return;
+                case "screen":
+                    Screen.SetResolution(Int(words[1]), Int(words[2]), true);
+                    break;
+                case "answer":
+                    AndroidHost.SetAnswer(words[1], line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries)[2]);
+                    break;
+                case "show":
+                    {
+                        GameObject target = GameObject.Find(words[1]);
+                        if (target == null)
+                        {
+                            output.WriteLine("  (no active object " + words[1] + ")");
+                        }
+                        else
+                        {
+                            Show(target.transform, "  ");
+                        }
+                        break;
+                    }
+                default:
+                    throw new ArgumentException("unknown command: " + line);
+            }
+            EngineHost.Step();
+        }
+
+        /// <summary>Fingers go down at <paramref name="from"/>, move to <paramref name="to"/> over
+        /// <paramref name="frames"/> frames and lift there.</summary>
+        static void Touches(Vector2[] from, Vector2[] to, int frames)
+        {
+            Vector2[] last = (Vector2[])from.Clone();
+            SetTouches(from, last, TouchPhase.Began);
+            for (int frame = 1; frame <= frames; frame++)
+            {
+                EngineHost.Step();
+                Vector2[] now = new Vector2[from.Length];
+                for (int i = 0; i < from.Length; i++)
+                {
+                    now[i] = Vector2.Lerp(from[i], to[i], (float)frame / frames);
+                }
+                SetTouches(now, last, frame == frames ? TouchPhase.Ended : TouchPhase.Moved);
+                last = now;
+            }
+            EngineHost.Step();
+            Input.SetTouches();
+        }
+
+        static void SetTouches(Vector2[] at, Vector2[] before, TouchPhase phase)
+        {
+            Touch[] touches = new Touch[at.Length];
+            for (int i = 0; i < at.Length; i++)
+            {
+                TouchPhase p = phase == TouchPhase.Moved && at[i] == before[i] ? TouchPhase.Stationary : phase;
+                touches[i] = new Touch { fingerId = i, position = at[i], deltaPosition = at[i] - before[i], deltaTime = EngineHost.FrameTime, phase = p, tapCount = 1 };
+            }
+            Input.SetTouches(touches);
+        }
+
+        /// <summary>Prints the hierarchy: name, active state, tag, world position and, for what is in
+        /// front of the camera, its screen position.</summary>
+        void Show(Transform t, string indent)
+        {
+            StringBuilder line = new StringBuilder(indent + t.name + (t.gameObject.activeSelf ? "" : " (inactive)"));
+            if (t.tag != "Untagged")
+            {
+                line.Append(" [" + t.tag + "]");
+            }
+            line.Append(" at " + t.position);
+            Camera camera = Camera.main;
+            if (camera != null)
+            {
+                Vector3 screen = camera.WorldToScreenPoint(t.position);
+                if (screen.z > 0)
+                {
+                    line.Append(string.Format(CultureInfo.InvariantCulture, " screen ({0:0}, {1:0})", screen.x, screen.y));
+                }
+            }
+            output.WriteLine(line.ToString());
+            foreach (Transform child in t)
+            {
+                Show(child, indent + "  ");
+            }
+        }
+
+        static Vector2 Point(string[] words, int at)
+        {
+            return new Vector2(Float(words[at]), Float(words[at + 1]));
+        }
+
+        static int Int(string s)
+        {
+            return int.Parse(s, CultureInfo.InvariantCulture);
+        }
+
+        static float Float(string s)
+        {
+            return float.Parse(s, CultureInfo.InvariantCulture);
+        }
+    }
+}

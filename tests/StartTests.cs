@@ -1,0 +1,14 @@
+using UnityEngine;
+using Xunit;
+
+public class StartTests
+{
+    [Fact]
+    public void OpeningABookFromTheHostTellsItToShowHeadAndFooter()
+    {
+        string output = Host.Run(@"send GameControl LoadBookMarker {""book_id"":""demo""}");
+
+        Assert.Contains("  MsgSetHeadFooterVisibility(True)", output);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+}
