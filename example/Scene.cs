@@ -109,7 +109,11 @@ namespace Example
             sdk.DrawBookMarker = scanLine;
             sdk.CustomBooksMarker = scanLine;
 
-            AddParts(game);
+            AddCustomBooks(game);
+            AddModelViewing(game);
+            AddBookTypes(game);
+            AddPanorama(game);
+            AddCourseware(game);
 
             // Activated in order, as the engine loads a scene: the camera first, the controllers last.
             foreach (GameObject root in roots)
@@ -119,8 +123,13 @@ namespace Example
             EngineHost.Step();
         }
 
-        /// <summary>Where an issue adds the scene parts and inspector fields only its jobs need.</summary>
-        static partial void AddParts(GameObject game);
+        // Where each part of the program adds the scene objects and inspector fields only its jobs
+        // need, each in its own file (Scene.<Part>.cs); they run before the scene is activated.
+        static partial void AddCustomBooks(GameObject game);
+        static partial void AddModelViewing(GameObject game);
+        static partial void AddBookTypes(GameObject game);
+        static partial void AddPanorama(GameObject game);
+        static partial void AddCourseware(GameObject game);
 
         static readonly List<GameObject> roots = new List<GameObject>();
 
@@ -164,7 +173,7 @@ namespace Example
         }
 
         /// <summary>A root object, inactive until the whole scene is built.</summary>
-        static GameObject Root(string name, params Type[] components)
+        internal static GameObject Root(string name, params Type[] components)
         {
             GameObject go = new GameObject(name);
             go.SetActive(false);
@@ -177,7 +186,7 @@ namespace Example
         }
 
         /// <summary>A child at a '/' path under <paramref name="parent"/>; missing steps are made.</summary>
-        static GameObject Child(GameObject parent, string path, params Type[] components)
+        internal static GameObject Child(GameObject parent, string path, params Type[] components)
         {
             Transform at = parent.transform;
             foreach (string name in path.Split('/'))
@@ -198,7 +207,7 @@ namespace Example
         }
 
         /// <summary>Sets a serialized private inspector field, as the scene file would.</summary>
-        static void Set(object target, string field, object value)
+        internal static void Set(object target, string field, object value)
         {
             target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).SetValue(target, value);
         }
