@@ -27,6 +27,9 @@ public static class TrackerHost
     /// <summary>Centre of the recognition aim box last set by the program.</summary>
     public static (int X, int Y) Aim => aim;
 
+    /// <summary>The page images the program loaded into the tracker, by marker index.</summary>
+    public static IReadOnlyList<string> Markers => Globals.TrackMgr.markers;
+
     /// <summary>Paths of the images MILThread_SaveTexImg wrote, in order.</summary>
     public static IReadOnlyList<string> SavedImages => savedImages;
 

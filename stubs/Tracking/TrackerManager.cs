@@ -21,8 +21,20 @@ public class TrackerManager
     internal float rotationY;
     internal vecPt2D corners = new vecPt2D(new double[0]);
 
+    internal readonly System.Collections.Generic.List<string> markers = new System.Collections.Generic.List<string>();
+
     internal TrackerManager()
     {
+    }
+
+    /// <summary>
+    /// Loads the page images the tracker looks for; marker index i is markerPaths[i]. Replaces the
+    /// pages loaded before.
+    /// </summary>
+    public void LoadMarkers(string[] markerPaths)
+    {
+        markers.Clear();
+        markers.AddRange(markerPaths);
     }
 
     /// <summary>Y rotation of the tracked page in degrees.</summary>
