@@ -110,6 +110,7 @@ namespace Example
             sdk.CustomBooksMarker = scanLine;
 
             AddCustomBooks(game);
+            AddCustomBookModels(game);
             AddModelViewing(game);
             AddBookTypes(game);
             AddPanorama(game);
@@ -126,6 +127,7 @@ namespace Example
         // Where each part of the program adds the scene objects and inspector fields only its jobs
         // need, each in its own file (Scene.<Part>.cs); they run before the scene is activated.
         static partial void AddCustomBooks(GameObject game);
+        static partial void AddCustomBookModels(GameObject game);
         static partial void AddModelViewing(GameObject game);
         static partial void AddBookTypes(GameObject game);
         static partial void AddPanorama(GameObject game);
