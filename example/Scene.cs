@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using KeJian.Manager;
 using UnityEngine;
 using UnityEngine.UI;
@@ -23,8 +24,9 @@ namespace Example
             Screen.SetResolution(1080, 1920, true);
             roots.Clear();
 
-            // Camera, its background plane and the UI camera that ModelClickControlForProduct picks with.
-            GameObject camera = Root("Main Camera", typeof(Camera), typeof(GyroGameUpdate));
+            // Camera on its rig (the courseware saves the rig's turn), its background plane and the
+            // UI camera that ModelClickControlForProduct picks with.
+            GameObject camera = mainCamera = Child(Root("CameraRig"), "Main Camera", typeof(Camera), typeof(GyroGameUpdate));
             camera.tag = "MainCamera";
             GameObject cameraBg = Child(camera, "CameraBg", typeof(MeshRenderer), typeof(VideoPlaneControl));
             cameraBg.transform.localPosition = new Vector3(0, 0, 50);
@@ -68,12 +70,20 @@ namespace Example
             Root("SecuritySystem", typeof(SecuritySystem_v1));
             Root("SecurityUI");
             Root("OtherSettings", typeof(MagicGlassOtherSettings));
+            // The player's sounds by index: 0 to 2 the model-loaded cues, 5 the page-found cue, 6 to 9 the scan tips.
+            GameObject sounds = Root("Sounds");
+            AudioSource[] soundSources = new AudioSource[10];
+            for (int i = 0; i < soundSources.Length; i++)
+            {
+                soundSources[i] = Child(sounds, "Sound" + i, typeof(AudioSource)).GetComponent<AudioSource>();
+                soundSources[i].clip = BlankClip("Sound" + i, 1f);
+            }
             Light[] lights = { Root("Light0", typeof(Light)).GetComponent<Light>(), Root("Light1", typeof(Light)).GetComponent<Light>() };
 
             // Courseware: the player, its actor and the home page.
-            Root("NewCourseWareBook", typeof(GameManager));
+            GameObject book = Root("NewCourseWareBook", typeof(GameManager));
             Root("Actor", typeof(BaseActor));
-            BuildHomePage();
+            BuildHomePage(book);
 
             // The object the host's messages go to, with every controller that GameGlobal holds.
             GameObject game = Root("GameControl",
@@ -104,6 +114,7 @@ namespace Example
             control.cameraShowMat = new Material(Shader.Find("CameraShow"));
             control.RecWordTipUIGM = recWordTipUI.GetComponent<UITipRecWordControl>();
             game.GetComponent<DrawBookControl>().floorPref = floor;
+            game.GetComponent<SoundControl>().sounds = soundSources;
             game.GetComponent<ModelClickControlForProduct>().uiCamera = uiCamera;
             MXRSDKFunction sdk = game.GetComponent<MXRSDKFunction>();
             sdk.DrawBookMarker = scanLine;
@@ -121,6 +132,7 @@ namespace Example
             {
                 root.SetActive(true);
             }
+            noCameraBg.SetActive(false);
             EngineHost.Step();
         }
 
@@ -134,11 +146,12 @@ namespace Example
         static partial void AddCourseware(GameObject game);
 
         static readonly List<GameObject> roots = new List<GameObject>();
+        static GameObject mainCamera;
 
-        /// <summary>The courseware page with the child paths HomePageControl reads.</summary>
-        static void BuildHomePage()
+        /// <summary>The courseware page, under the player, with the child paths HomePageControl reads.</summary>
+        static void BuildHomePage(GameObject book)
         {
-            GameObject page = Root("NewCourseWarePage", typeof(RectTransform));
+            GameObject page = Child(book, "NewCourseWarePage", typeof(RectTransform));
             GameObject vertical = Child(page, "HomePage_Vertical", typeof(RectTransform));
             GameObject panel = Child(vertical, "Panel_Knowledge", typeof(RectTransform), typeof(UIMoveControl));
             Child(panel, "Btn_Open/Mask/Image", typeof(Image));
@@ -172,6 +185,36 @@ namespace Example
             {
                 Set(home, sprite, blank);
             }
+        }
+
+        /// <summary>A blank sound of that length: a silent WAV file in the temporary folder, loaded as the engine loads clips.</summary>
+        static AudioClip BlankClip(string name, float seconds)
+        {
+            const int rate = 8000;
+            int samples = (int)(rate * seconds);
+            string path = Path.Combine(Path.GetTempPath(), "blank-" + samples + ".wav");
+            if (!File.Exists(path))
+            {
+                using (BinaryWriter wav = new BinaryWriter(File.Create(path)))
+                {
+                    wav.Write(System.Text.Encoding.ASCII.GetBytes("RIFF"));
+                    wav.Write(36 + samples);
+                    wav.Write(System.Text.Encoding.ASCII.GetBytes("WAVEfmt "));
+                    wav.Write(16);
+                    wav.Write((short)1);
+                    wav.Write((short)1);
+                    wav.Write(rate);
+                    wav.Write(rate);
+                    wav.Write((short)1);
+                    wav.Write((short)8);
+                    wav.Write(System.Text.Encoding.ASCII.GetBytes("data"));
+                    wav.Write(samples);
+                    wav.Write(Enumerable.Repeat((byte)128, samples).ToArray());
+                }
+            }
+            AudioClip clip = new WWW(path).audioClip;
+            clip.name = name;
+            return clip;
         }
 
         /// <summary>A root object, inactive until the whole scene is built.</summary>

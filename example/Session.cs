@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using UnityEngine;
 
@@ -12,12 +13,14 @@ namespace Example
     public class Session
     {
         readonly TextWriter output;
+        readonly string dataRoot;
 
         /// <summary>Builds the scene with its data under <paramref name="dataRoot"/>; host calls and
         /// `show` output go to <paramref name="output"/>.</summary>
         public Session(string dataRoot, TextWriter output)
         {
             this.output = output;
+            this.dataRoot = Path.GetFullPath(dataRoot).TrimEnd('/');
             AndroidHost.Called -= Print;
             AndroidHost.Called += Print;
             Scene.Build(dataRoot);
@@ -43,9 +46,10 @@ namespace Example
             }
         }
 
-        /// <summary>Runs one command, then one frame.</summary>
+        /// <summary>Runs one command, then one frame. "$DATA" in a command stands for the data root.</summary>
         public void Run(string line)
         {
+            line = line.Replace("$DATA", dataRoot);
             string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
             switch (words[0])
             {
@@ -58,7 +62,7 @@ namespace Example
                         {
                             throw new ArgumentException("no object " + parts[1]);
                         }
-                        target.SendMessage(parts[2], parts.Length > 3 ? parts[3] : null);
+                        target.SendMessage(parts[2], parts.Length > 3 ? Argument(target, parts[2], parts[3]) : null);
                         break;
                     }
                 case "marker":
@@ -78,6 +82,15 @@ namespace Example
                     break;
                 case "drag":
                     Touches(new[] { Point(words, 1) }, new[] { Point(words, 3) }, 10);
+                    break;
+                case "drag2":
+                    {
+                        Vector2 apart = new Vector2(50, 0);
+                        Touches(new[] { Point(words, 1) - apart, Point(words, 1) + apart }, new[] { Point(words, 3) - apart, Point(words, 3) + apart }, 10);
+                        break;
+                    }
+                case "gyro":
+                    Input.gyro.attitude = Quaternion.Euler(Float(words[1]), Float(words[2]), Float(words[3]));
                     break;
                 case "pinch":
                     {
@@ -157,6 +170,14 @@ namespace Example
                 line.Append(" [" + t.tag + "]");
             }
             line.Append(" at " + t.position);
+            if (t.localRotation != Quaternion.identity)
+            {
+                line.Append(" rot " + t.localEulerAngles);
+            }
+            if (t.localScale != Vector3.one)
+            {
+                line.Append(" scale " + t.localScale);
+            }
             Camera camera = Camera.main;
             if (camera != null)
             {
@@ -171,6 +192,45 @@ namespace Example
             {
                 Show(child, indent + "  ");
             }
+        }
+
+        /// <summary>The text as the value the receiving method takes: the host's messages are text,
+        /// the page's own buttons pass numbers, vectors ("x,y,z") and objects (by path).</summary>
+        static object Argument(GameObject target, string method, string text)
+        {
+            foreach (Component component in target.GetComponents<Component>())
+            {
+                foreach (MethodInfo m in component.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                {
+                    if (m.Name != method || m.GetParameters().Length != 1)
+                    {
+                        continue;
+                    }
+                    Type type = m.GetParameters()[0].ParameterType;
+                    if (type == typeof(int))
+                    {
+                        return Int(text);
+                    }
+                    if (type == typeof(float))
+                    {
+                        return Float(text);
+                    }
+                    if (type == typeof(bool))
+                    {
+                        return bool.Parse(text);
+                    }
+                    if (type == typeof(Vector3))
+                    {
+                        string[] xyz = text.Split(',');
+                        return new Vector3(Float(xyz[0]), Float(xyz[1]), Float(xyz[2]));
+                    }
+                    if (type == typeof(GameObject))
+                    {
+                        return GameObject.Find(text);
+                    }
+                }
+            }
+            return text;
         }
 
         static Vector2 Point(string[] words, int at)

@@ -1,3 +1,5 @@
+using UnityEngine;
+
 /// <summary>
 /// Debug log of the scripts.
 /// </summary>
@@ -5,5 +7,6 @@ public static class ADLog
 {
     public static void Log(object msg)
     {
+        Debug.Log(msg);
     }
 }

@@ -2,58 +2,30 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Runs encyclopedia books: page recognition, the model of the recognised page, its buttons and
-/// touches, the page audio and the resets on back and re-tracking.
+/// Runs encyclopedia books (see RecognitionBookControl): the model of the recognised page, its
+/// buttons and touches, the page audio and the resets on back and re-tracking.
 /// </summary>
-public class BaiKeBookControl : MonoBehaviour
+public class BaiKeBookControl : RecognitionBookControl
 {
-    public DreamBookModes dreamBookMode;
     public bool isShowModel;
 
-    private string bookName = string.Empty;
-    private int lockIndex = -1;
-    private int recognitionIndex = -1;
-    private GameObject modelGameObject;
-
-    public string setBookName
+    protected override DreamBookModes Mode
     {
         get
         {
-            return bookName;
-        }
-        set
-        {
-            bookName = value;
+            return DreamBookModes.BaiKeBookMode;
         }
     }
 
-    public int setLockIndex
-    {
-        set
-        {
-            lockIndex = value;
-        }
-    }
-
-    public int setRecognitionIndex
-    {
-        set
-        {
-            recognitionIndex = value;
-        }
-    }
-
+    /// <summary>
+    /// The model shown, or null.
+    /// </summary>
     public GameObject getModel
     {
         get
         {
-            return modelGameObject;
+            return isShowModel ? PageModel : null;
         }
-    }
-
-    public IEnumerator LoadRunRecognitionFile(string bookName)
-    {
-        yield break;
     }
 
     /// <summary>
@@ -61,58 +33,86 @@ public class BaiKeBookControl : MonoBehaviour
     /// </summary>
     public void BaiKeBookMarkerChangedEvent(int kind, int index)
     {
+        isShowModel = kind == 0;
+        MarkerChanged(kind, index);
     }
 
     public IEnumerator BaiKeBookResetParameter()
     {
+        isShowModel = false;
+        ResetPage();
         yield break;
     }
 
     public IEnumerator BaiKeBookResetParameterWhenReTrack()
     {
+        isShowModel = false;
+        ResetPageWhenReTrack();
         yield break;
     }
 
+    /// <summary>
+    /// Back to scanning (the host's resetBaikeScan): the page shown is dropped and recognition
+    /// starts again a second later, so the page just left is not found straight away.
+    /// </summary>
     public IEnumerator ReEnableRecognitionTracked()
     {
-        yield break;
+        isShowModel = false;
+        ResetPage();
+        Globals.TrackMgr.RunRecognition = false;
+        yield return new WaitForSeconds(1f);
+        Globals.TrackMgr.RunRecognition = true;
     }
 
+    /// <summary>
+    /// The host's video of the shown page has ended: recognition runs again, and only another page
+    /// changes what is shown.
+    /// </summary>
     public IEnumerator ReEnableRecognitionTrackedForVideo()
     {
-        yield break;
-    }
-
-    public IEnumerator resetModel()
-    {
-        yield break;
+        yield return null;
+        Globals.TrackMgr.RunRecognition = true;
     }
 
     public void BaiKeBookTouchModelEvent(string colliderName)
     {
+        TouchModelEvent(colliderName);
     }
 
-    public void ModelBtnLeftClickEvent(GameObject buttonGroupRoot)
-    {
-    }
-
+    /// <summary>
+    /// The right button of a model button plays that button's own audio.
+    /// </summary>
     public void ModelBtnRightClickEvent(string buttonName)
     {
+        if (!IsActive || PageModel == null)
+        {
+            return;
+        }
+        foreach (PlayAudioControl audio in PageModel.GetComponentsInChildren<PlayAudioControl>())
+        {
+            if (audio.name == buttonName)
+            {
+                audio.PlayAudioEvent();
+            }
+        }
     }
 
-    public void ModelButtonColliderController(string buttonGroup)
-    {
-    }
-
-    public void ModelLeaveButtonClickEvent()
-    {
-    }
-
+    /// <summary>
+    /// The page's audio UI tapped: the host plays the shown page's audio.
+    /// </summary>
     public void PlayMarkerAudio()
     {
+        if (IsActive && recognitionIndex >= 0)
+        {
+            GameInteraction.MsgPlayBaiKeAudio(recognitionIndex);
+        }
     }
 
+    /// <summary>
+    /// The page shown may be shown again when it is recognised next.
+    /// </summary>
     public void resetCurrentIndex()
     {
+        recognitionIndex = -1;
     }
 }

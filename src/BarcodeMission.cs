@@ -7,7 +7,18 @@ public class BarcodeMission
 {
     private static BarcodeMission s_Instance;
 
-    public bool isShakeMode;
+    /// <summary>
+    /// Shake mode is on while the open book has a shake game pending (GameControl.isNeedOpenShake,
+    /// set by an audio or game button, cleared by resetYaoyiyao): star counts then go to the shake
+    /// book.
+    /// </summary>
+    public bool isShakeMode
+    {
+        get
+        {
+            return GameGlobal.m_gamecontrol != null && GameGlobal.m_gamecontrol.isNeedOpenShake;
+        }
+    }
 
     public static BarcodeMission getInstance()
     {
@@ -18,8 +29,11 @@ public class BarcodeMission
         return s_Instance;
     }
 
+    /// <summary>
+    /// A scale written as JSON, e.g. {"x":1.2,"y":1.2,"z":1}.
+    /// </summary>
     public Vector3 getScaleByJsonScale(string jsonScale)
     {
-        return Vector3.zero;
+        return JsonUtility.FromJson<Vector3>(jsonScale);
     }
 }

@@ -1,6 +1,8 @@
 using UnityEngine;
+using UnityEngine.UI;
 using System.Collections;
 using KeJian.Data;
+using KeJian.Effect;
 
 /// <summary>
 /// On the object "Actor": the courseware model with its animations, audio, effects and pictures,
@@ -8,30 +10,127 @@ using KeJian.Data;
 /// </summary>
 public class BaseActor : MonoBehaviour
 {
+    /// <summary>
+    /// Animator state the model rests in.
+    /// </summary>
+    private const string IdleState = "Idle";
+
     public bool isMainMenu;
 
+    private Animator m_Animator;
+    private AudioSource m_BGMSource;
+    private AudioSource m_AudioSource;
+    private AudioClipData.Data[] m_AudioClipDatas;
+    private SoundClipData m_SoundClipData;
+    private BaseEffect[] m_Effects;
+
+    /// <summary>
+    /// Puts the model under the actor as "Model" (mirrored and its ground shown as the data say),
+    /// starts the music, builds the effects, the pictures beside the model parts ("Canvas_UIImage")
+    /// and the word tags ("WordTagPlayer"), and the model buttons' player; then rests in idle.
+    /// </summary>
     public IEnumerator Init(GameObject fbx, RuntimeAnimatorController animCtrl, ModelGroundData groundData,
                             AudioClipData.Data[] audioClipDatas, SoundClipData soundClipData, BaseEffData[] effDatas,
                             UIImageData[] uiImageDatas, UIImageData_FrameAnim[] uiImageDatas_Frame, ModelBtnDatas modelBtnDatas,
                             ModelTagData modelTagData, GameObject wordPrefab, GameObject lineObjPrefab, ModelMirrorData mirrorData)
     {
+        isMainMenu = true;
+        GameObject model = Instantiate(fbx, transform);
+        model.name = "Model";
+        if (mirrorData.m_IsMirror)
+        {
+            model.transform.localScale = new Vector3(-1, 1, 1);
+        }
+        if (groundData.m_GroundPath.Length > 0)
+        {
+            model.transform.Find(groundData.m_GroundPath).gameObject.SetActive(groundData.m_IsShow);
+        }
+        m_Animator = model.GetComponent<Animator>() ?? model.AddComponent<Animator>();
+        m_Animator.runtimeAnimatorController = animCtrl;
+
+        m_AudioClipDatas = audioClipDatas;
+        m_SoundClipData = soundClipData;
+        m_AudioSource = gameObject.AddComponent<AudioSource>();
+        m_BGMSource = gameObject.AddComponent<AudioSource>();
+        m_BGMSource.loop = true;
+        m_BGMSource.clip = soundClipData.m_BGM;
+        if (m_BGMSource.clip != null)
+        {
+            m_BGMSource.Play();
+        }
+
+        m_Effects = new BaseEffect[effDatas.Length];
+        for (int i = 0; i < effDatas.Length; i++)
+        {
+            m_Effects[i] = effDatas[i].Init(transform);
+        }
+
+        UIImageManager images = new GameObject("Canvas_UIImage", typeof(RectTransform)).AddComponent<UIImageManager>();
+        foreach (UIImageData data in uiImageDatas)
+        {
+            data.m_LinkTrans = transform.Find(data.m_LinkTransName);
+            images.Add(new GameObject(data.m_ImageName, typeof(Image)), data.m_LinkTrans, new[] { data.m_Image });
+        }
+        foreach (UIImageData_FrameAnim frames in uiImageDatas_Frame)
+        {
+            foreach (UIImageData_FrameAnim.UIImage data in frames.m_UIImages)
+            {
+                data.m_LinkTrans = transform.Find(data.m_LinkTransName);
+                images.Add(new GameObject(data.m_ImageNames[0], typeof(Image)), data.m_LinkTrans, data.m_Images);
+            }
+        }
+
+        UIImageManager tags = new GameObject("WordTagPlayer", typeof(RectTransform)).AddComponent<UIImageManager>();
+        foreach (ModelTagData.Tag tag in modelTagData.m_Tags)
+        {
+            GameObject word = wordPrefab != null ? Instantiate(wordPrefab) : new GameObject(tag.m_Word, typeof(Text));
+            word.GetComponentInChildren<Text>().text = tag.m_Word;
+            tags.Add(word, transform.Find(tag.m_PartPath), null);
+        }
+
+        gameObject.AddComponent<ModelBtnActPlayer>().m_ModelBtnDatas = modelBtnDatas;
+        BackToIdle();
         yield break;
     }
 
+    /// <summary>
+    /// Plays the action's state, its audio clip and its effect.
+    /// </summary>
     public void PlayAction(ActionData.Data data)
     {
+        m_Animator.Play(data.m_AnimName);
+        if (data.m_AudioIndex >= 0)
+        {
+            OnPlayAudio(data.m_AudioIndex);
+        }
+        if (data.m_EffIndex >= 0)
+        {
+            OnPlayEff(data.m_EffIndex);
+        }
     }
 
+    /// <summary>
+    /// Clears what the last action left: its audio and the effects that close by themselves.
+    /// </summary>
     public void PlayNPClear()
     {
+        m_AudioSource.Stop();
+        StopEffs(true);
     }
 
     public void BackToIdle()
     {
+        PlayNPClear();
+        m_Animator.Play(IdleState);
     }
 
+    /// <summary>
+    /// Back to idle with every effect stopped.
+    /// </summary>
     public void Reset()
     {
+        BackToIdle();
+        StopEffs(false);
     }
 
     /// <summary>
@@ -39,7 +138,8 @@ public class BaseActor : MonoBehaviour
     /// </summary>
     public bool ToggleBGM()
     {
-        return false;
+        m_BGMSource.mute = !m_BGMSource.mute;
+        return !m_BGMSource.mute;
     }
 
     /// <summary>
@@ -47,18 +147,40 @@ public class BaseActor : MonoBehaviour
     /// </summary>
     public bool ToggleAudio()
     {
-        return false;
+        m_AudioSource.mute = !m_AudioSource.mute;
+        return !m_AudioSource.mute;
     }
 
     public void OnPlayEff(int index)
     {
+        if (m_Effects[index] != null)
+        {
+            m_Effects[index].PlayEff();
+        }
     }
 
     public void OnPlayAudio(int index)
     {
+        m_AudioSource.clip = m_AudioClipDatas[index].m_Clip;
+        m_AudioSource.Play();
     }
 
     public void OnPlaySnd(int index)
     {
+        m_AudioSource.PlayOneShot(m_SoundClipData.m_Sounds[index]);
+    }
+
+    /// <summary>
+    /// Stops the effects, only those that close by themselves when <paramref name="autoCloseOnly"/>.
+    /// </summary>
+    private void StopEffs(bool autoCloseOnly)
+    {
+        foreach (BaseEffect eff in m_Effects)
+        {
+            if (eff != null && (eff.m_AutoClose || !autoCloseOnly))
+            {
+                eff.StopEff();
+            }
+        }
     }
 }

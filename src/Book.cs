@@ -1,3 +1,5 @@
+using UnityEngine;
+
 /// <summary>
 /// The book the host opens, read from the host's book JSON; only the string "1" counts as true
 /// in its flag fields.
@@ -22,7 +24,13 @@ public class Book
         return s_Instance;
     }
 
+    /// <summary>
+    /// Takes the fields of a newly opened book; a field the JSON leaves out is null, not the
+    /// previous book's value.
+    /// </summary>
     public void initWithJsonString(string json)
     {
+        book_id = prompt_type = recognition_type = new_book = exsit_model = null;
+        JsonUtility.FromJsonOverwrite(json, this);
     }
 }

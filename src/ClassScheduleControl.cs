@@ -2,48 +2,16 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Runs class-schedule books: page recognition, the page's model, its buttons and touches, and the
-/// resets on back and re-tracking.
+/// Runs class-schedule books (template 17) as RecognitionBookControl runs recognition books.
 /// </summary>
-public class ClassScheduleControl : MonoBehaviour
+public class ClassScheduleControl : RecognitionBookControl
 {
-    public DreamBookModes dreamBookMode;
-
-    private string bookName = string.Empty;
-    private int lockIndex = -1;
-    private int recognitionIndex = -1;
-
-    public string setBookName
+    protected override DreamBookModes Mode
     {
         get
         {
-            return bookName;
+            return DreamBookModes.ClassScheduleMode;
         }
-        set
-        {
-            bookName = value;
-        }
-    }
-
-    public int setLockIndex
-    {
-        set
-        {
-            lockIndex = value;
-        }
-    }
-
-    public int setRecognitionIndex
-    {
-        set
-        {
-            recognitionIndex = value;
-        }
-    }
-
-    public IEnumerator LoadRunRecognitionFile(string bookName)
-    {
-        yield break;
     }
 
     /// <summary>
@@ -51,39 +19,33 @@ public class ClassScheduleControl : MonoBehaviour
     /// </summary>
     public void ClassScheduleMarkerChangedEvent(int kind, int index)
     {
+        MarkerChanged(kind, index);
     }
 
     public IEnumerator ClassScheduleResetParameter()
     {
+        ResetPage();
         yield break;
     }
 
     public IEnumerator ClassScheduleResetParameterWhenReTrack()
     {
-        yield break;
-    }
-
-    public IEnumerator resetModel()
-    {
+        ResetPageWhenReTrack();
         yield break;
     }
 
     public void ClassScheduleTouchModelEvent(string colliderName)
     {
-    }
-
-    public void ModelBtnLeftClickEvent(GameObject buttonGroupRoot)
-    {
-    }
-
-    public void ModelLeaveButtonClickEvent()
-    {
+        TouchModelEvent(colliderName);
     }
 
     /// <summary>
-    /// Called after the host unlocked the book.
+    /// Called after the host unlocked the book: recognition runs again, and the locked page is
+    /// asked about again when it is found.
     /// </summary>
     public void openRec()
     {
+        recognitionIndex = -1;
+        Globals.TrackMgr.RunRecognition = true;
     }
 }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using KeJian.Manager;
 
 /// <summary>
 /// Runs courseware books: loads a courseware model from a button, handles its touches and resets.
@@ -33,22 +34,48 @@ public class CourseWareControl : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// No model is shown any more and the courseware shown is cleared.
+    /// </summary>
     public IEnumerator CourseWareResetParameter()
     {
-        yield break;
+        isShowModel = false;
+        yield return StartCoroutine(GameGlobal.m_NewCourseWareControl.NewCourseWareBookResetParameter());
     }
 
+    /// <summary>
+    /// Shows the courseware of a page button (its folder, or its bundle file) in place of what
+    /// is shown, under the book's name.
+    /// </summary>
     public IEnumerator LoadCourseWareModelByClick(string path)
     {
-        yield break;
+        yield return StartCoroutine(CourseWareResetParameter());
+        isShowModel = true;
+        GameGlobal.m_NewCourseWareControl.GetBookName(bookName);
+        yield return StartCoroutine(GameGlobal.m_NewCourseWareControl.LoadNewCourseWareModel(path, string.Empty));
     }
 
+    /// <summary>
+    /// Puts the courseware's actor back to its pose and scale, else the page model as custom
+    /// books do.
+    /// </summary>
     public IEnumerator resetModel()
     {
-        yield break;
+        if (GameManager._Instance.Actor != null)
+        {
+            yield return StartCoroutine(GameManager._Instance.SetModelTransformPos());
+        }
+        else
+        {
+            yield return StartCoroutine(GameGlobal.m_gamecontrol.resetModel());
+        }
     }
 
+    /// <summary>
+    /// A touched part of the shown page model goes to its touch handlers, as in custom books.
+    /// </summary>
     public void TouchModelColliderEventMHS(string colliderName)
     {
+        GameGlobal.m_gamecontrol.TouchModelColliderEventMHS(colliderName);
     }
 }

@@ -5,8 +5,11 @@ using KeJian.Data;
 /// </summary>
 public static class DeEnCode
 {
+    /// <summary>
+    /// One view a line in ViewPointData's form; an empty slot is an empty line.
+    /// </summary>
     public static string EnCodeCamViewDatas(ViewPointData[] datas)
     {
-        return string.Empty;
+        return DataText.Join(datas);
     }
 }

@@ -1,3 +1,5 @@
+using UnityEngine;
+
 /// <summary>
 /// Error log of the courseware scripts.
 /// </summary>
@@ -5,5 +7,6 @@ public static class DebugLogger
 {
     public static void LogError(string msg)
     {
+        Debug.LogError(msg);
     }
 }

@@ -7,5 +7,6 @@ public class DestroyGameObject : MonoBehaviour
 {
     public void DestroyObj()
     {
+        Destroy(gameObject);
     }
 }

@@ -313,7 +313,15 @@ public class DrawBookControl : MonoBehaviour{
 
 	}
 
+	/// <summary>
+	/// A group clicked again changes nothing; another one becomes the open group and the drawing
+	/// book marker's LINE_MOVE lets only its colliders answer.
+	/// </summary>
 	public void ModelBtnLeftClickEvent(GameObject buttonGroupRoot){
+		if (getModelTran4Me != buttonGroupRoot.transform) {
+			getModelTran4Me = buttonGroupRoot.transform;
+			GameGlobal.m_mxrsdkfunction.DrawBookMarker.GetComponent<LINE_MOVE> ().ButtonColliderController (buttonGroupRoot.name);
+		}
 	}
 
 	//set animation stop sign

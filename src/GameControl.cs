@@ -648,7 +648,7 @@ public class GameControl : MonoBehaviour
                 if (isSuperFourD)
                 {
                     Debug.Log("==NormalToFourDExperienceModelForSuperEgg==");
-                    NormalToFourDExperienceModel();
+                    NormalToFourDExperienceModelForSuperEgg();
                 }
                 else
                 {
@@ -1926,8 +1926,8 @@ public class GameControl : MonoBehaviour
     }
 
     /// <summary>
-    /// Prepares for a mini-game: frees the shown model and resets, but leaves dreamBookMode
-    /// unchanged.
+    /// Shows a mini-game: frees the shown model, resets and loads the game through the 4D control,
+    /// but leaves dreamBookMode unchanged.
     /// </summary>
     public void ShowLittleGame(string u3dModelPath)
     {
@@ -1939,6 +1939,7 @@ public class GameControl : MonoBehaviour
 
         GameInteraction.MsgIsNewCwScreenShotMode (false);
 		GameInteraction.MsgSetHeadFooterVisibility (true);
+        StartCoroutine(GameGlobal.m_fourdexperiencecontrol.LoadLittleGame(u3dModelPath));
     }
 
     public void ShowPreviewFourDModelDetailEventType(string type)

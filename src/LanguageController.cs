@@ -1,3 +1,5 @@
+using UnityEngine;
+
 /// <summary>
 /// Interface language of the player; spoken tips play only in the Chinese interface.
 /// </summary>
@@ -14,8 +16,12 @@ public class LanguageController
         return s_Instance;
     }
 
+    /// <summary>
+    /// True when the device's interface language is not Chinese, so the English interface is used.
+    /// </summary>
     public bool isNeedChangeEnglish()
     {
-        return false;
+        SystemLanguage language = Application.systemLanguage;
+        return language != SystemLanguage.Chinese && language != SystemLanguage.ChineseSimplified && language != SystemLanguage.ChineseTraditional;
     }
 }

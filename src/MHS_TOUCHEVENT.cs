@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// On a custom book's model: its touch settings and what a touched collider does.
+/// On a custom book's model: its touch settings and what a touched collider does (the model's
+/// animation and the collider's sound play).
 /// </summary>
 public class MHS_TOUCHEVENT : MonoBehaviour
 {
@@ -9,5 +10,6 @@ public class MHS_TOUCHEVENT : MonoBehaviour
 
     public void TouchModelEvent(string colliderName)
     {
+        ModelAnimationTouchControl.PlayTouch(gameObject, colliderName, null);
     }
 }

@@ -8,5 +8,12 @@ public class ModelAnimationTouchControl_V103 : MonoBehaviour
 {
     public void TouchModelEvent(string colliderName)
     {
+        foreach (ModelAnimationTouchSetting_V103.TouchAnimation entry in GetComponent<ModelAnimationTouchSetting_V103>().touchAnimations)
+        {
+            if (entry.colliderName == colliderName)
+            {
+                ModelAnimationTouchControl.PlayTouch(gameObject, colliderName, entry.animationName);
+            }
+        }
     }
 }

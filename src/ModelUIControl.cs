@@ -1,11 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// The hint shown over a model in recognition books.
+/// The hint shown over a model in recognition books: a ModelUITipControl badge that turns with
+/// the camera. A tap beside the model shows it; touching, zooming or waiting hides it.
 /// </summary>
 public class ModelUIControl : MonoBehaviour
 {
     public static ModelUIControl Instance;
+
+    public ModelUITipControl uiTip;
 
     void Awake()
     {
@@ -14,9 +17,11 @@ public class ModelUIControl : MonoBehaviour
 
     public void showUITip()
     {
+        uiTip.gameObject.SetActive(true);
     }
 
     public void hideUITip()
     {
+        uiTip.gameObject.SetActive(false);
     }
 }

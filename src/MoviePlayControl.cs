@@ -41,6 +41,8 @@ public class MoviePlayControl : MonoBehaviour
 	
 	public void startPlayMoive()
 	{
+		if(m_MoviePlayer != null)
+			m_MoviePlayer.PlayMovie();
 	}
 	
 	public void play()

@@ -131,6 +131,7 @@ public class OnlineButtonController : MonoBehaviour
 			}
 		}
 		currentPlayIndex = 0;
+		CancelInvoke("OnFinished");
 		Debug.Log("33333");
 	}
 
@@ -148,6 +149,9 @@ public class OnlineButtonController : MonoBehaviour
 			}
 			Debug.Log("== 停止后位置=="+button.transform.localPosition);
 			button.GetComponent<Animation>().Play();
+			// The clip's end starts the next button (OnFinished).
+			CancelInvoke("OnFinished");
+			Invoke("OnFinished", button.GetComponent<Animation>().clip.length);
 
 			Debug.Log("SetTrigger");
 		}

@@ -1,40 +1,13 @@
-using UnityEngine;
-
 /// <summary>
-/// Runs puzzle books: touches on the puzzle model, its button colliders, leaving a model and the
-/// back button.
+/// Runs puzzle books (see PuzzleBookControl).
 /// </summary>
-public class PuzzleControl : MonoBehaviour
+public class PuzzleControl : PuzzleBookControl
 {
-    public DreamBookModes dreamBookMode;
-
-    private string bookName = string.Empty;
-
-    public string setBookName
+    protected override DreamBookModes Mode
     {
         get
         {
-            return bookName;
+            return DreamBookModes.PuzzleMode;
         }
-        set
-        {
-            bookName = value;
-        }
-    }
-
-    public void PuzzleTouchModelEvent(string colliderName)
-    {
-    }
-
-    public void ModelButtonColliderController(string buttonGroup)
-    {
-    }
-
-    public void ModelLeaveButtonClickEvent()
-    {
-    }
-
-    public void PuzzleResetParameterWhenBack()
-    {
     }
 }

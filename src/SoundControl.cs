@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -5,23 +6,66 @@ using UnityEngine;
 /// </summary>
 public class SoundControl : MonoBehaviour
 {
+    /// <summary>
+    /// The player's sounds by index (5 is the page-found cue, 6 to 9 the scan tips).
+    /// </summary>
+    public AudioSource[] sounds = new AudioSource[0];
+
+    /// <summary>
+    /// Sets the volume of every sound of a model (0 mutes it while its page is lost).
+    /// </summary>
     public static void setSoundVolumeByModel(GameObject model, float volume)
     {
+        foreach (AudioSource audio in model.GetComponentsInChildren<AudioSource>(true))
+        {
+            audio.volume = volume;
+        }
     }
 
     public void soundPlayByIndex(int index)
     {
+        if (index >= 0 && index < sounds.Length && sounds[index] != null)
+        {
+            sounds[index].Play();
+        }
     }
 
     public void soundStopByIndex(int index)
     {
+        if (index >= 0 && index < sounds.Length && sounds[index] != null)
+        {
+            sounds[index].Stop();
+        }
     }
 
+    /// <summary>
+    /// Stops the buttons' jumping in turn and lets only the button at that place under LoadModel jump.
+    /// </summary>
     public void PlayBtnAninationSingle(int index)
     {
+        GameGlobal.m_onlineButtonController.Stop();
+        PlayBtnAninationIndex(index, 0);
     }
 
+    /// <summary>
+    /// Lets the button at that place under LoadModel jump after <paramref name="n"/> seconds.
+    /// </summary>
     public void PlayBtnAninationIndex(int index, int n)
     {
+        StartCoroutine(Jump(index, n));
+    }
+
+    IEnumerator Jump(int index, int n)
+    {
+        yield return new WaitForSeconds(n);
+        Transform loadModel = GameObject.Find("LoadModel").transform;
+        if (index >= 0 && index < loadModel.childCount)
+        {
+            Animation animation = loadModel.GetChild(index).GetComponent<Animation>();
+            if (animation != null)
+            {
+                animation.Play();
+            }
+        }
     }
 }

@@ -1,39 +1,13 @@
-using UnityEngine;
-
 /// <summary>
 /// Runs card puzzle books the same way PuzzleControl runs puzzle books.
 /// </summary>
-public class TaoBaoCardModelControl : MonoBehaviour
+public class TaoBaoCardModelControl : PuzzleBookControl
 {
-    public DreamBookModes dreamBookMode;
-
-    private string bookName = string.Empty;
-
-    public string setBookName
+    protected override DreamBookModes Mode
     {
         get
         {
-            return bookName;
+            return DreamBookModes.TaoBaoCardMode;
         }
-        set
-        {
-            bookName = value;
-        }
-    }
-
-    public void PuzzleTouchModelEvent(string colliderName)
-    {
-    }
-
-    public void ModelButtonColliderController(string buttonGroup)
-    {
-    }
-
-    public void ModelLeaveButtonClickEvent()
-    {
-    }
-
-    public void PuzzleResetParameterWhenBack()
-    {
     }
 }

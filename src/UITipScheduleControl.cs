@@ -5,4 +5,13 @@ using UnityEngine;
 /// </summary>
 public class UITipScheduleControl : MonoBehaviour
 {
+    void OnEnable()
+    {
+        GetComponent<Renderer>().enabled = true;
+    }
+
+    void OnDisable()
+    {
+        GetComponent<Renderer>().enabled = false;
+    }
 }

@@ -1,29 +1,13 @@
-using UnityEngine;
-using System.Collections;
-
 /// <summary>
-/// Runs word-recognition books: loads the recognition file and turns recognition back on after a
-/// page's content.
+/// Runs word-recognition books: a recognised card shows its model (see WordCardControl).
 /// </summary>
-public class WordRecognitionControl : MonoBehaviour
+public class WordRecognitionControl : WordCardControl
 {
-    public DreamBookModes dreamBookMode;
-    public int currentMarkerIdTemp;
-
-    public IEnumerator LoadRunRecognitionFile(string bookName)
+    protected override DreamBookModes Mode
     {
-        yield break;
-    }
-
-    public void EnableWordRecognition()
-    {
-    }
-
-    public void ResetWhenOnlyScan()
-    {
-    }
-
-    public void WordRecognitionResetParameter()
-    {
+        get
+        {
+            return DreamBookModes.WordRecognitionMode;
+        }
     }
 }

@@ -1,28 +1,14 @@
-using UnityEngine;
-using System.Collections;
-
 /// <summary>
-/// Runs word-recognition books that show a list of buttons for the recognised word.
+/// Runs word-recognition books that show a list of buttons for the recognised word (see
+/// WordCardControl).
 /// </summary>
-public class WordRecognitionControlForBtnList : MonoBehaviour
+public class WordRecognitionControlForBtnList : WordCardControl
 {
-    public DreamBookModes dreamBookMode;
-    public int currentMarkerIdTemp;
-
-    public IEnumerator LoadRunRecognitionFile(string bookName)
+    protected override DreamBookModes Mode
     {
-        yield break;
-    }
-
-    public void EnableWordRecognition()
-    {
-    }
-
-    public void ResetWhenOnlyScan()
-    {
-    }
-
-    public void WordRecognitionResetParameter()
-    {
+        get
+        {
+            return DreamBookModes.WordRecognitionModeForBtnList;
+        }
     }
 }

@@ -9,14 +9,54 @@ namespace KeJian.Data
     public class ActionData : ScriptableObject
     {
         /// <summary>
-        /// One action.
+        /// One action: the animator state the model plays, the audio clip and the effect it
+        /// starts (-1 for none) and its camera views.
         /// </summary>
         [System.Serializable]
         public class Data
         {
-            public ViewPointData[] m_CamData;
+            public string m_AnimName;
+            public int m_AudioIndex = -1;
+            public int m_EffIndex = -1;
+            public ViewPointData[] m_CamData = new ViewPointData[0];
+
+            /// <summary>
+            /// Line format: state, tab, audio index, tab, effect index, then one tab per view,
+            /// e.g. "Run\t0\t-1\t0,30,0,0,-1,6".
+            /// </summary>
+            public override string ToString()
+            {
+                string stringValue = m_AnimName + '\t' + m_AudioIndex + '\t' + m_EffIndex;
+                for (int i = 0; i < m_CamData.Length; i++)
+                {
+                    stringValue = stringValue + '\t' + m_CamData[i];
+                }
+                return stringValue;
+            }
+
+            public static Data Convert(string stringValue)
+            {
+                string[] datas = stringValue.Split('\t');
+                Data data = new Data { m_AnimName = datas[0], m_AudioIndex = int.Parse(datas[1]), m_EffIndex = int.Parse(datas[2]) };
+                data.m_CamData = new ViewPointData[datas.Length - 3];
+                for (int i = 3; i < datas.Length; i++)
+                {
+                    data.m_CamData[i - 3] = ViewPointData.Convert(datas[i]);
+                }
+                return data;
+            }
         }
 
-        public Data[] m_ActionDatas;
+        public Data[] m_ActionDatas = new Data[0];
+
+        public override string ToString()
+        {
+            return DataText.Join(m_ActionDatas);
+        }
+
+        public static ActionData Convert(string stringValue)
+        {
+            return new ActionData { m_ActionDatas = DataText.Lines(stringValue, Data.Convert) };
+        }
     }
 }

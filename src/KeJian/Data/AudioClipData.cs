@@ -3,16 +3,28 @@ using UnityEngine;
 namespace KeJian.Data
 {
     /// <summary>
-    /// The audio clips of a courseware.
+    /// The audio clips of a courseware, played by the actions and by index.
     /// </summary>
     public class AudioClipData : ScriptableObject
     {
         /// <summary>
-        /// One audio clip entry.
+        /// One audio clip entry: its file, one a line.
         /// </summary>
         [System.Serializable]
         public class Data
         {
+            public string m_ClipName;
+            public AudioClip m_Clip;
+
+            public override string ToString()
+            {
+                return m_ClipName;
+            }
+
+            public static Data Convert(string stringValue)
+            {
+                return new Data { m_ClipName = stringValue.Trim() };
+            }
         }
     }
 }

@@ -17,5 +17,20 @@ namespace KeJian.Data
         }
 
         public AnglePosValue m_AnglePosValue = new AnglePosValue();
+
+        /// <summary>
+        /// One line: the idle view.
+        /// </summary>
+        public override string ToString()
+        {
+            return m_AnglePosValue.m_IdleViewData.ToString();
+        }
+
+        public static CameraViewData Convert(string stringValue)
+        {
+            CameraViewData data = new CameraViewData();
+            data.m_AnglePosValue.m_IdleViewData = ViewPointData.Convert(stringValue.Trim());
+            return data;
+        }
     }
 }

@@ -13,8 +13,23 @@ namespace KeJian.Data
         [System.Serializable]
         public class Data
         {
+            public string m_BtnImageName;
             public Sprite m_BtnImage;
             public string m_PonitName;
+
+            /// <summary>
+            /// Line format: picture file, tab, point path under the actor (may be empty).
+            /// </summary>
+            public override string ToString()
+            {
+                return m_BtnImageName + '\t' + m_PonitName;
+            }
+
+            public static Data Convert(string stringValue)
+            {
+                string[] datas = stringValue.Split('\t');
+                return new Data { m_BtnImageName = datas[0], m_PonitName = datas.Length > 1 ? datas[1] : string.Empty };
+            }
         }
     }
 }

@@ -24,5 +24,23 @@ namespace KeJian.Data
         {
             return data == null;
         }
+
+        /// <summary>
+        /// Angle then position as six numbers, e.g. "0,30,0,0,-1,6".
+        /// </summary>
+        public override string ToString()
+        {
+            return DataText.Vector(m_AngleVector) + "," + DataText.Vector(m_PosVector);
+        }
+
+        /// <summary>
+        /// Inverse of ToString; an empty value is no view (null).
+        /// </summary>
+        public static ViewPointData Convert(string stringValue)
+        {
+            if (string.IsNullOrEmpty(stringValue))
+                return null;
+            return new ViewPointData(DataText.Vector(stringValue), 0, DataText.Vector(stringValue, 3), 0);
+        }
     }
 }

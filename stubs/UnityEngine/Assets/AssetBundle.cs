@@ -1,7 +1,8 @@
 // Stand-in for the engine's AssetBundle (UnityEngine). A bundle file here is plain text: one line
 // per object path under the root ("." is the root itself), then the names of the components that
-// object carries, e.g. "Model/TheCollider BoxCollider"; blank lines and lines starting with # are
-// skipped. mainAsset builds that hierarchy once, outside the scene, rooted at the bundle's name.
+// object carries, e.g. "Model/TheCollider BoxCollider"; a component name may be followed by a JSON
+// object of its serialized fields, e.g. `. MHS_TOUCHEVENT {"setting":{"lockWhenLost":true}}`,
+// applied with JsonUtility.FromJsonOverwrite; blank lines and lines starting with # are skipped. mainAsset builds that hierarchy once, outside the scene, rooted at the bundle's name.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -37,18 +38,35 @@ namespace UnityEngine
         GameObject Build()
         {
             var lines = new List<(string path, string[] types)>();
+            var fields = new List<string[]>();
             foreach (string raw in source.Split('\n'))
             {
                 string line = raw.Trim();
                 if (line.Length > 0 && !line.StartsWith("#"))
                 {
-                    string[] parts = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-                    lines.Add((parts[0].Trim('/'), parts.Skip(1).ToArray()));
+                    List<string> parts = Tokens(line);
+                    var types = new List<string>();
+                    var json = new List<string>();
+                    foreach (string part in parts.Skip(1))
+                    {
+                        if (part.StartsWith("{") && json.Count > 0)
+                        {
+                            json[json.Count - 1] = part;
+                        }
+                        else
+                        {
+                            types.Add(part);
+                            json.Add(null);
+                        }
+                    }
+                    lines.Add((parts[0].Trim('/'), types.ToArray()));
+                    fields.Add(json.ToArray());
                 }
             }
             GameObject top = EngineHost.NewPrefab(name);
-            foreach (var (path, types) in lines)
+            for (int n = 0; n < lines.Count; n++)
             {
+                var (path, types) = lines[n];
                 GameObject go = top;
                 if (path != ".")
                 {
@@ -58,8 +76,9 @@ namespace UnityEngine
                         go = Child(go, names[k], string.Join("/", names, 0, k + 1), lines);
                     }
                 }
-                foreach (string typeName in types)
+                for (int k = 0; k < types.Length; k++)
                 {
+                    string typeName = types[k];
                     Type t = ComponentType(typeName);
                     if (t == null)
                     {
@@ -74,11 +93,64 @@ namespace UnityEngine
                     }
                     else
                     {
-                        go.AddComponent(t);
+                        Component added = go.AddComponent(t);
+                        if (fields[n][k] != null)
+                        {
+                            JsonUtility.FromJsonOverwrite(fields[n][k], added);
+                        }
                     }
                 }
             }
             return top;
+        }
+
+        /// <summary>Splits a line at white space, keeping a {...} JSON object (the serialized fields of the
+        /// component named before it) as one token.</summary>
+        static List<string> Tokens(string line)
+        {
+            var tokens = new List<string>();
+            int i = 0;
+            while (i < line.Length)
+            {
+                if (char.IsWhiteSpace(line[i]))
+                {
+                    i++;
+                    continue;
+                }
+                int start = i, depth = 0;
+                bool inString = false;
+                do
+                {
+                    char c = line[i];
+                    if (inString)
+                    {
+                        if (c == '\\')
+                        {
+                            i++;
+                        }
+                        else if (c == '"')
+                        {
+                            inString = false;
+                        }
+                    }
+                    else if (c == '"')
+                    {
+                        inString = true;
+                    }
+                    else if (c == '{')
+                    {
+                        depth++;
+                    }
+                    else if (c == '}')
+                    {
+                        depth--;
+                    }
+                    i++;
+                }
+                while (i < line.Length && (depth > 0 || inString || !char.IsWhiteSpace(line[i])));
+                tokens.Add(line.Substring(start, i - start));
+            }
+            return tokens;
         }
 
         /// <summary>The direct child of that name, made when missing (with a RectTransform if its line asks for one).</summary>

@@ -18,6 +18,9 @@ namespace UnityEngine
 
         public static RuntimePlatform platform => RuntimePlatform.Android;
 
+        /// <summary>The device's interface language; host settable, Chinese by default.</summary>
+        public static SystemLanguage systemLanguage { get; set; }
+
         public static bool isPlaying => true;
 
         public static void Quit() => QuitCount++;
@@ -26,6 +29,7 @@ namespace UnityEngine
         internal static void ResetState()
         {
             QuitCount = 0;
+            systemLanguage = SystemLanguage.Chinese;
             dataPath = Path.Combine(Directory.GetCurrentDirectory(), "Data");
             streamingAssetsPath = Path.Combine(dataPath, "StreamingAssets");
             persistentDataPath = Path.Combine(Directory.GetCurrentDirectory(), "persistent");

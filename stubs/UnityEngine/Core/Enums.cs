@@ -86,4 +86,13 @@ namespace UnityEngine
         DontSave = 52,
         HideAndDontSave = 61,
     }
+
+    /// <summary>The device's interface language.</summary>
+    public enum SystemLanguage
+    {
+        Chinese,
+        ChineseSimplified,
+        ChineseTraditional,
+        English
+    }
 }

@@ -1,0 +1,139 @@
+using Example;
+using UnityEngine;
+using Xunit;
+
+public class PanoramaTests
+{
+    const string Open = "send GameControl LoadBookMarker {\"book_id\":\"pano\"}\nwait 0.2\n";
+    const string Points = "send GameControl ShowPanoramaEvent pano,Button1\nwait 0.2\n";
+
+    static Transform Find(string name)
+    {
+        GameObject go = GameObject.Find(name);
+        return go == null ? null : go.transform;
+    }
+
+    static Session Run(string session)
+    {
+        Session s = Host.Start();
+        s.RunAll(session);
+        return s;
+    }
+
+    [Fact]
+    public void APanoramaBookBuildsItsSphereAndLockedButtonAndBackResetsIt()
+    {
+        Session s = Run(Open + "tap 540 296\nwait 0.2");
+        Transform button = Find("PanoSphere/Button2");
+        Assert.Equal(new Vector3(0, 25, 0), Camera.main.transform.position);
+        Assert.Equal(4, Find("PanoSphere").GetComponent<Renderer>().material.mainTexture.width);
+        Assert.False(button.GetComponent<Collider>().enabled);
+        Assert.NotNull(Find("PanoSphere/Image1"));
+        GameGlobal.m_panoramaControl.closeAllBtn();
+        Assert.False(button.gameObject.activeSelf);
+        GameGlobal.m_panoramaControl.openAllBtn();
+        Assert.True(button.gameObject.activeSelf);
+
+        s.RunAll("send GameControl ResetParameterWhenBack");
+        Assert.Null(Find("PanoSphere"));
+        Assert.Null(Find("Image1"));
+        Assert.Equal(Vector3.zero, Camera.main.transform.position);
+        Assert.False(GameGlobal.isPanoMode);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void AButtonTheHostUnlockedOpensItsPanoramaWhenTapped()
+    {
+        Run("send GameControl MsgGetSecurityBookLockedBtn {\"unlocked\":[\"Safety1\"]}\n" + Open + "tap 540 296\nwait 0.2");
+        Assert.NotNull(Find("PanoSphere/Image2"));
+        Assert.Null(Find("Image1"));
+    }
+
+    [Fact]
+    public void PlayingTheSafetyModelUnlocksItsButton()
+    {
+        Run(Open + "tap 540 1625\nwait 1\ntap 540 1625\nwait 0.5\ntap 540 296\nwait 0.2");
+        Assert.NotNull(Find("PanoSphere/Image2"));
+    }
+
+    [Fact]
+    public void TheHostsShowPanoramaEventCreatesTheButtonsPointsAtTheirPositions()
+    {
+        Run(Points);
+        Assert.Equal(new Vector3(0, 0, 5), Find("Image1").position);
+        Assert.Equal(new Vector3(1.2f, 0, 5), Find("Audio1").position);
+        Assert.Equal(new Vector3(-1.2f, 0, 5), Find("Video1").position);
+        Assert.Equal(new Vector3(0, 2, 5), Find("Safety1").position);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void AButtonWithoutDataReplacesThePointsWithNone()
+    {
+        Run(Points + "send GameControl ShowPanoramaEvent pano,Nothing\nwait 0.2");
+        Assert.Null(Find("Image1"));
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void AnImagePointShowsItsImageAtItsAspectUntilTappedAgain()
+    {
+        Session s = Run(Points + "tap 540 960\nwait 0.5");
+        Transform show = Find("Image1/Show");
+        Assert.Equal(new Vector3(1, 0.5f, 1), show.localScale);
+        Assert.True(show.GetComponent<Renderer>().enabled);
+        s.RunAll("tap 540 960\nwait 0.5");
+        Assert.Equal(Vector3.zero, show.localScale);
+        Assert.False(show.GetComponent<Renderer>().enabled);
+    }
+
+    [Fact]
+    public void AnAudioPointPlaysItsClipAndStopsByItselfAtTheEnd()
+    {
+        Session s = Run(Points + "tap 940 960");
+        AudioSource audio = Find("Audio1").GetComponent<AudioSource>();
+        Assert.True(audio.isPlaying);
+        s.RunAll("wait 0.5");
+        Assert.False(audio.isPlaying);
+        Assert.True(Find("Audio1/Biao").GetComponent<Renderer>().enabled);
+        s.RunAll("tap 940 960");
+        Assert.True(audio.isPlaying);
+    }
+
+    [Fact]
+    public void AVideoPointPlaysThroughMoviePlayControlUntilTappedAgain()
+    {
+        Session s = Run(Points + "tap 140 960");
+        MoviePlayer player = Find("Video1").GetComponent<MoviePlayer>();
+        Assert.True(player.isPlaying);
+        Assert.EndsWith("/pano/video.mp4", player.CurrentFile);
+        s.RunAll("tap 140 960");
+        Assert.False(player.isPlaying);
+    }
+
+    [Fact]
+    public void AModelPointLoadsItsModelAndSafetyUIThenQuitsWhenTappedAgain()
+    {
+        Session s = Run(Points + "tap 540 1625\nwait 1");
+        SecuritySystem_v1 security = Find("SecuritySystem").GetComponent<SecuritySystem_v1>();
+        Assert.NotNull(Find("safety(Clone)"));
+        Assert.All(security.FinalUI.ChangeTextureList, Assert.NotNull);
+        Assert.All(security.ChooseUIs, ui => Assert.NotNull(ui.MeshRenderer.material.mainTexture));
+        Assert.Equal(SecurityStep.ShowChooseUI, security.SecurityStep);
+        Assert.Contains("  MsgWirteSecurityBookLockBtnName(Safety1)", Host.Output.ToString());
+
+        s.RunAll("tap 540 1625\nwait 0.5");
+        Assert.Null(Find("safety(Clone)"));
+        Assert.Equal(new Vector3(0, 25, 0), Camera.main.transform.position);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void BackWhileAModelPlaysClearsThePointsAndTheModel()
+    {
+        Run(Open + "tap 540 1625\nwait 1\nsend GameControl ResetParameterWhenBack");
+        Assert.Null(Find("safety(Clone)"));
+        Assert.Null(Find("Image1"));
+    }
+}
