@@ -24,6 +24,7 @@ namespace Example
             for (int i = 0; i < 2; i++)
             {
                 GameObject side = Child(widget, i == 0 ? "Left" : "Right", typeof(MeshRenderer));
+                side.AddComponent<NextStarParTween>().iDirType = (_DirType)i;
                 SeltRotationTween turn = side.AddComponent<SeltRotationTween>();
                 turn.iDirType = (_DirType)i;
                 turn.to = new Vector3(0, 0, i == 0 ? 15 : -15);
@@ -39,6 +40,7 @@ namespace Example
 
             // The shake book: its count and the avatar of each count (1 to 3).
             GameObject book = Root("YaoYaoBook");
+            book.transform.position = new Vector3(0, -2, 5);
             YaoYaoBookControl shake = game.GetComponent<YaoYaoBookControl>();
             shake.numText = Child(book, "Count", typeof(Text)).GetComponent<Text>();
             shake.spineParent = Child(book, "Avatar").transform;

@@ -1358,9 +1358,10 @@ public class GameControl : MonoBehaviour
             GameGlobal.m_linemove.enabled = false;
             GameGlobal.m_switchtipui.EnableUI(0);
             Globals.TrackOptions.EnableIsColorAR(0);
-            // Magic mirror does no marker tracking.
+            // Magic mirror does no marker tracking; its cards are recognised.
             Globals.TrackMgr.RunFrameTrack = false;
             GameGlobal.m_vxmlparse.ReadMagicMirrorPath(bookName);
+            Globals.TrackMgr.RunRecognition = true;
         }
         else if (dreamBookMode.Equals(DreamBookModes.CourseWareMode))
         {

@@ -15,7 +15,7 @@ public abstract class RecognitionBookControl : PageModelControl
     private int lockIndex = -1;
 
     /// <summary>
-    /// The page shown; -1 lets any page, the same one too, be shown next.
+    /// The page reported or shown; -1 lets any page, the same one too, be reported next.
     /// </summary>
     protected int recognitionIndex = -1;
 
@@ -36,16 +36,16 @@ public abstract class RecognitionBookControl : PageModelControl
     }
 
     /// <summary>
-    /// Opening the book: the reader has handed its page images to the tracker; the guide shows
-    /// and recognition runs.
+    /// Opening the book: the reader has handed its page images to the tracker, so recognition
+    /// runs; the guide shows once the book is open, a frame later.
     /// </summary>
     public IEnumerator LoadRunRecognitionFile(string bookName)
     {
         Debug.Log("==LoadRunRecognitionFile==" + bookName);
         recognitionIndex = -1;
-        GameGlobal.m_gamecontrol.ShowGuideUITip();
         Globals.TrackMgr.RunRecognition = true;
-        yield break;
+        yield return null;
+        GameGlobal.m_gamecontrol.ShowGuideUITip();
     }
 
     protected override void OnRecognized(int id)
@@ -62,6 +62,7 @@ public abstract class RecognitionBookControl : PageModelControl
             GameInteraction.MsgGoToActiveView();
             return;
         }
+        recognitionIndex = id;
         GameInteraction.MsgSetCurMarkerIndex(id);
     }
 
@@ -77,11 +78,11 @@ public abstract class RecognitionBookControl : PageModelControl
     }
 
     /// <summary>
-    /// Back to scanning from nothing shown: the page shown is dropped.
+    /// Back to scanning: the page shown in this book is dropped and any page may be reported next.
     /// </summary>
     protected void ResetPage()
     {
-        if (recognitionIndex >= 0)
+        if (IsActive)
         {
             GameGlobal.m_mxrsdkfunction.DestroyUIAndModel();
             GameInteraction.MsgSetCurMarkerIndex(-1);

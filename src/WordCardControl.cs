@@ -45,8 +45,8 @@ public abstract class WordCardControl : BookTypeControl
     }
 
     /// <summary>
-    /// The card's buttons move into a column under WordUIBtn (they no longer jump); the host shows
-    /// its reset button.
+    /// The card's buttons move into a column under WordUIBtn, upper ones on the card above (they no
+    /// longer jump); the host shows its reset button.
     /// </summary>
     void ShowButtonList(List<OnlineButton> buttons)
     {
@@ -56,7 +56,7 @@ public abstract class WordCardControl : BookTypeControl
         {
             Transform button = buttons[i].GetButton().transform;
             button.SetParent(list, false);
-            button.localPosition = new Vector3(0f, (buttons.Count - 1) * 0.3f - i * 0.6f, 0f);
+            button.localPosition = new Vector3(0f, i * 0.6f - (buttons.Count - 1) * 0.3f, 0f);
             button.localRotation = Quaternion.identity;
         }
         GameGlobal.m_gamecontrol.isShowBtnList = true;
