@@ -1,3 +1,4 @@
+using System.Linq;
 using System;
 using System.IO;
 using Example;
@@ -224,7 +225,9 @@ public class ModelViewingTests
     public void ADrawnPageBecomesItsTexturedModelThatPlaysGoesFreeWhenLostAndResetsAfterItsWait()
     {
         Session s = Host.Start(BookCopy("drawbook"));
-        s.RunAll(DrawBook + "wait 1.6\nmarker 0\nwait 1\n");
+        s.RunAll(DrawBook + "wait 1.8\n");
+        Assert.Contains(GameGlobal.m_soundcontrol.sounds.Take(3), sound => sound.isPlaying);
+        s.RunAll("marker 0\nwait 1\n");
         GameObject model = GameGlobal.m_drawbookcontrol.getModel;
         Transform body = model.transform.GetChild(0);
         Assert.Equal("LoadModel", model.transform.parent.name);

@@ -38,7 +38,7 @@ namespace UnityEngine
 
         internal static readonly AndroidActivity Activity = new AndroidActivity();
 
-        /// <summary>The calls made on the activity since the last reset or ClearCalls, in order.</summary>
+        /// <summary>The calls made on the activity since the last reset, in order.</summary>
         public static IReadOnlyList<AndroidCall> Calls => calls;
 
         /// <summary>Raised for each call as it is made.</summary>
@@ -70,11 +70,6 @@ namespace UnityEngine
                 throw new ArgumentException(method + " is not a lock method; use SetAnswer.");
             }
             lockAnswers[method] = value;
-        }
-
-        public static void ClearCalls()
-        {
-            calls.Clear();
         }
 
         /// <summary>Records a call on the activity and returns the answer set for its method, or null.</summary>

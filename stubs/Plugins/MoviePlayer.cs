@@ -6,7 +6,6 @@ public class MoviePlayer : MonoBehaviour
 {
     public enum Movie_Type
     {
-        LOCAL,
         STREAMING,
     }
 

@@ -9,12 +9,6 @@ public abstract class UITweener : MonoBehaviour
 
     private float factor;
 
-    /// <summary>Progress from 0 (start) to 1 (end).</summary>
-    public float tweenFactor
-    {
-        get { return factor; }
-    }
-
     /// <summary>Rewinds to the start and applies the start value.</summary>
     public void ResetToBeginning()
     {

@@ -18,14 +18,14 @@ public static class TrackerHost
     /// <summary>Match threshold last given to MILThread_SetNFTSize.</summary>
     public static double NftThreshold => nftThreshold;
 
+    /// <summary>Centre of the recognition aim box last set by the program.</summary>
+    public static (int X, int Y) Aim => aim;
+
     /// <summary>The colour-AR switch (Globals.TrackOptions.EnableIsColorAR): 1 on, 0 off.</summary>
     public static int ColorAR => Globals.TrackOptions.ColorAR;
 
     /// <summary>How often the program switched the camera.</summary>
     public static int CameraSwitchCount => cameraSwitchCount;
-
-    /// <summary>Centre of the recognition aim box last set by the program.</summary>
-    public static (int X, int Y) Aim => aim;
 
     /// <summary>The page images the program loaded into the tracker, by marker index.</summary>
     public static IReadOnlyList<string> Markers => Globals.TrackMgr.markers;

@@ -37,7 +37,7 @@ public class TrackerManager
         markers.AddRange(markerPaths);
     }
 
-    /// <summary>Y rotation of the tracked page in degrees.</summary>
+    /// <summary>Y rotation of the tracked page in degrees, as the host set it.</summary>
     public float GetMarkerRotationY
     {
         get { return rotationY; }

@@ -1,23 +1,18 @@
-// Stand-in for the engine's JsonUtility (UnityEngine): JSON to and from the serialized fields of
-// plain classes: public or [SerializeField] instance fields of numbers, bool, string, enums (as
+// Stand-in for the engine's JsonUtility (UnityEngine): JSON into the serialized fields of plain
+// classes: public or [SerializeField] instance fields of numbers, bool, string, enums (as
 // ints), the engine's vector/quaternion/color structs, [Serializable] classes and structs, and
 // arrays or List<T> of those. Unknown JSON members are ignored; missing ones keep their values.
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Text;
-using System.Text.Encodings.Web;
 using System.Text.Json;
 
 namespace UnityEngine
 {
     public static class JsonUtility
     {
-        const int MaxDepth = 10;
-
         public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
 
         public static object FromJson(string json, Type type)
@@ -45,21 +40,6 @@ namespace UnityEngine
             {
                 Fill(objectToOverwrite, Root(json));
             }
-        }
-
-        public static string ToJson(object obj, bool prettyPrint = false)
-        {
-            if (obj == null)
-            {
-                return "";
-            }
-            var stream = new MemoryStream();
-            var options = new JsonWriterOptions { Indented = prettyPrint, IndentSize = 4, Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
-            using (var w = new Utf8JsonWriter(stream, options))
-            {
-                WriteObject(w, obj, 0);
-            }
-            return Encoding.UTF8.GetString(stream.ToArray());
         }
 
         static JsonElement Root(string json)
@@ -122,67 +102,6 @@ namespace UnityEngine
                 return false;
             }
             return (t.Attributes & TypeAttributes.Serializable) != 0 || (t.IsValueType && t.Namespace == "UnityEngine");
-        }
-
-        static void WriteObject(Utf8JsonWriter w, object obj, int depth)
-        {
-            w.WriteStartObject();
-            foreach (FieldInfo f in Fields(obj.GetType()))
-            {
-                object v = f.GetValue(obj);
-                if (depth >= MaxDepth && v == null && !Scalar(f.FieldType))
-                {
-                    continue;
-                }
-                w.WritePropertyName(f.Name);
-                WriteValue(w, f.FieldType, v, depth + 1);
-            }
-            w.WriteEndObject();
-        }
-
-        static void WriteValue(Utf8JsonWriter w, Type t, object v, int depth)
-        {
-            if (t == typeof(string))
-            {
-                w.WriteStringValue((string)v ?? "");
-            }
-            else if (t == typeof(bool))
-            {
-                w.WriteBooleanValue((bool)v);
-            }
-            else if (t == typeof(float))
-            {
-                w.WriteNumberValue((float)v);
-            }
-            else if (t == typeof(double))
-            {
-                w.WriteNumberValue((double)v);
-            }
-            else if (t == typeof(ulong))
-            {
-                w.WriteNumberValue((ulong)v);
-            }
-            else if (t.IsPrimitive || t.IsEnum)
-            {
-                w.WriteNumberValue(Convert.ToInt64(v));
-            }
-            else if (ElementType(t) is Type e)
-            {
-                w.WriteStartArray();
-                if (v != null)
-                {
-                    foreach (object item in (IEnumerable)v)
-                    {
-                        WriteValue(w, e, item, depth);
-                    }
-                }
-                w.WriteEndArray();
-            }
-            else
-            {
-                // The engine writes a missing nested object as one with its default values.
-                WriteObject(w, v ?? Activator.CreateInstance(t, true), depth);
-            }
         }
 
         static void Fill(object target, JsonElement json)

@@ -1,18 +1,16 @@
-// Stand-in for the engine's Sprite (UnityEngine): a rectangle of a texture.
+// Stand-in for the engine's Sprite (UnityEngine): made from a rectangle of a texture, of which
+// nothing is kept.
 namespace UnityEngine
 {
     public class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
-
         Sprite()
         {
         }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
-            return new Sprite { texture = texture, rect = rect };
+            return new Sprite();
         }
     }
 }

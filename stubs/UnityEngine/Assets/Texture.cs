@@ -2,18 +2,10 @@
 // from PNG or JPEG headers. Pixels are not kept: art is a blank placeholder.
 namespace UnityEngine
 {
-    public enum TextureWrapMode
-    {
-        Repeat,
-        Clamp,
-    }
-
     public class Texture : Object
     {
         public int width { get; protected set; }
         public int height { get; protected set; }
-        public TextureWrapMode wrapMode;
-        public FilterMode filterMode = FilterMode.Bilinear;
     }
 
     public class Texture2D : Texture
@@ -39,11 +31,6 @@ namespace UnityEngine
             }
             width = height = 8;
             return false;
-        }
-
-        /// <summary>Uploads changed pixels to the GPU; the stand-in keeps no pixels, so nothing is sent.</summary>
-        public void Apply()
-        {
         }
 
         /// <summary>Width and height from a PNG IHDR chunk or a JPEG start-of-frame segment.</summary>

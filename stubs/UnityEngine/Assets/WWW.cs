@@ -34,7 +34,6 @@ namespace UnityEngine
         /// <summary>Null when the file was read, else what went wrong.</summary>
         public string error { get; }
         public bool isDone => true;
-        public float progress => 1f;
         public byte[] bytes => data ?? Array.Empty<byte>();
         public string text => data == null ? "" : Encoding.UTF8.GetString(data).TrimStart('\uFEFF');
 

@@ -1,10 +1,10 @@
 // Stand-in for the engine's Application and SystemInfo (UnityEngine): data paths the host sets,
-// the platform, Quit() counted for the host, and the device's gyroscope support.
+// the device language, Quit() counted for the host, and the device's gyroscope support.
 using System.IO;
 
 namespace UnityEngine
 {
-    /// <summary>The running player: paths, platform, quitting.</summary>
+    /// <summary>The running player: paths, language, quitting.</summary>
     public static class Application
     {
         /// <summary>Host side: how many times the program called Quit().</summary>
@@ -16,12 +16,8 @@ namespace UnityEngine
 
         public static string dataPath { get; set; }
 
-        public static RuntimePlatform platform => RuntimePlatform.Android;
-
         /// <summary>The device's interface language; host settable, Chinese by default.</summary>
         public static SystemLanguage systemLanguage { get; set; }
-
-        public static bool isPlaying => true;
 
         public static void Quit() => QuitCount++;
 

@@ -1,7 +1,5 @@
 // Stand-in for the engine's Component and Behaviour (UnityEngine): something attached to a
 // GameObject; a Behaviour can be enabled and disabled, which runs OnEnable/OnDisable.
-using System;
-
 namespace UnityEngine
 {
     /// <summary>Base class of everything attached to a GameObject.</summary>
@@ -30,34 +28,17 @@ namespace UnityEngine
             }
         }
 
-        public string tag
-        {
-            get => go.tag;
-            set => go.tag = value;
-        }
+        public string tag => go.tag;
 
         public bool CompareTag(string tag) => go.CompareTag(tag);
 
         public T GetComponent<T>() => go.GetComponent<T>();
 
-        public Component GetComponent(Type type) => go.GetComponent(type);
-
-        public Component GetComponent(string type) => go.GetComponent(type);
-
-        public T[] GetComponents<T>() => go.GetComponents<T>();
-
-        public Component[] GetComponents(Type type) => go.GetComponents(type);
-
         public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
-
-        public Component GetComponentInChildren(Type type, bool includeInactive = false) => go.GetComponentInChildren(type, includeInactive);
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
 
-        public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
-
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) =>
-            go.SendMessage(methodName, value, options);
+        public void SendMessage(string methodName, object value = null) => go.SendMessage(methodName, value);
 
         /// <summary>Whether the component wants lifecycle calls when its object is active (Behaviour.enabled).</summary>
         internal virtual bool EnabledFlag => true;

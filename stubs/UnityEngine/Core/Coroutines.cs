@@ -28,12 +28,9 @@ namespace UnityEngine
     {
     }
 
-    /// <summary>An operation that completes over time; yielding it waits until isDone.</summary>
+    /// <summary>An operation that completes over time (the stand-in's complete at once).</summary>
     public class AsyncOperation : YieldInstruction
     {
-        public bool isDone { get; internal set; } = true;
-
-        public float progress => isDone ? 1f : 0f;
     }
 
     /// <summary>A running coroutine; yielding it waits until it ends.</summary>
@@ -43,7 +40,6 @@ namespace UnityEngine
 
         internal MonoBehaviour owner;
         internal string methodName;
-        internal IEnumerator root;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal readonly List<Coroutine> waiters = new List<Coroutine>();
         internal bool done;
@@ -59,7 +55,7 @@ namespace UnityEngine
     }
 
     /// <summary>Runs the coroutines: a yielded null or plain value waits one frame, WaitForSeconds game time,
-    /// a Coroutine its end, an object of the stand-ins with a public bool isDone (WWW, AsyncOperation) until
+    /// a Coroutine its end, an object of the stand-ins with a public bool isDone (WWW) until
     /// it is done, WaitForEndOfFrame the end of the frame; a yielded IEnumerator runs as a nested routine.</summary>
     internal static class Coroutines
     {
@@ -78,7 +74,7 @@ namespace UnityEngine
                 Debug.LogError("StartCoroutine: routine is null.", owner);
                 return null;
             }
-            var co = new Coroutine { owner = owner, methodName = methodName, root = routine };
+            var co = new Coroutine { owner = owner, methodName = methodName };
             co.stack.Push(routine);
             s_Running.Add(co);
             Advance(co);
@@ -148,7 +144,7 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Public bool isDone of a stand-in type (WWW, AsyncOperation...), else null.</summary>
+        /// <summary>Public bool isDone of a stand-in type (WWW), else null.</summary>
         private static PropertyInfo IsDoneOf(Type t)
         {
             lock (s_IsDone)

@@ -3,40 +3,8 @@ namespace UnityEngine
 {
     public enum ScreenOrientation
     {
-        Unknown = 0,
         Portrait = 1,
-        PortraitUpsideDown = 2,
         LandscapeLeft = 3,
-        LandscapeRight = 4,
-        AutoRotation = 5,
-    }
-
-    public enum DeviceOrientation
-    {
-        Unknown,
-        Portrait,
-        PortraitUpsideDown,
-        LandscapeLeft,
-        LandscapeRight,
-        FaceUp,
-        FaceDown,
-    }
-
-    public enum Space
-    {
-        World,
-        Self,
-    }
-
-    public enum SendMessageOptions
-    {
-        RequireReceiver,
-        DontRequireReceiver,
-    }
-
-    public enum RuntimePlatform
-    {
-        Android = 11,
     }
 
     public enum TouchPhase
@@ -51,40 +19,12 @@ namespace UnityEngine
     public enum TextureFormat
     {
         RGB24 = 3,
-        RGBA32 = 4,
         ARGB32 = 5,
     }
 
     public enum AnisotropicFiltering
     {
-        Disable,
-        Enable,
-        ForceEnable,
-    }
-
-    public enum FilterMode
-    {
-        Point,
-        Bilinear,
-        Trilinear,
-    }
-
-    /// <summary>How an animation plays past its end.</summary>
-    public enum WrapMode
-    {
-        Default = 0,
-        Once = 1,
-        Loop = 2,
-        PingPong = 4,
-        ClampForever = 8,
-    }
-
-    public enum HideFlags
-    {
-        None = 0,
-        HideInHierarchy = 1,
-        DontSave = 52,
-        HideAndDontSave = 61,
+        Enable = 1,
     }
 
     /// <summary>The device's interface language.</summary>
@@ -93,6 +33,5 @@ namespace UnityEngine
         Chinese,
         ChineseSimplified,
         ChineseTraditional,
-        English
     }
 }

@@ -89,21 +89,6 @@ namespace UnityEngine
                 Debug.LogError("AddComponent: '" + type.Name + "' is not a component type that can be added.");
                 return null;
             }
-            if (type.IsDefined(typeof(DisallowMultipleComponent), true) && GetComponent(type) != null)
-            {
-                Debug.LogError("Can't add component '" + type.Name + "' to " + name + " because it already has one.");
-                return null;
-            }
-            foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-            {
-                foreach (Type req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                {
-                    if (req != null && GetComponent(req) == null)
-                    {
-                        AddComponent(req);
-                    }
-                }
-            }
             var c = (Component)Activator.CreateInstance(type, true);
             Attach(c);
             EngineHost.Refresh(c);
@@ -153,11 +138,6 @@ namespace UnityEngine
             return default;
         }
 
-        public Component GetComponent(Type type) => components.Find(type.IsInstanceOfType);
-
-        /// <summary>The component whose class has that simple name.</summary>
-        public Component GetComponent(string type) => components.Find(c => c.GetType().Name == type);
-
         public T[] GetComponents<T>()
         {
             var list = new List<T>();
@@ -206,18 +186,6 @@ namespace UnityEngine
             return default;
         }
 
-        public Component GetComponentInChildren(Type type, bool includeInactive = false)
-        {
-            foreach (Component c in InChildren(includeInactive))
-            {
-                if (type.IsInstanceOfType(c))
-                {
-                    return c;
-                }
-            }
-            return null;
-        }
-
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             var list = new List<T>();
@@ -250,7 +218,7 @@ namespace UnityEngine
 
         /// <summary>Calls the method of that name on every component of this active object, private ones
         /// included; a 1-parameter method gets the value (its default when none is given).</summary>
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        public void SendMessage(string methodName, object value = null)
         {
             bool received = false;
             if (!destroyed && activeInHierarchy)
@@ -265,7 +233,7 @@ namespace UnityEngine
                     }
                 }
             }
-            if (!received && options == SendMessageOptions.RequireReceiver)
+            if (!received)
             {
                 Debug.LogError("SendMessage " + methodName + " has no receiver!", this);
             }
@@ -298,20 +266,6 @@ namespace UnityEngine
                     i--;
                 }
                 if (i < 0 && (t == null || !name.StartsWith("/")))
-                {
-                    return go;
-                }
-            }
-            return null;
-        }
-
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            foreach (GameObject go in Live())
-            {
-                if (go.tag == tag)
                 {
                     return go;
                 }

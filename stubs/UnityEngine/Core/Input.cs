@@ -1,13 +1,11 @@
-// Stand-in for the engine's Input, Touch and Gyroscope (UnityEngine): touches, mouse position,
-// acceleration and gyroscope as the host sets them.
+// Stand-in for the engine's Input, Touch and Gyroscope (UnityEngine): touches, acceleration and
+// gyroscope as the host sets them.
 namespace UnityEngine
 {
-    /// <summary>Device input; the host sets touches, mouse position, acceleration and gyro values.</summary>
+    /// <summary>Device input; the host sets touches, acceleration and gyro values.</summary>
     public static class Input
     {
         private static Touch[] s_Touches = new Touch[0];
-
-        public static Touch[] touches => (Touch[])s_Touches.Clone();
 
         public static int touchCount => s_Touches.Length;
 
@@ -15,8 +13,6 @@ namespace UnityEngine
 
         /// <summary>Host side: the touches of the current frame (they stay until set again).</summary>
         public static void SetTouches(params Touch[] touches) => s_Touches = (Touch[])(touches ?? new Touch[0]).Clone();
-
-        public static Vector3 mousePosition { get; set; }
 
         /// <summary>Accelerometer in g; a phone held upright in portrait reads (0, -1, 0).</summary>
         public static Vector3 acceleration { get; set; } = new Vector3(0f, -1f, 0f);
@@ -26,7 +22,6 @@ namespace UnityEngine
         internal static void ResetState()
         {
             s_Touches = new Touch[0];
-            mousePosition = Vector3.zero;
             acceleration = new Vector3(0f, -1f, 0f);
             gyro = new Gyroscope();
         }
@@ -48,7 +43,7 @@ namespace UnityEngine
         public int tapCount { get; set; }
     }
 
-    /// <summary>The gyroscope; the host sets attitude and rotationRate.</summary>
+    /// <summary>The gyroscope; the host sets attitude.</summary>
     public sealed class Gyroscope
     {
         internal Gyroscope()
@@ -58,7 +53,5 @@ namespace UnityEngine
         public bool enabled { get; set; }
 
         public Quaternion attitude { get; set; } = Quaternion.identity;
-
-        public Vector3 rotationRate { get; set; }
     }
 }

@@ -43,8 +43,6 @@ namespace UnityEngine
 
         public void StopCoroutine(string methodName) => Coroutines.Stop(c => c.owner == (object)this && c.methodName == methodName);
 
-        public void StopCoroutine(IEnumerator routine) => Coroutines.Stop(c => c.owner == (object)this && c.root == routine);
-
         public void StopCoroutine(Coroutine routine) => Coroutines.Stop(c => c == (object)routine);
 
         public void StopAllCoroutines() => Coroutines.StopAll(this);
@@ -61,12 +59,6 @@ namespace UnityEngine
         public void CancelInvoke() => s_Invokes.RemoveAll(p => p.owner == (object)this);
 
         public void CancelInvoke(string methodName) => s_Invokes.RemoveAll(p => p.owner == (object)this && p.method == methodName);
-
-        public bool IsInvoking() => s_Invokes.Exists(p => p.owner == (object)this);
-
-        public bool IsInvoking(string methodName) => s_Invokes.Exists(p => p.owner == (object)this && p.method == methodName);
-
-        public static void print(object message) => Debug.Log(message);
 
         /// <summary>Runs the invokes that are due; a destroyed owner drops its invokes.</summary>
         internal static void RunInvokes()

@@ -21,8 +21,6 @@ namespace UnityEngine
             set => m_Name = value;
         }
 
-        public int GetInstanceID() => m_Id;
-
         public override string ToString() => name + " (" + GetType().FullName + ")";
 
         public override bool Equals(object other) => other is Object o ? this == o : other == null && destroyed;
@@ -58,11 +56,6 @@ namespace UnityEngine
 
         public static void DestroyImmediate(Object obj) => DestroyNow(obj);
 
-        /// <summary>Kept across scene loads; with a single scene there is nothing more to do.</summary>
-        public static void DontDestroyOnLoad(Object target)
-        {
-        }
-
         internal static void DestroyNow(Object obj)
         {
             if (IsNull(obj))
@@ -86,16 +79,11 @@ namespace UnityEngine
             }
         }
 
-        public static Object Instantiate(Object original) => Clone(original, null, null, null);
+        public static Object Instantiate(Object original) => Clone(original, null);
 
-        public static Object Instantiate(Object original, Transform parent) => Clone(original, parent, null, null);
+        public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null);
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) =>
-            Clone(original, null, position, rotation);
-
-        public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null, null, null);
-
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Clone(original, parent, null, null);
+        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Clone(original, parent);
 
         /// <summary>The first component of that type on an active object in the scene.</summary>
         public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
@@ -128,7 +116,7 @@ namespace UnityEngine
 
         /// <summary>A copy of the object. GameObjects (and components, through their GameObject) are
         /// copied with their whole hierarchy; references inside the copied hierarchy point to the copies.</summary>
-        private static Object Clone(Object original, Transform parent, Vector3? position, Quaternion? rotation)
+        private static Object Clone(Object original, Transform parent)
         {
             if (IsNull(original))
             {
@@ -158,8 +146,8 @@ namespace UnityEngine
             }
             else
             {
-                rt.localPosition = position ?? st.position;
-                rt.localRotation = rotation ?? st.rotation;
+                rt.localPosition = st.position;
+                rt.localRotation = st.rotation;
             }
             root.SetInScene(parent == null || parent.go.inScene);
             EngineHost.RefreshTree(root);

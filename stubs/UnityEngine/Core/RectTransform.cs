@@ -1,5 +1,5 @@
 // Stand-in for the engine's RectTransform (UnityEngine): a Transform for UI with an anchored
-// position (anchors and pivot at the parent's centre, so it is the local x, y) and a size.
+// position (anchors and pivot at the parent's centre, so it is the local x, y).
 namespace UnityEngine
 {
     /// <summary>A UI transform; anchoredPosition is the local position's x and y.</summary>
@@ -14,7 +14,5 @@ namespace UnityEngine
             get => new Vector2(localPosition.x, localPosition.y);
             set => localPosition = new Vector3(value.x, value.y, localPosition.z);
         }
-
-        public Vector2 sizeDelta { get; set; } = new Vector2(100f, 100f);
     }
 }

@@ -4,7 +4,7 @@ using System;
 
 namespace UnityEngine
 {
-    /// <summary>Display size, density and orientation.</summary>
+    /// <summary>Display size and orientation.</summary>
     public static class Screen
     {
         private static ScreenOrientation s_Orientation;
@@ -12,9 +12,6 @@ namespace UnityEngine
         public static int width { get; private set; }
 
         public static int height { get; private set; }
-
-        /// <summary>Dots per inch; the host may set it.</summary>
-        public static float dpi { get; set; }
 
         /// <summary>Setting a landscape orientation makes width the long side, a portrait one height.</summary>
         public static ScreenOrientation orientation
@@ -24,12 +21,12 @@ namespace UnityEngine
             {
                 s_Orientation = value;
                 int longSide = Math.Max(width, height), shortSide = Math.Min(width, height);
-                if (value == ScreenOrientation.LandscapeLeft || value == ScreenOrientation.LandscapeRight)
+                if (value == ScreenOrientation.LandscapeLeft)
                 {
                     width = longSide;
                     height = shortSide;
                 }
-                else if (value == ScreenOrientation.Portrait || value == ScreenOrientation.PortraitUpsideDown)
+                else if (value == ScreenOrientation.Portrait)
                 {
                     width = shortSide;
                     height = longSide;
@@ -44,12 +41,11 @@ namespace UnityEngine
             Screen.height = height;
         }
 
-        /// <summary>A portrait 1080 x 1920 phone at 420 dpi.</summary>
+        /// <summary>A portrait 1080 x 1920 phone.</summary>
         internal static void ResetState()
         {
             width = 1080;
             height = 1920;
-            dpi = 420f;
             s_Orientation = ScreenOrientation.Portrait;
         }
 

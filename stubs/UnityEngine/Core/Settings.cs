@@ -1,5 +1,5 @@
 // Stand-in for the engine's QualitySettings, AudioListener and Resources (UnityEngine): settings
-// the program writes and reads back, the global volume, and unloading unused assets.
+// the program writes and the stand-in holds, the global volume, and unloading unused assets.
 namespace UnityEngine
 {
     /// <summary>Rendering quality settings; they hold what the program sets.</summary>
@@ -14,8 +14,6 @@ namespace UnityEngine
         public static AnisotropicFiltering anisotropicFiltering { get; set; }
 
         public static void SetQualityLevel(int index) => s_Level = index;
-
-        public static int GetQualityLevel() => s_Level;
 
         internal static void ResetState()
         {

@@ -12,15 +12,11 @@ namespace UnityEngine
         /// <summary>Game seconds of the last frame (the host's step times timeScale).</summary>
         public static float deltaTime { get; private set; }
 
-        public static float unscaledDeltaTime { get; private set; }
-
         public static float unscaledTime => (float)unscaledD;
 
         public static float realtimeSinceStartup => (float)realD;
 
         public static int frameCount { get; private set; }
-
-        public static float fixedDeltaTime { get; set; } = 0.02f;
 
         public static float timeScale
         {
@@ -30,7 +26,6 @@ namespace UnityEngine
 
         internal static void Advance(float step)
         {
-            unscaledDeltaTime = step;
             deltaTime = step * s_TimeScale;
             timeD += deltaTime;
             unscaledD += step;
@@ -41,10 +36,9 @@ namespace UnityEngine
         internal static void ResetState()
         {
             timeD = unscaledD = realD = 0;
-            deltaTime = unscaledDeltaTime = 0f;
+            deltaTime = 0f;
             frameCount = 0;
             s_TimeScale = 1f;
-            fixedDeltaTime = 0.02f;
         }
     }
 }

@@ -74,16 +74,12 @@ namespace UnityEngine
 
         public Vector3 up => rotation * Vector3.up;
 
-        public Vector3 right => rotation * Vector3.right;
-
         /// <summary>The parent; setting it keeps the world pose.</summary>
         public Transform parent
         {
             get => parentRaw;
             set => SetParent(value, true);
         }
-
-        public Transform root => parentRaw == null ? this : parentRaw.root;
 
         public int childCount => children.Count;
 
@@ -151,24 +147,6 @@ namespace UnityEngine
         /// <summary>The place among the parent's children (among the scene's root objects for a root).</summary>
         public int GetSiblingIndex() => Siblings().IndexOf(this);
 
-        public void SetSiblingIndex(int index)
-        {
-            List<Transform> siblings = Siblings();
-            siblings.Remove(this);
-            index = Mathf.Clamp(index, 0, siblings.Count);
-            if (parentRaw != null)
-            {
-                parentRaw.children.Remove(this);
-                parentRaw.children.Insert(index, this);
-                return;
-            }
-            EngineHost.Objects.Remove(go);
-            int at = index < siblings.Count ? EngineHost.Objects.IndexOf(siblings[index].go) : EngineHost.Objects.Count;
-            EngineHost.Objects.Insert(at, go);
-        }
-
-        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-
         private List<Transform> Siblings()
         {
             if (parentRaw != null)
@@ -189,22 +167,10 @@ namespace UnityEngine
         /// <summary>Iterates over the direct children (a snapshot, so the loop may move or destroy them).</summary>
         public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
-        /// <summary>Rotates by Euler angles about the local axes (Space.Self) or the world axes.</summary>
-        public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
-        {
-            Quaternion q = Quaternion.Euler(eulers);
-            if (relativeTo == Space.Self)
-            {
-                localRotation = m_LocalRotation * q;
-            }
-            else
-            {
-                rotation = q * rotation;
-            }
-        }
+        /// <summary>Rotates by Euler angles about the local axes.</summary>
+        public void Rotate(Vector3 eulers) => localRotation = m_LocalRotation * Quaternion.Euler(eulers);
 
-        public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo = Space.Self) =>
-            Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo);
+        public void Rotate(float xAngle, float yAngle, float zAngle) => Rotate(new Vector3(xAngle, yAngle, zAngle));
 
         /// <summary>Rotates about a world axis through a world point, moving the position along.</summary>
         public void RotateAround(Vector3 point, Vector3 axis, float angle)
@@ -214,17 +180,9 @@ namespace UnityEngine
             rotation = q * rotation;
         }
 
-        /// <summary>Moves by a vector in local axes (Space.Self) or world axes.</summary>
-        public void Translate(Vector3 translation, Space relativeTo = Space.Self) =>
-            position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
-
-        public void LookAt(Transform target) => LookAt(target.position);
-
         public void LookAt(Vector3 worldPosition) => rotation = Quaternion.LookRotation(worldPosition - position);
 
         public Vector3 TransformDirection(Vector3 direction) => rotation * direction;
-
-        public Vector3 InverseTransformDirection(Vector3 direction) => Quaternion.Inverse(rotation) * direction;
 
         /// <summary>A point from this transform's local space to world space.</summary>
         public Vector3 TransformPoint(Vector3 point)

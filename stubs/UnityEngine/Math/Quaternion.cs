@@ -15,22 +15,6 @@ namespace UnityEngine
 
         public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 
-        public float this[int index]
-        {
-            get { return index switch { 0 => x, 1 => y, 2 => z, 3 => w, _ => throw new IndexOutOfRangeException("Invalid Quaternion index!") }; }
-            set
-            {
-                switch (index)
-                {
-                    case 0: x = value; break;
-                    case 1: y = value; break;
-                    case 2: z = value; break;
-                    case 3: w = value; break;
-                    default: throw new IndexOutOfRangeException("Invalid Quaternion index!");
-                }
-            }
-        }
-
         public static Quaternion identity => new Quaternion(0f, 0f, 0f, 1f);
 
         /// <summary>Rotation of z degrees about Z, then x about X, then y about Y (q = qy * qx * qz).</summary>
@@ -72,7 +56,6 @@ namespace UnityEngine
                 }
                 return new Vector3(Wrap360(ex / Deg), Wrap360(ey / Deg), Wrap360(ez / Deg));
             }
-            set { this = Euler(value); }
         }
 
         private static float Wrap360(double a)
@@ -143,12 +126,6 @@ namespace UnityEngine
         {
             double d = Math.Min(Math.Abs((double)Dot(a, b)), 1.0);
             return d > 0.999999 ? 0f : (float)(Math.Acos(d) * 2.0 / Deg);
-        }
-
-        public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
-        {
-            float angle = Angle(from, to);
-            return angle == 0f ? to : SlerpUnclamped(from, to, Math.Min(1f, maxDegreesDelta / angle));
         }
 
         /// <summary>Rotation that turns direction from into direction to.</summary>

@@ -13,12 +13,6 @@ namespace UnityEngine
             EngineHost.OnReset += () => s_Rng = new System.Random(Seed);
         }
 
-        /// <summary>Random float in 0..1, both ends included.</summary>
-        public static float value => (float)(s_Rng.Next(16777217) / 16777216.0);
-
-        /// <summary>Random float in min..max, both ends included.</summary>
-        public static float Range(float min, float max) => min + (max - min) * value;
-
         /// <summary>Random int in min..max-1 (max excluded); min when they are equal.</summary>
         public static int Range(int min, int max)
         {

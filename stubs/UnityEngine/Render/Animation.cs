@@ -24,8 +24,6 @@ namespace UnityEngine
 
         public bool isPlaying => playing != null && Time.time - startTime < playing.length;
 
-        public bool IsPlaying(string name) => isPlaying && playing.name == name;
-
         bool Begin(AnimationClip c)
         {
             if (c == null)

@@ -10,9 +10,7 @@ namespace UnityEngine
         public bool playOnAwake = true;
         public float volume = 1f;
         bool playing;
-        bool paused;
         float startTime;
-        float pausedAt;
         float oneShotEnd = float.NegativeInfinity;
 
         static float Now => Time.unscaledTime;
@@ -31,33 +29,7 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Playback position in the clip, in seconds.</summary>
-        public float time
-        {
-            get
-            {
-                if (paused)
-                {
-                    return pausedAt;
-                }
-                if (!playing || Length <= 0f)
-                {
-                    return 0f;
-                }
-                float t = Now - startTime;
-                return loop ? t % Length : Mathf.Min(t, Length);
-            }
-            set
-            {
-                if (paused)
-                {
-                    pausedAt = value;
-                }
-                startTime = Now - value;
-            }
-        }
-
-        /// <summary>Plays the clip from the start, or resumes it when paused.</summary>
+        /// <summary>Plays the clip from the start.</summary>
         public void Play()
         {
             if (!isActiveAndEnabled)
@@ -65,26 +37,14 @@ namespace UnityEngine
                 Debug.LogWarning("Can not play a disabled audio source");
                 return;
             }
-            startTime = paused ? Now - pausedAt : Now;
+            startTime = Now;
             playing = true;
-            paused = false;
         }
 
         public void Stop()
         {
             playing = false;
-            paused = false;
             oneShotEnd = float.NegativeInfinity;
-        }
-
-        public void Pause()
-        {
-            if (playing)
-            {
-                pausedAt = time;
-                paused = true;
-                playing = false;
-            }
         }
 
         /// <summary>Plays another clip once on top, leaving clip unchanged.</summary>

@@ -4,13 +4,11 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger;
 
-        /// <summary>Distance along a unit ray to the first entry into the shape, with the surface normal.</summary>
-        internal virtual bool Intersect(Ray ray, out float distance, out Vector3 normal)
+        /// <summary>Distance along a unit ray to the first entry into the shape.</summary>
+        internal virtual bool Intersect(Ray ray, out float distance)
         {
             distance = 0f;
-            normal = Vector3.zero;
             return false;
         }
     }
@@ -21,10 +19,9 @@ namespace UnityEngine
         public Vector3 center = Vector3.zero;
         public Vector3 size = Vector3.one;
 
-        internal override bool Intersect(Ray ray, out float distance, out Vector3 normal)
+        internal override bool Intersect(Ray ray, out float distance)
         {
             distance = 0f;
-            normal = Vector3.zero;
             // The ray in local space keeps its parameter t, so t is the world distance along the unit ray.
             Vector3 o = transform.InverseTransformPoint(ray.origin);
             Vector3 d = transform.InverseTransformPoint(ray.origin + ray.direction) - o;
@@ -65,13 +62,6 @@ namespace UnityEngine
             if (axis < 0 || tNear < 0f)
             {
                 return false;
-            }
-            Vector3 n = Vector3.zero;
-            n[axis] = d[axis] > 0f ? -1f : 1f;
-            normal = transform.TransformDirection(n).normalized;
-            if (Vector3.Dot(normal, ray.direction) > 0f)
-            {
-                normal = -normal;
             }
             distance = tNear;
             return true;

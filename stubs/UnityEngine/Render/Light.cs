@@ -1,9 +1,7 @@
-// Stand-in for the engine's Light (UnityEngine): a light component holding its intensity and color.
+// Stand-in for the engine's Light (UnityEngine): a light component; nothing is lit.
 namespace UnityEngine
 {
     public class Light : Behaviour
     {
-        public float intensity = 1f;
-        public Color color = Color.white;
     }
 }

@@ -35,7 +35,6 @@ namespace UnityEngine
 
         public Color color
         {
-            get { return GetColor("_Color"); }
             set { SetColor("_Color", value); }
         }
 
@@ -46,17 +45,10 @@ namespace UnityEngine
         }
 
         public void SetColor(string name, Color value) => colors = colors.SetItem(name, value);
-        public Color GetColor(string name) => colors.GetValueOrDefault(name);
         public void SetFloat(string name, float value) => floats = floats.SetItem(name, value);
         public float GetFloat(string name) => floats.GetValueOrDefault(name);
         public void SetTexture(string name, Texture value) => textures = textures.SetItem(name, value);
         public Texture GetTexture(string name) => textures.GetValueOrDefault(name);
-
-        /// <summary>Whether the material holds a property of that name (set, or one of _Color/_MainTex).</summary>
-        public bool HasProperty(string name)
-        {
-            return colors.ContainsKey(name) || floats.ContainsKey(name) || textures.ContainsKey(name);
-        }
 
         static Material MakeDefault() => new Material(Shader.Find("Default")) { name = "Default" };
 

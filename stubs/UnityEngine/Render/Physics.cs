@@ -7,8 +7,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-        public Vector3 point { get; internal set; }
-        public Vector3 normal { get; internal set; }
         public float distance { get; internal set; }
         public Transform transform => collider != null ? collider.transform : null;
     }
@@ -36,9 +34,9 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                if (c.Intersect(unit, out float distance, out Vector3 normal) && distance <= maxDistance)
+                if (c.Intersect(unit, out float distance) && distance <= maxDistance)
                 {
-                    hits.Add(new RaycastHit { collider = c, distance = distance, normal = normal, point = unit.origin + unit.direction * distance });
+                    hits.Add(new RaycastHit { collider = c, distance = distance });
                 }
             }
             hits.Sort((a, b) => a.distance.CompareTo(b.distance));

@@ -1,7 +1,5 @@
 // Stand-in for the engine's Renderer and MeshRenderer (UnityEngine): which materials an object is
 // drawn with, and whether it is drawn.
-using System;
-
 namespace UnityEngine
 {
     public class Renderer : Component
@@ -26,27 +24,6 @@ namespace UnityEngine
                 next[0] = value;
                 slots = next;
             }
-        }
-
-        /// <summary>All materials, each made this renderer's own copy.</summary>
-        public Material[] materials
-        {
-            get
-            {
-                var result = new Material[slots.Length];
-                for (int i = 0; i < slots.Length; i++)
-                {
-                    result[i] = OwnedAt(i);
-                }
-                return result;
-            }
-            set { sharedMaterials = value; }
-        }
-
-        public Material[] sharedMaterials
-        {
-            get { return (Material[])slots.Clone(); }
-            set { slots = value == null ? Array.Empty<Material>() : (Material[])value.Clone(); }
         }
 
         Material OwnedAt(int i)
