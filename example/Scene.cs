@@ -70,9 +70,9 @@ namespace Example
             Root("SecuritySystem", typeof(SecuritySystem_v1));
             Root("SecurityUI");
             Root("OtherSettings", typeof(MagicGlassOtherSettings));
-            // The player's sounds by index: 0 to 2 the model-loaded cues, 5 the page-found cue, 6 to 9 the scan tips.
+            // The player's 14 sounds by index: 0 to 2 the model-loaded cues, 5 the page-found cue, 6 to 9 the scan tips.
             GameObject sounds = Root("Sounds");
-            AudioSource[] soundSources = new AudioSource[10];
+            AudioSource[] soundSources = new AudioSource[14];
             for (int i = 0; i < soundSources.Length; i++)
             {
                 soundSources[i] = Child(sounds, "Sound" + i, typeof(AudioSource)).GetComponent<AudioSource>();

@@ -59,9 +59,7 @@ public class BaiKeBookControl : RecognitionBookControl
     {
         isShowModel = false;
         ResetPage();
-        Globals.TrackMgr.RunRecognition = false;
-        yield return new WaitForSeconds(1f);
-        Globals.TrackMgr.RunRecognition = true;
+        return GameGlobal.m_gamecontrol.BaikeDelayScan();
     }
 
     /// <summary>

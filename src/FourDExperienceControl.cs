@@ -105,18 +105,9 @@ public class FourDExperienceControl : MonoBehaviour
     /// </summary>
     public void ModelButtonColliderController(string buttonGroup)
     {
-        if (fourDModelGameObject == null)
+        if (fourDModelGameObject != null)
         {
-            return;
-        }
-        foreach (Collider collider in fourDModelGameObject.GetComponentsInChildren<Collider>(true))
-        {
-            bool inGroup = buttonGroup.Length == 0;
-            for (Transform t = collider.transform; t != null && !inGroup; t = t.parent)
-            {
-                inGroup = t.name == buttonGroup;
-            }
-            collider.enabled = inGroup;
+            ModelControl.modelCollidersSetGroup(fourDModelGameObject, buttonGroup);
         }
     }
 
@@ -138,8 +129,8 @@ public class FourDExperienceControl : MonoBehaviour
 
     /// <summary>
     /// Loads the bundle, switches to gyro viewing and places the model free of the page, as the
-    /// courseware player's Init_Model does: from its SetModelTransform, turned with gestures (mode 3 and flat moves
-    /// without gyro). A missing bundle is reported to the host.
+    /// courseware player's Init_Model does: from its SetModelTransform, turned with gestures (mode 3
+    /// and flat moves without gyro). A missing bundle is reported to the host.
     /// </summary>
     private IEnumerator LoadFourDModel(string path, bool withGestures)
     {
@@ -156,12 +147,8 @@ public class FourDExperienceControl : MonoBehaviour
         GameGlobal.m_mxrsdkfunction.SwitchToGyroTrackingMode();
         bool gyro = Camera.main.GetComponent<GyroGameUpdate>().gyroBool;
         model.transform.localScale = Vector3.one;
-        SetModelTransform setModelTransform = model.GetComponent<SetModelTransform>();
-        if (setModelTransform == null)
-        {
-            setModelTransform = model.AddComponent<SetModelTransform>();
-        }
-        setModelTransform.setIsSupportGyro = gyro;
+        FourDExperienceModelControl place = model.AddComponent<FourDExperienceModelControl>();
+        model.GetComponent<SetModelTransform>().setIsSupportGyro = gyro;
         if (withGestures)
         {
             GestureControlForARGyro gesture = model.AddComponent<GestureControlForARGyro>();
@@ -171,7 +158,7 @@ public class FourDExperienceControl : MonoBehaviour
                 gesture.isNoGyroMove = true;
             }
         }
-        model.AddComponent<FourDExperienceModelControl>().InitModelTransformRotAndScale();
+        place.InitModelTransformRotAndScale();
         GameGlobal.m_gamecontrol.setTouchModelRoot = model;
         GameGlobal.m_gamecontrol.AddModelAnimationControl();
         GameGlobal.canMove = true;

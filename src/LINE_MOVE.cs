@@ -4,23 +4,13 @@ using UnityEngine;
 /// The moving scan line shown while no page is tracked; it also switches the colliders of a page's
 /// button groups.
 /// </summary>
-public class LINE_MOVE : MonoBehaviour
+public class LINE_MOVE : ShownWhileEnabled
 {
     /// <summary>
     /// The line sweeps up and down this far from the middle, at this speed (units per second).
     /// </summary>
     public float range = 0.5f;
     public float speed = 0.5f;
-
-    void OnEnable()
-    {
-        GetComponent<Renderer>().enabled = true;
-    }
-
-    void OnDisable()
-    {
-        GetComponent<Renderer>().enabled = false;
-    }
 
     void Update()
     {

@@ -24,14 +24,14 @@ public class ModelBtnActPlayer : MonoBehaviour
 
     void OnFingerTap(int fingerIndex, Vector2 fingerPos, int tapCount)
     {
-        RaycastHit hit;
-        if (Camera.main == null || !Physics.Raycast(Camera.main.ScreenPointToRay(fingerPos), out hit))
+        GameObject picked = GameGlobal.m_modelclickcontrolforproduct.PickObject(fingerPos);
+        if (picked == null)
         {
             return;
         }
         foreach (ModelBtnDatas.ModelBtn btn in m_ModelBtnDatas.m_ModelBtns)
         {
-            if (hit.transform == transform.Find(btn.m_PartPath))
+            if (picked.transform == transform.Find(btn.m_PartPath))
             {
                 if (btn == m_Playing)
                 {

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Helpers that instantiate a model and show or hide its materials and particles.
+/// Helpers that instantiate a model, show or hide its materials and particles and switch its
+/// colliders.
 /// </summary>
 public static class ModelControl
 {
@@ -22,6 +23,23 @@ public static class ModelControl
             {
                 renderer.enabled = visible;
             }
+        }
+    }
+
+    /// <summary>
+    /// Only the colliders of the model under its part named <paramref name="group"/> answer
+    /// touches; an empty name turns them all on.
+    /// </summary>
+    public static void modelCollidersSetGroup(GameObject model, string group)
+    {
+        foreach (Collider collider in model.GetComponentsInChildren<Collider>(true))
+        {
+            bool inGroup = group.Length == 0;
+            for (Transform t = collider.transform; t != model.transform.parent && !inGroup; t = t.parent)
+            {
+                inGroup = t.name == group;
+            }
+            collider.enabled = inGroup;
         }
     }
 

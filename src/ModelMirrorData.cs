@@ -10,11 +10,6 @@ public class ModelMirrorData : ScriptableObject
     /// <summary>
     /// One line: True or False.
     /// </summary>
-    public override string ToString()
-    {
-        return m_IsMirror.ToString();
-    }
-
     public static ModelMirrorData Convert(string stringValue)
     {
         return new ModelMirrorData { m_IsMirror = stringValue.Trim() == bool.TrueString };

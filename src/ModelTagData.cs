@@ -15,11 +15,6 @@ public class ModelTagData : ScriptableObject
         /// <summary>
         /// Line format: part path under the actor, tab, word.
         /// </summary>
-        public override string ToString()
-        {
-            return m_PartPath + '\t' + m_Word;
-        }
-
         public static Tag Convert(string stringValue)
         {
             string[] datas = stringValue.Split('\t');
@@ -28,11 +23,6 @@ public class ModelTagData : ScriptableObject
     }
 
     public Tag[] m_Tags = new Tag[0];
-
-    public override string ToString()
-    {
-        return DataText.Join(m_Tags);
-    }
 
     public static ModelTagData Convert(string stringValue)
     {

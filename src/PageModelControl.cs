@@ -58,19 +58,9 @@ public abstract class PageModelControl : BookTypeControl
     /// </summary>
     public void ModelButtonColliderController(string buttonGroup)
     {
-        if (!IsActive || PageModel == null)
+        if (IsActive && PageModel != null)
         {
-            return;
-        }
-        Transform top = PageModel.transform.parent;
-        foreach (Collider collider in PageModel.GetComponentsInChildren<Collider>(true))
-        {
-            bool inGroup = buttonGroup.Length == 0;
-            for (Transform t = collider.transform; t != top && !inGroup; t = t.parent)
-            {
-                inGroup = t.name == buttonGroup;
-            }
-            collider.enabled = inGroup;
+            ModelControl.modelCollidersSetGroup(PageModel, buttonGroup);
         }
     }
 

@@ -165,7 +165,7 @@ public class PanoramaControl : MonoBehaviour
     /// </summary>
     public string getUIRootPath()
     {
-        return PointControl.BookPath(GameGlobal.m_pointControl.bookID) + "SecurityUI";
+        return VXMLParse.BookFolder(GameGlobal.m_pointControl.bookID) + "SecurityUI";
     }
 
     /// <summary>

@@ -64,19 +64,11 @@ public class PointControl : MonoBehaviour
     }
 
     /// <summary>
-    /// The folder of a book, ending with '/'.
-    /// </summary>
-    public static string BookPath(string book)
-    {
-        return GameGlobal.appPath + GameGlobal.defaultResourcePath + book + "/";
-    }
-
-    /// <summary>
     /// A panorama button's data: "&lt;button&gt;.json" in the book folder; null when it is missing.
     /// </summary>
     public static InfoData ReadInfoData(string book, string button)
     {
-        string path = BookPath(book) + button + ".json";
+        string path = VXMLParse.BookFolder(book) + button + ".json";
         if (!File.Exists(path))
         {
             Debug.LogError("PointControl: no button data " + path);
@@ -93,7 +85,7 @@ public class PointControl : MonoBehaviour
     {
         if (!string.IsNullOrEmpty(file))
         {
-            WWW data = new WWW(BookPath(book) + file);
+            WWW data = new WWW(VXMLParse.BookFolder(book) + file);
             yield return data;
             target.material.mainTexture = data.texture;
         }
@@ -109,7 +101,7 @@ public class PointControl : MonoBehaviour
 
     IEnumerator LoadPoints(InfoData info)
     {
-        string path = BookPath(bookID);
+        string path = VXMLParse.BookFolder(bookID);
         foreach (ImageData image in Each(info.images))
         {
             WWW data = new WWW(path + image.imageName);

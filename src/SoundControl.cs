@@ -24,18 +24,12 @@ public class SoundControl : MonoBehaviour
 
     public void soundPlayByIndex(int index)
     {
-        if (index >= 0 && index < sounds.Length && sounds[index] != null)
-        {
-            sounds[index].Play();
-        }
+        sounds[index].Play();
     }
 
     public void soundStopByIndex(int index)
     {
-        if (index >= 0 && index < sounds.Length && sounds[index] != null)
-        {
-            sounds[index].Stop();
-        }
+        sounds[index].Stop();
     }
 
     /// <summary>

@@ -4,19 +4,9 @@ using UnityEngine;
 /// The guide overlay of recognition books, shown while enabled; prompt type "1" switches it to its
 /// other texts.
 /// </summary>
-public class UITipRecWordControl : MonoBehaviour
+public class UITipRecWordControl : ShownWhileEnabled
 {
     public Texture otherTips;
-
-    void OnEnable()
-    {
-        GetComponent<Renderer>().enabled = true;
-    }
-
-    void OnDisable()
-    {
-        GetComponent<Renderer>().enabled = false;
-    }
 
     public void ChangeRecWordUITips()
     {

@@ -1,17 +1,6 @@
-using UnityEngine;
-
 /// <summary>
 /// The guide overlay of class-schedule books, shown while enabled.
 /// </summary>
-public class UITipScheduleControl : MonoBehaviour
+public class UITipScheduleControl : ShownWhileEnabled
 {
-    void OnEnable()
-    {
-        GetComponent<Renderer>().enabled = true;
-    }
-
-    void OnDisable()
-    {
-        GetComponent<Renderer>().enabled = false;
-    }
 }

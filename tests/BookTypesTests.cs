@@ -2,18 +2,13 @@ using System.Linq;
 using Example;
 using UnityEngine;
 using Xunit;
+using static Host;
 
 public class BookTypesTests
 {
     static string Open(string book)
     {
         return "send GameControl LoadBookMarker {\"book_id\":\"" + book + "\"}\n";
-    }
-
-    static Transform Find(string path)
-    {
-        GameObject go = GameObject.Find(path);
-        return go == null ? null : go.transform;
     }
 
     static string[] Children(string path)
@@ -24,8 +19,7 @@ public class BookTypesTests
     [Fact]
     public void AnEncyclopediaPageIsReportedAndShownAsTheHostSaysWithItsGroupsAndAudio()
     {
-        Session s = Host.Start();
-        s.RunAll(Open("baike") + "recognize 0\nrecognize 0\nsend GameControl BaiKeBookModelMarkerChanged 0\nwait 0.2");
+        Session s = Play(Open("baike") + "recognize 0\nrecognize 0\nsend GameControl BaiKeBookModelMarkerChanged 0\nwait 0.2");
         Assert.Single(AndroidHost.Calls, c => c.ToString() == "MsgSetCurMarkerIndex(0)");
         Assert.Equal(new[] { "owl5x_android(Clone)" }, Children("LoadModel"));
         Assert.NotNull(GameGlobal.m_baikebookcontrol.getModel);
@@ -36,6 +30,9 @@ public class BookTypesTests
         Assert.Contains("  MsgModelColliderTouchEvent(wing, WingCollider)\n", Host.Output.ToString());
         Assert.Contains("  MsgPlayBaiKeAudio(0)\n", Host.Output.ToString());
         Assert.True(Find("LoadModel/owl5x_android(Clone)/AudioPlayUI").GetComponent<Collider>().enabled);
+        s.RunAll("tap 100 100\nsend GameControl ResetBaikeIndex\nrecognize 0");
+        Assert.NotNull(Find("ModelUITip"));
+        Assert.Equal(2, AndroidHost.Calls.Count(c => c.ToString() == "MsgSetCurMarkerIndex(0)"));
 
         s.RunAll("send GameControl ResetParameterWhenBack_New\nwait 0.2");
         Assert.Empty(Children("LoadModel"));
@@ -46,8 +43,7 @@ public class BookTypesTests
     [Fact]
     public void AnotherPageShowsItsButtonsWhoseVideoPausesRecognitionTillTheHostEndsIt()
     {
-        Session s = Host.Start();
-        s.RunAll(Open("baike") + "send GameControl BaiKeBookOtherMarkerChanged 1\nwait 0.2\ntap 673 960");
+        Session s = Play(Open("baike") + "send GameControl BaiKeBookOtherMarkerChanged 1\nwait 0.2\ntap 673 960");
         Assert.Contains("  MsgBtnClick(0, film, https://example.com/river.mp4, 673.0215, 960)\n", Host.Output.ToString());
         Assert.False(Globals.TrackMgr.RunRecognition);
 
@@ -64,8 +60,7 @@ public class BookTypesTests
     [Fact]
     public void ALockedSchedulePageGoesToTheActivationViewUntilTheHostActivatesTheBook()
     {
-        Session s = Host.Start();
-        s.RunAll(Open("schedule"));
+        Session s = Play(Open("schedule"));
         GameGlobal.m_classschedulecontrol.setLockIndex = 1;
         s.RunAll("recognize 1");
         Assert.Equal("MsgGoToActiveView()", AndroidHost.Calls.Last().ToString());
@@ -84,8 +79,7 @@ public class BookTypesTests
     [Fact]
     public void AWordCardShowsItsModelThenScanningComesBack()
     {
-        Session s = Host.Start();
-        s.RunAll(Open("wordcards") + "recognize 0\nwait 0.2");
+        Session s = Play(Open("wordcards") + "recognize 0\nwait 0.2");
         Assert.Equal("panda5x_android(Clone)", GameGlobal.m_fourdexperiencecontrol.getFourDModelGameObject.name);
         Assert.False(Globals.TrackMgr.RunRecognition);
         Assert.Equal(0, GameGlobal.m_wordrecognitioncpntrol.currentMarkerIdTemp);
@@ -100,8 +94,7 @@ public class BookTypesTests
     [Fact]
     public void AButtonListCardGoesBackOneLevelAtATime()
     {
-        Session s = Host.Start();
-        s.RunAll(Open("wordlist") + "recognize 0\nwait 0.2\ntap 540 1160\nwait 0.2");
+        Session s = Play(Open("wordlist") + "recognize 0\nwait 0.2\ntap 540 1160\nwait 0.2");
         Assert.Equal(3, Find("WordUIBtn").childCount);
         Assert.False(Find("WordUIBtn").GetChild(0).gameObject.activeSelf);
         Assert.NotNull(GameGlobal.m_fourdexperiencecontrol.getFourDModelGameObject);
@@ -121,8 +114,7 @@ public class BookTypesTests
     [InlineData("cards", "Paws", "paw, PawCollider")]
     public void APuzzlePageShowsItsModelWhosePieceGroupsAnswerTouches(string book, string group, string touched)
     {
-        Session s = Host.Start();
-        s.RunAll(Open(book) + "marker 0\nwait 0.2\nsend GameControl ModelButtonColliderController " + group + "\ntap 540 960\nsend GameControl ModelLeaveButtonClickEvent");
+        Session s = Play(Open(book) + "marker 0\nwait 0.2\nsend GameControl ModelButtonColliderController " + group + "\ntap 540 960\nsend GameControl ModelLeaveButtonClickEvent");
         Assert.Contains("  MsgModelColliderTouchEvent(" + touched + ")\n", Host.Output.ToString());
         Assert.All(Find("LoadModel").GetComponentsInChildren<Collider>(), c => Assert.True(c.enabled));
 
@@ -136,8 +128,7 @@ public class BookTypesTests
     [Fact]
     public void AMagicMirrorCardShowsItsModelAndTapsOnlyTellTheHost()
     {
-        Session s = Host.Start();
-        s.RunAll("send GameControl LoadMagicGlass {\"book_id\":\"mirror\"}\nrecognize 0\nwait 0.2\ntap 540 960");
+        Session s = Play("send GameControl LoadMagicGlass {\"book_id\":\"mirror\"}\nrecognize 0\nwait 0.2\ntap 540 960");
         Assert.Equal(new[] { "crown5x_android(Clone)" }, Children("LoadModel"));
         Assert.Equal("MsgClickScreenEvent()", AndroidHost.Calls.Last().ToString());
 
@@ -150,8 +141,7 @@ public class BookTypesTests
     [Fact]
     public void TheHomeScanSendsARecognisedCoverOnlyInCoverMode()
     {
-        Session s = Host.Start();
-        s.RunAll("answer MsgGetBookCoverFloder $DATA/covers\nsend GameControl LoadBookCoverMarker\nwait 0.1\nrecognize 1");
+        Session s = Play("answer MsgGetBookCoverFloder $DATA/covers\nsend GameControl LoadBookCoverMarker\nwait 0.1\nrecognize 1");
         Assert.Equal(new[] { "baike.png", "wordcards.png" }, TrackerHost.Markers.Select(System.IO.Path.GetFileName));
         Assert.Equal("MsgSendScanningData(wordcards)", AndroidHost.Calls.Last().ToString());
         Assert.False(Globals.TrackMgr.RunRecognition);
@@ -168,8 +158,7 @@ public class BookTypesTests
     [Fact]
     public void StarCountsShowTheStarOrGoToTheShakeBookWhileAShakeGameIsPending()
     {
-        Session s = Host.Start();
-        s.RunAll(Open("wordcards") + "send NftStarValue nftUpdateStarNum 2");
+        Session s = Play(Open("wordcards") + "send NftStarValue nftUpdateStarNum 2");
         Transform star = Find("NftStarValue/Star");
         Assert.True(star.gameObject.activeSelf);
         Assert.True(star.localScale.x > 1.4f);

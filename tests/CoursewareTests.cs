@@ -5,6 +5,7 @@ using Xunit;
 public class CoursewareTests
 {
     const string Load = "answer MsgGetCommonPath $DATA/courseware\nsend GameControl Show4DCourseWareTemplates $DATA/courseware/demo\nwait 4\n";
+    const string Template = "send GameControl getNewCourseWareModelPath $DATA/courseware/demo\nsend GameControl getNewCourseWareResPath $DATA/courseware/";
     const string Book = "NewCourseWareBook/NewCourseWarePage";
     const string Page = Book + "/HomePage_Vertical/Panel_Knowledge";
 
@@ -17,19 +18,14 @@ public class CoursewareTests
     static Material BodyMaterial => GameObject.Find("Actor/Model/Body").GetComponent<Renderer>().sharedMaterial;
 
     /// <summary>A scene with the demo courseware loaded; its output is in Host.Output.</summary>
-    static Example.Session Loaded(string before = "")
-    {
-        Example.Session session = Host.Start();
-        session.RunAll(before + Load);
-        return session;
-    }
+    static Example.Session Loaded() => Host.Play(Load);
 
     [Theory]
     [InlineData("answer MsgGetCommonPath $DATA/courseware\nsend GameControl Show4DCourseWareTemplates $DATA/courseware/demo")]
     [InlineData("answer MsgGetCommonPath $DATA/courseware\nsend GameControl ShowNewEggsTemplates $DATA/courseware/demo")]
     [InlineData("send GameControl ShowJSXFModelForClick $DATA/courseware/demo/NMLBundle/NmlBundle.unity3d")]
     [InlineData("send GameControl ShowCustom4DCourseWareByPreviewModel file://$DATA/courseware/demo/NMLBundle/NmlBundle.unity3d")]
-    [InlineData("send GameControl getNewCourseWareModelPath $DATA/courseware/demo\nsend GameControl getNewCourseWareResPath $DATA/courseware\nsend GameControl getCustomModel")]
+    [InlineData(Template + "\nsend GameControl getCustomModel")]
     [InlineData("send GameControl LoadBookMarker {\"book_id\":\"cwbook\"}\nsend GameControl ShowFourDModelDetailEvent courseware/demo")]
     public void EachEntryLoadsTheCoursewareModelWithItsData(string session)
     {
@@ -55,26 +51,27 @@ public class CoursewareTests
     }
 
     [Theory]
-    [InlineData("joystick", NewCourseWareModes.JoystickTemplete, "Joystick_Template")]
-    [InlineData("twostage", NewCourseWareModes.TwoStageNode, "TwoStageNode")]
-    public void ThePreprocessFileSetsTheTemplateMode(string common, NewCourseWareModes mode, string root)
+    [InlineData("joystick", NewCourseWareModes.JoystickTemplete, "Joystick_Template", "ResetJoystickGameData")]
+    [InlineData("twostage", NewCourseWareModes.TwoStageNode, "TwoStageNode", "ResetTwoStageNodeData")]
+    public void ThePreprocessFileSetsTheTemplateModeWhoseResetRemovesIt(string common, NewCourseWareModes mode, string root, string reset)
     {
-        Host.Run("send GameControl getNewCourseWareModelPath $DATA/courseware/demo\nsend GameControl getNewCourseWareResPath $DATA/courseware/" + common + "\nsend GameControl getCustomModel\nwait 4");
+        Example.Session session = Host.Play(Template + common + "\nsend GameControl getCustomModel\nwait 4");
 
         Assert.Equal(mode, GameGlobal.m_NewCourseWareControl.courseWareMode);
         Assert.NotNull(GameObject.Find(root));
         Assert.NotNull(GameObject.Find("Actor/Model"));
+        session.RunAll("send GameControl " + reset + "\nwait 0.1");
+        Assert.Null(GameObject.Find(root));
+        Assert.Null(GameObject.Find("Actor"));
     }
 
     [Fact]
-    public void TheJoystickGameStartsOnTheHostsWordAndItsResetRemovesIt()
+    public void TheJoystickGameStartsOnTheHostsWord()
     {
-        string output = Host.Run("send GameControl getNewCourseWareModelPath $DATA/courseware/demo\nsend GameControl getNewCourseWareResPath $DATA/courseware/joystick\nsend GameControl getCustomModel\nwait 4\nsend GameControl unityStartBuiltInGame\nsend GameControl ResetJoystickGameData");
+        string output = Host.Run(Template + "joystick\nsend GameControl getCustomModel\nwait 4\nsend GameControl unityStartBuiltInGame");
 
         Assert.Contains("  MsgShowBuiltInGameBtn()", output);
         Assert.Contains("  MsgHideBuiltInGameBtn()\n  MsgIsJoystickGameModel(1)\n  MsgShowJoystickNavi()", output.Replace("\r", ""));
-        Assert.Null(GameObject.Find("Joystick_Template"));
-        Assert.Null(GameObject.Find("Actor"));
     }
 
     [Fact]
@@ -228,7 +225,7 @@ public class CoursewareTests
     }
 
     [Fact]
-    public void CloseOrShowUIHidesThePageBeforeTheScreenshotAndShowsItAgain()
+    public void CloseOrShowUIHidesThePageBeforeTheScreenshotAndShowsItAgainAsHideOrShowWindHidesIt()
     {
         Example.Session session = Loaded();
         session.RunAll("send NewCourseWareBook CloseOrShowUI 0");
@@ -237,5 +234,7 @@ public class CoursewareTests
         Assert.EndsWith("CloseOrShowUI 0\n  MsgCanDoScreenShot()\n", Host.Output.ToString().Replace("\r", ""));
         session.RunAll("send NewCourseWareBook CloseOrShowUI 1\nwait 1");
         Assert.NotNull(GameObject.Find(Book + "/HomePage_Vertical"));
+        session.RunAll("send GameControl HideOrShowWind 0");
+        Assert.Null(GameObject.Find(Book + "/HomePage_Vertical"));
     }
 }

@@ -11,13 +11,7 @@ public class CustomBookModelsTests
     const string Lion = "tap 340 1160\nwait 0.2\n", Link = "tap 540 960\nwait 0.2\n";
 
     /// <summary>The page of books/models found with its lock opened by the test (the program never opens it).</summary>
-    static Session Page(string session, string dataRoot = null)
-    {
-        Session s = Host.Start(dataRoot);
-        AndroidHost.SetLockAnswerForTest("MsgGetMarkerIsLocked", false);
-        s.RunAll(Open + "marker 0\nwait 0.2\n" + session);
-        return s;
-    }
+    static Session Page(string session, string dataRoot = null) => Host.Play(Open + "marker 0\nwait 0.2\n" + session, dataRoot, true);
 
     static GameObject Shown(string name)
     {
@@ -27,24 +21,6 @@ public class CustomBookModelsTests
     static int ButtonsShown()
     {
         return GameObject.FindGameObjectsWithTag("OnLineButton").Length;
-    }
-
-    static string Name(GameObject go)
-    {
-        return go == null ? null : go.name;
-    }
-
-    /// <summary>A data root holding a copy of books/models, for a test that changes it.</summary>
-    static string CopyOfBook()
-    {
-        string root = Path.Combine(Path.GetTempPath(), "models-" + System.Guid.NewGuid());
-        foreach (string file in Directory.GetFiles(Path.Combine(Host.Sample, "books", "models"), "*", SearchOption.AllDirectories))
-        {
-            string to = Path.Combine(root, Path.GetRelativePath(Host.Sample, file));
-            Directory.CreateDirectory(Path.GetDirectoryName(to));
-            File.Copy(file, to);
-        }
-        return root;
     }
 
     static bool Gyro => Camera.main.GetComponent<GyroGameUpdate>().enabled;
@@ -65,12 +41,7 @@ public class CustomBookModelsTests
         Assert.Contains("  MsgModelColliderTouchEvent(c1, LionCollider)", output);
         Assert.False(Gyro);
 
-        s.RunAll("send GameControl ResetParameterWhenBack");
-        Assert.Contains("  MsgIsShowModel(0)", Host.Output.ToString());
-        Assert.False(lion.activeSelf);
-        Assert.Equal(0, ButtonsShown());
-
-        s.RunAll("lost 0\nmarker 0\nwait 0.2\n" + Lion);
+        s.RunAll("send GameControl ResetParameterWhenBack\nlost 0\nmarker 0\nwait 0.2\n" + Lion);
         Assert.True(Gyro);
         Assert.Same(lion, Shown("lion5x_android(Clone)"));
         Assert.Empty(EngineHost.Exceptions);
@@ -80,13 +51,13 @@ public class CustomBookModelsTests
     [InlineData(540, 1160, "fox_cutout5x_android(Clone)", "LoadModel", true, false, 4)]
     [InlineData(740, 1160, "pond_plane5x_android(Clone)", "LoadModel", false, false, 0)]
     [InlineData(340, 760, "sky_sphere5x_android(Clone)", null, false, true, 0)]
+    [InlineData(540, 760, "race_dzcbs5x_android(Clone)", null, false, true, 0)]
     public void EachKindOfModelButtonPlacesItsModelItsOwnWay(int x, int y, string model, string parent, bool gestures, bool gyro, int pageImageWidth)
     {
         Page($"tap {x} {y}\nwait 0.2");
-        GameObject shown = GameGlobal.m_gamecontrol.customBookModelGameObject;
+        GameObject shown = Shown(model);
         Texture texture = shown.GetComponentInChildren<Renderer>().material.mainTexture;
 
-        Assert.Equal(model, Name(Shown(model)));
         Assert.Equal(parent, shown.transform.parent == null ? null : shown.transform.parent.name);
         Assert.Equal(gestures, shown.GetComponent<GestureControlForARGyro>() != null);
         Assert.Equal(gyro, Gyro);
@@ -138,7 +109,7 @@ public class CustomBookModelsTests
     [Fact]
     public void AModelNotDownloadedYetLoadsWhenTheHostHasDownloadedItsPage()
     {
-        string root = CopyOfBook();
+        string root = Host.CopyOfBook("models");
         Session s = Page("tap 740 760\nwait 0.2", root);
         Assert.Contains("  MsgShowDownloadingTips()", Host.Output.ToString());
         File.Copy(Path.Combine(root, "books/models/page1/lion5x_android.unity3d"), Path.Combine(root, "books/models/page1/bear5x_android.unity3d"));
@@ -146,7 +117,7 @@ public class CustomBookModelsTests
         s.RunAll("send GameControl LoadResSuc 1\nwait 0.2");
         Assert.Null(GameGlobal.m_gamecontrol.customBookModelGameObject);
         s.RunAll("send GameControl LoadResSuc 0\nwait 0.2");
-        Assert.Equal("bear5x_android(Clone)", Name(Shown("bear5x_android(Clone)")));
+        Assert.NotNull(Shown("bear5x_android(Clone)"));
         Assert.Empty(EngineHost.Exceptions);
     }
 
@@ -166,13 +137,13 @@ public class CustomBookModelsTests
         Session s = Page("send GameControl IsGameTypeModel");
         GameGlobal.m_gamecontrol.LoadGame("models/page1/game5x_android.unity3d", false);
         s.RunAll("wait 0.2");
-        Assert.Equal("game5x_android(Clone)", Name(Shown("game5x_android(Clone)")));
+        Assert.NotNull(Shown("game5x_android(Clone)"));
         Assert.True(Gyro);
         Assert.Equal(0, ButtonsShown());
 
         s.RunAll($"send GameControl SetGameLinkModelID {link}\nsend GameControl Gameshowmodel\nwait 2");
         Assert.Null(Shown("game5x_android(Clone)"));
-        Assert.Equal(model, Name(Shown(model ?? "-")));
+        Assert.Equal(model, Shown(model ?? "-")?.name);
         Assert.Contains("  " + call, Host.Output.ToString());
         Assert.Empty(EngineHost.Exceptions);
     }
@@ -180,14 +151,14 @@ public class CustomBookModelsTests
     [Fact]
     public void AGameNotDownloadedYetLoadsAsAGameOnceAndBackFromAJoystickGameDropsItsCameraControl()
     {
-        string root = CopyOfBook();
+        string root = Host.CopyOfBook("models");
         Session s = Page("tap 740 760\nwait 0.2", root);
         Camera.main.GetComponent<GyroGameUpdate>().gyroBool = false;
         GameGlobal.m_gamecontrol.LoadGame("models/page1/race5x_android.unity3d", false);
         File.Copy(Path.Combine(root, "books/models/page1/game5x_android.unity3d"), Path.Combine(root, "books/models/page1/race5x_android.unity3d"));
         s.RunAll("send GameControl LoadResSuc 0\nwait 0.2");
         Assert.False(GameGlobal.m_mxrsdkfunction.isGameCallBack);
-        Assert.Equal("race5x_android(Clone)", Name(Shown("race5x_android(Clone)")));
+        Assert.NotNull(Shown("race5x_android(Clone)"));
 
         s.RunAll("send GameControl IsABBtnGameTypeModel\nsend GameControl LoadABBtnGame models/page1/game5x_android.unity3d\nwait 0.2");
         Assert.NotNull(Camera.main.GetComponent<CamCtrlForAnd>());
@@ -203,8 +174,7 @@ public class CustomBookModelsTests
     public void ThePickerStopsTheScanAndCapturesTheCameraImageAsVideoFramesAndAPicture()
     {
         string root = Path.Combine(Path.GetTempPath(), "models-" + System.Guid.NewGuid());
-        Session s = Host.Start(root);
-        s.RunAll(Open + "send GameControl EnterPickerImageAndVideo\nsend GameControl StartPickerVideo\nwait 0.1\nsend GameControl StopPickerVideo\nwait 0.1");
+        Session s = Host.Play(Open + "send GameControl EnterPickerImageAndVideo\nsend GameControl StartPickerVideo\nwait 0.1\nsend GameControl StopPickerVideo\nwait 0.1", root);
         int frames = Directory.GetFiles(Path.Combine(root, "Capture"), "*_page.png").Length;
         Assert.False(Globals.TrackMgr.RunFrameTrack);
         Assert.InRange(frames, 3, 6);

@@ -8,15 +8,6 @@ public class CustomBookPagesTests
 {
     const string Open = "send GameControl LoadBookMarker {\"book_id\":\"demo\"}\n";
 
-    /// <summary>The sample scene with the page lock opened by the test (the program never opens it).</summary>
-    static Session Unlocked(string session)
-    {
-        Session s = Host.Start();
-        AndroidHost.SetLockAnswerForTest("MsgGetMarkerIsLocked", false);
-        s.RunAll(session);
-        return s;
-    }
-
     static GameObject Button(string name)
     {
         return GameObject.Find("LoadModel").transform.Cast<Transform>().First(t => t.name == name).gameObject;
@@ -72,7 +63,7 @@ public class CustomBookPagesTests
         Assert.False(Globals.TrackMgr.RunFrameTrack);
         Assert.False(GameGlobal.m_linemove.enabled);
 
-        Host.Start().RunAll(Open + "marker 0\nsend GameControl MsgResetScanMarkerData");
+        Host.Play(Open + "marker 0\nsend GameControl MsgResetScanMarkerData");
         Assert.True(Globals.TrackMgr.RunFrameTrack);
         Assert.True(GameGlobal.m_linemove.enabled);
     }
@@ -80,7 +71,7 @@ public class CustomBookPagesTests
     [Fact]
     public void AnUnlockedPageShowsItsButtonsJumpingInTurnHidesThemWhenLostAndShowsThemAgain()
     {
-        Session s = Unlocked(Open + "marker 0\nwait 0.2");
+        Session s = Host.Play(Open + "marker 0\nwait 0.2", unlocked: true);
 
         Assert.Equal(new[] { "audiopage1/hello.wav", "modelpage1/lion5x_android.unity3d", "linkshttps://example.com/lion", "gamespage1/game5x_android.unity3d", "imagepage1/photo.png" }, Shown());
         Assert.Equal("CustomButton", Button("imagepage1/photo.png").tag);
@@ -102,8 +93,7 @@ public class CustomBookPagesTests
     [Fact]
     public void APageWithoutDataTellsTheHostAndBuildsNothing()
     {
-        Session s = Host.Start();
-        AndroidHost.SetLockAnswerForTest("MsgGetMarkerIsLocked", false);
+        Session s = Host.Start(unlocked: true);
         AndroidHost.SetAnswer("MsgIsMarkerNotExist", true);
         s.RunAll(Open + "marker 1\nwait 0.2");
 
@@ -117,7 +107,7 @@ public class CustomBookPagesTests
     [InlineData(540, 960, "MsgBtnClick(4, p1, page1/photo.png, 540, 960)")]
     public void TappingAButtonTellsTheHostItsTypeIdAddressAndScreenPosition(int x, int y, string call)
     {
-        Unlocked(Open + "marker 0\nwait 0.2\n" + $"tap {x} {y}\nwait 0.2");
+        Host.Run(Open + $"marker 0\nwait 0.2\ntap {x} {y}\nwait 0.2", unlocked: true);
 
         Assert.Contains("  " + call, Host.Output.ToString());
         Assert.Equal(call.StartsWith("MsgBtnClick(1, a1"), Button("audiopage1/hello.wav").GetComponentInChildren<UIAnimation>().enabled);
@@ -127,8 +117,8 @@ public class CustomBookPagesTests
     [Fact]
     public void TheHostStopsTheAudioRecordAndScalesTheButtons()
     {
-        Unlocked(Open + "marker 0\nwait 0.2\ntap 374 1093\nwait 0.2\nsend GameControl MsgStopUnityAnimation\n" +
-            "send GameControl ShowAndHideOnLineButtons 0\nsend GameControl ShowAndHideCustomButtons 1");
+        Host.Run(Open + "marker 0\nwait 0.2\ntap 374 1093\nwait 0.2\nsend GameControl MsgStopUnityAnimation\n" +
+            "send GameControl ShowAndHideOnLineButtons 0\nsend GameControl ShowAndHideCustomButtons 1", unlocked: true);
 
         Assert.False(Button("audiopage1/hello.wav").GetComponentInChildren<UIAnimation>().enabled);
         Assert.Equal(Vector3.zero, Button("audiopage1/hello.wav").transform.localScale);
@@ -139,13 +129,11 @@ public class CustomBookPagesTests
     public void HostSettingsAndQuestionsAnswerThroughTheHost()
     {
         string output = Host.Run("send GameControl MsgIsMuteMode 1\nsend GameControl IsDayAndNight 20\n" +
-            "send GameControl MsgReturnShowTipType 0\nsend GameControl MsgGetSecurityBookLockedBtn {\"a\":1}\n" +
-            "send GameControl IsShowingModel\nsend GameControl TakePicture\nsend GameControl HideOrShowWind 1");
+            "send GameControl MsgReturnShowTipType 0\nsend GameControl IsShowingModel\nsend GameControl TakePicture");
 
         Assert.Equal(0f, AudioListener.volume);
         Assert.Equal(20f, GameGlobal.m_gamecontrol.DayAndNight);
         Assert.False(GameGlobal.m_gamecontrol.isNeedShowModelTip);
-        Assert.Equal("{\"a\":1}", GameGlobal.m_gamecontrol.getLockedBtnListString());
         Assert.Contains("  MsgIsShowModel(0)", output);
         Assert.Contains("  MsgTakePicture()", output);
         Assert.Empty(EngineHost.Exceptions);

@@ -1,6 +1,4 @@
 using System.Linq;
-using System;
-using System.IO;
 using Example;
 using UnityEngine;
 using Xunit;
@@ -21,8 +19,7 @@ public class ModelViewingTests
     [Fact]
     public void AFourDModelIsPlacedFreeOfThePageResetsAndBackRestoresTheBookMode()
     {
-        Session s = Host.Start();
-        s.RunAll(Show4D);
+        Session s = Host.Play(Show4D);
         GameObject lion = FourD;
 
         Assert.Equal(DreamBookModes.FourDExperienceMode, GameGlobal.m_gamecontrol.dreamBookMode);
@@ -47,6 +44,7 @@ public class ModelViewingTests
 
     [Theory]
     [InlineData("ShowPreviewFourDModelDetailEvent " + Lion, true, DreamBookModes.FourDExperienceMode)]
+    [InlineData("ShowPreviewCWFourDModelDetailEvent " + Lion, true, DreamBookModes.FourDExperienceMode)]
     [InlineData("ShowQrCodeScanningPreviewModel " + Lion, true, DreamBookModes.FourDExperienceMode)]
     [InlineData("ShowLittleGame viewing/page1/game_dzcbs.unity3d", false, DreamBookModes.CustomBooksMode)]
     public void EveryFourDEntryLoadsThroughTheFourDControl(string message, bool gestures, DreamBookModes mode)
@@ -62,8 +60,7 @@ public class ModelViewingTests
     [Fact]
     public void AMissingBundleIsReportedAndDestroyFreesTheModel()
     {
-        Session s = Host.Start();
-        s.RunAll(Open + "send GameControl ShowFourDModelDetailEvent viewing/none.unity3d\nwait 0.2\n");
+        Session s = Host.Play(Open + "send GameControl ShowFourDModelDetailEvent viewing/none.unity3d\nwait 0.2\n");
         Assert.Contains("  MsgMissingResources()", Host.Output.ToString());
 
         s.RunAll("send GameControl ShowFourDModelDetailEvent " + Lion + "\nwait 0.2\nsend GameControl DestroyFourDModel\n");
@@ -74,9 +71,8 @@ public class ModelViewingTests
     /// <summary>The page of books/viewing found (the test opens its lock) and its model button tapped.</summary>
     static Session PageModel(string before = "", bool gyro = true)
     {
-        Session s = Host.Start();
+        Session s = Host.Start(unlocked: true);
         Camera.main.GetComponent<GyroGameUpdate>().gyroBool = gyro;
-        AndroidHost.SetLockAnswerForTest("MsgGetMarkerIsLocked", false);
         s.RunAll(Open + before + "marker 0\nwait 0.2\ntap 540 960\nwait 0.2\n");
         return s;
     }
@@ -130,8 +126,7 @@ public class ModelViewingTests
     [Fact]
     public void GesturesTurnZoomWithinTheClampAndMoveTheModelOutOfViewWhereArrowsAndTheBubbleShow()
     {
-        Session s = Host.Start();
-        s.RunAll(Show4D);
+        Session s = Host.Play(Show4D);
         GameObject lion = FourD;
         float yaw = lion.transform.eulerAngles.y;
 
@@ -157,8 +152,7 @@ public class ModelViewingTests
     [Fact]
     public void TurningThePhoneTurnsTheCameraOffTheModelUntilTheFourDViewEnds()
     {
-        Session s = Host.Start();
-        s.RunAll(Show4D);
+        Session s = Host.Play(Show4D);
         s.RunAll("gyro 0 60 0\nwait 0.2\n");
         Assert.Equal(60f, Quaternion.Angle(Quaternion.identity, Camera.main.transform.rotation), 1);
         Assert.Contains("  MsgNeedDisplayResetBubble()", Host.Output.ToString());
@@ -183,26 +177,12 @@ public class ModelViewingTests
     [InlineData(1, false)]
     public void TheGestureModeDecidesWhetherOneFingerTurnsTheModel(int mode, bool turns)
     {
-        Session s = Host.Start();
-        s.RunAll(Show4D);
+        Session s = Host.Play(Show4D);
         Quaternion before = FourD.transform.rotation;
 
         FourD.GetComponent<GestureControlForARGyro>().switchGestureMode(mode);
         s.RunAll("drag 300 900 800 900\n");
         Assert.Equal(turns, Quaternion.Angle(before, FourD.transform.rotation) > 10);
-    }
-
-    /// <summary>A copy of a sample book in a fresh data folder, since capturing writes into the book.</summary>
-    static string BookCopy(string book)
-    {
-        string root = Path.Combine(Path.GetTempPath(), "viewing-" + Guid.NewGuid().ToString("N"));
-        foreach (string file in Directory.GetFiles(Path.Combine(Host.Sample, "books", book), "*", SearchOption.AllDirectories))
-        {
-            string to = Path.Combine(root, Path.GetRelativePath(Host.Sample, file));
-            Directory.CreateDirectory(Path.GetDirectoryName(to));
-            File.Copy(file, to);
-        }
-        return root;
     }
 
     const string DrawBook = "send GameControl LoadBookMarker {\"book_id\":\"drawbook\"}\nmarker 0\n";
@@ -212,7 +192,7 @@ public class ModelViewingTests
     [InlineData(660, false)]
     public void ADrawingBookPageIsCapturedOnlyAfterFifteenFramesWithAllCornersInTheImage(double right, bool captured)
     {
-        Session s = Host.Start(BookCopy("drawbook"));
+        Session s = Host.Start(Host.CopyOfBook("drawbook"));
         TrackerHost.SetCorners(20, 20, right, 20, right, 460, 20, 460);
         s.RunAll(DrawBook + "wait 0.4\n");
         Assert.Empty(TrackerHost.SavedImages);
@@ -224,7 +204,7 @@ public class ModelViewingTests
     [Fact]
     public void ADrawnPageBecomesItsTexturedModelThatPlaysGoesFreeWhenLostAndResetsAfterItsWait()
     {
-        Session s = Host.Start(BookCopy("drawbook"));
+        Session s = Host.Start(Host.CopyOfBook("drawbook"));
         s.RunAll(DrawBook + "wait 1.8\n");
         Assert.Contains(GameGlobal.m_soundcontrol.sounds.Take(3), sound => sound.isPlaying);
         s.RunAll("marker 0\nwait 1\n");
@@ -258,10 +238,10 @@ public class ModelViewingTests
     [InlineData("MsgChangeToLandScape", true, false)]
     [InlineData("MsgGetOfflineOritation Landscape", true, true)]
     [InlineData("MsgGetOfflineOritation Portrait", false, false)]
+    [InlineData("MsgChangeToLandScape\nsend GameControl MsgChangeToPortrait", false, false)]
     public void TheHostsOrientationLaysTheTipUIOutAndRestartsTheModelsUI(string message, bool landscape, bool resumedLandscape)
     {
-        Session s = Host.Start();
-        s.RunAll("screen 720 1280\n" + Show4D);
+        Session s = Host.Play("screen 720 1280\n" + Show4D);
         Transform ui = FourD.GetComponentInChildren<UIController>().transform;
         ui.localScale = Vector3.one * 5;
 
@@ -280,8 +260,7 @@ public class ModelViewingTests
     [Fact]
     public void TheFrontCameraMirrorsTheImageAndACameraThatIsOffShowsTheNoCameraView()
     {
-        Session s = Host.Start();
-        s.RunAll("send GameControl MsgFrontCameraSwitch\n");
+        Session s = Host.Play("send GameControl MsgFrontCameraSwitch\n");
         Assert.Equal(1, TrackerHost.CameraSwitchCount);
         Assert.Equal(1, TELLALORFunctionS.mirroring);
         Assert.True(GameObject.Find("SDK").GetComponent<TrackerOptions>().trackOptions.MIRROR);
@@ -292,8 +271,10 @@ public class ModelViewingTests
         Assert.False(GameObject.Find("CameraBg").GetComponent<Renderer>().enabled);
         Assert.False(Globals.TrackMgr.RunFrameTrack);
 
-        s.RunAll("send GameControl MsgOpenCamBg\nsend GameControl MsgOpenRecFunc\nsend GameControl JudgetCameraisOpen\nsend GameControl showNoCameraLog\n");
+        s.RunAll("send GameControl MsgOpenCamBg\nsend GameControl MsgOpenRecFunc\n");
         Assert.True(Globals.TrackMgr.RunFrameTrack);
+        Assert.True(GameObject.Find("CameraBg").GetComponent<Renderer>().enabled);
+        s.RunAll("send GameControl JudgetCameraisOpen\nsend GameControl showNoCameraLog\n");
         Assert.False(GameObject.Find("CameraBg").GetComponent<Renderer>().enabled);
         Assert.Contains("  MsgShowNoCameraDialog()", Host.Output.ToString());
     }

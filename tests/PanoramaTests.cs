@@ -1,29 +1,17 @@
 using Example;
 using UnityEngine;
 using Xunit;
+using static Host;
 
 public class PanoramaTests
 {
     const string Open = "send GameControl LoadBookMarker {\"book_id\":\"pano\"}\nwait 0.2\n";
     const string Points = "send GameControl ShowPanoramaEvent pano,Button1\nwait 0.2\n";
 
-    static Transform Find(string name)
-    {
-        GameObject go = GameObject.Find(name);
-        return go == null ? null : go.transform;
-    }
-
-    static Session Run(string session)
-    {
-        Session s = Host.Start();
-        s.RunAll(session);
-        return s;
-    }
-
     [Fact]
     public void APanoramaBookBuildsItsSphereAndLockedButtonAndBackResetsIt()
     {
-        Session s = Run(Open + "tap 540 296\nwait 0.2");
+        Session s = Play(Open + "tap 540 296\nwait 0.2");
         Transform button = Find("PanoSphere/Button2");
         Assert.Equal(new Vector3(0, 25, 0), Camera.main.transform.position);
         Assert.Equal(4, Find("PanoSphere").GetComponent<Renderer>().material.mainTexture.width);
@@ -45,7 +33,7 @@ public class PanoramaTests
     [Fact]
     public void AButtonTheHostUnlockedOpensItsPanoramaWhenTapped()
     {
-        Run("send GameControl MsgGetSecurityBookLockedBtn {\"unlocked\":[\"Safety1\"]}\n" + Open + "tap 540 296\nwait 0.2");
+        Play("send GameControl MsgGetSecurityBookLockedBtn {\"unlocked\":[\"Safety1\"]}\n" + Open + "tap 540 296\nwait 0.2");
         Assert.NotNull(Find("PanoSphere/Image2"));
         Assert.Null(Find("Image1"));
     }
@@ -53,14 +41,14 @@ public class PanoramaTests
     [Fact]
     public void PlayingTheSafetyModelUnlocksItsButton()
     {
-        Run(Open + "tap 540 1625\nwait 1\ntap 540 1625\nwait 0.5\ntap 540 296\nwait 0.2");
+        Play(Open + "tap 540 1625\nwait 1\ntap 540 1625\nwait 0.5\ntap 540 296\nwait 0.2");
         Assert.NotNull(Find("PanoSphere/Image2"));
     }
 
     [Fact]
     public void TheHostsShowPanoramaEventCreatesTheButtonsPointsAtTheirPositions()
     {
-        Run(Points);
+        Play(Points);
         Assert.Equal(new Vector3(0, 0, 5), Find("Image1").position);
         Assert.Equal(new Vector3(1.2f, 0, 5), Find("Audio1").position);
         Assert.Equal(new Vector3(-1.2f, 0, 5), Find("Video1").position);
@@ -71,7 +59,7 @@ public class PanoramaTests
     [Fact]
     public void AButtonWithoutDataReplacesThePointsWithNone()
     {
-        Run(Points + "send GameControl ShowPanoramaEvent pano,Nothing\nwait 0.2");
+        Play(Points + "send GameControl ShowPanoramaEvent pano,Nothing\nwait 0.2");
         Assert.Null(Find("Image1"));
         Assert.Empty(EngineHost.Exceptions);
     }
@@ -79,7 +67,7 @@ public class PanoramaTests
     [Fact]
     public void AnImagePointShowsItsImageAtItsAspectUntilTappedAgain()
     {
-        Session s = Run(Points + "tap 540 960\nwait 0.5");
+        Session s = Play(Points + "tap 540 960\nwait 0.5");
         Transform show = Find("Image1/Show");
         Assert.Equal(new Vector3(1, 0.5f, 1), show.localScale);
         Assert.True(show.GetComponent<Renderer>().enabled);
@@ -91,7 +79,7 @@ public class PanoramaTests
     [Fact]
     public void AnAudioPointPlaysItsClipAndStopsByItselfAtTheEnd()
     {
-        Session s = Run(Points + "tap 940 960");
+        Session s = Play(Points + "tap 940 960");
         AudioSource audio = Find("Audio1").GetComponent<AudioSource>();
         Assert.True(audio.isPlaying);
         s.RunAll("wait 0.5");
@@ -104,7 +92,7 @@ public class PanoramaTests
     [Fact]
     public void AVideoPointPlaysThroughMoviePlayControlUntilTappedAgain()
     {
-        Session s = Run(Points + "tap 140 960");
+        Session s = Play(Points + "tap 140 960");
         MoviePlayer player = Find("Video1").GetComponent<MoviePlayer>();
         Assert.True(player.isPlaying);
         Assert.EndsWith("/pano/video.mp4", player.CurrentFile);
@@ -115,7 +103,7 @@ public class PanoramaTests
     [Fact]
     public void AModelPointLoadsItsModelAndSafetyUIThenQuitsWhenTappedAgain()
     {
-        Session s = Run(Points + "tap 540 1625\nwait 1");
+        Session s = Play(Points + "tap 540 1625\nwait 1");
         SecuritySystem_v1 security = Find("SecuritySystem").GetComponent<SecuritySystem_v1>();
         Assert.NotNull(Find("safety(Clone)"));
         Assert.All(security.FinalUI.ChangeTextureList, Assert.NotNull);
@@ -132,7 +120,7 @@ public class PanoramaTests
     [Fact]
     public void BackWhileAModelPlaysClearsThePointsAndTheModel()
     {
-        Run(Open + "tap 540 1625\nwait 1\nsend GameControl ResetParameterWhenBack");
+        Play(Open + "tap 540 1625\nwait 1\nsend GameControl ResetParameterWhenBack");
         Assert.Null(Find("safety(Clone)"));
         Assert.Null(Find("Image1"));
     }

@@ -24,16 +24,6 @@ namespace KeJian.Data
             /// Line format: state, tab, audio index, tab, effect index, then one tab per view,
             /// e.g. "Run\t0\t-1\t0,30,0,0,-1,6".
             /// </summary>
-            public override string ToString()
-            {
-                string stringValue = m_AnimName + '\t' + m_AudioIndex + '\t' + m_EffIndex;
-                for (int i = 0; i < m_CamData.Length; i++)
-                {
-                    stringValue = stringValue + '\t' + m_CamData[i];
-                }
-                return stringValue;
-            }
-
             public static Data Convert(string stringValue)
             {
                 string[] datas = stringValue.Split('\t');
@@ -48,11 +38,6 @@ namespace KeJian.Data
         }
 
         public Data[] m_ActionDatas = new Data[0];
-
-        public override string ToString()
-        {
-            return DataText.Join(m_ActionDatas);
-        }
 
         public static ActionData Convert(string stringValue)
         {

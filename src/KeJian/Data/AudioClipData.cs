@@ -16,11 +16,6 @@ namespace KeJian.Data
             public string m_ClipName;
             public AudioClip m_Clip;
 
-            public override string ToString()
-            {
-                return m_ClipName;
-            }
-
             public static Data Convert(string stringValue)
             {
                 return new Data { m_ClipName = stringValue.Trim() };

@@ -21,11 +21,6 @@ namespace KeJian.Data
         /// <summary>
         /// One line: the idle view.
         /// </summary>
-        public override string ToString()
-        {
-            return m_AnglePosValue.m_IdleViewData.ToString();
-        }
-
         public static CameraViewData Convert(string stringValue)
         {
             CameraViewData data = new CameraViewData();

@@ -30,11 +30,6 @@ namespace KeJian.Data
             /// <summary>
             /// Line format: part path, tab, type name, tab, state or index, e.g. "Model/Head\tEff\t0".
             /// </summary>
-            public override string ToString()
-            {
-                return m_PartPath + '\t' + m_Type + '\t' + m_Value;
-            }
-
             public static ModelBtn Convert(string stringValue)
             {
                 string[] datas = stringValue.Split('\t');
@@ -43,11 +38,6 @@ namespace KeJian.Data
         }
 
         public ModelBtn[] m_ModelBtns = new ModelBtn[0];
-
-        public override string ToString()
-        {
-            return DataText.Join(m_ModelBtns);
-        }
 
         public static ModelBtnDatas Convert(string stringValue)
         {

@@ -14,11 +14,6 @@ namespace KeJian.Data
         /// <summary>
         /// One line: part path under the model, tab, True or False.
         /// </summary>
-        public override string ToString()
-        {
-            return m_GroundPath + '\t' + m_IsShow;
-        }
-
         public static ModelGroundData Convert(string stringValue)
         {
             ModelGroundData data = new ModelGroundData();

@@ -15,11 +15,6 @@ namespace KeJian.Data
         /// <summary>
         /// One line: the music file (may be empty), then one tab per sound file.
         /// </summary>
-        public override string ToString()
-        {
-            return m_BGMName + (m_SoundNames.Length > 0 ? "\t" + string.Join("\t", m_SoundNames) : string.Empty);
-        }
-
         public static SoundClipData Convert(string stringValue)
         {
             string[] datas = stringValue.Trim('\r', '\n').Split('\t');

@@ -20,11 +20,6 @@ namespace KeJian.Data
             /// <summary>
             /// Line format: picture file, tab, point path under the actor (may be empty).
             /// </summary>
-            public override string ToString()
-            {
-                return m_BtnImageName + '\t' + m_PonitName;
-            }
-
             public static Data Convert(string stringValue)
             {
                 string[] datas = stringValue.Split('\t');

@@ -27,11 +27,6 @@ namespace KeJian.Data
         /// Line format, as UIImageData_FrameAnim.UIImage with one picture: link name, tab,
         /// position type, tab, picture file.
         /// </summary>
-        public override string ToString()
-        {
-            return m_LinkTransName + '\t' + (int)m_PosType + '\t' + m_ImageName;
-        }
-
         public static UIImageData Convert(string stringValue)
         {
             string[] datas = stringValue.Split('\t');
