@@ -20,7 +20,10 @@ namespace Example
             EngineHost.LogToStderr = !quiet;
             string text = args.Length > 0 ? File.ReadAllText(args[0]) : Console.In.ReadToEnd();
             string data = args.Length > 1 ? args[1] : args.Length > 0 ? Path.GetDirectoryName(Path.GetFullPath(args[0])) : ".";
-            new Session(data, Console.Out).RunAll(text);
+            Session session = new Session(data, Console.Out);
+            session.RunAll(text);
+            // What the session downloaded goes again, so the next run starts the same.
+            session.Downloads.ForEach(folder => Directory.Delete(folder, true));
             return 0;
         }
     }

@@ -109,6 +109,9 @@ namespace Example
                 case "answer":
                     AndroidHost.SetAnswer(words[1], line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries)[2]);
                     break;
+                case "download":
+                    Download(words[1], words[2]);
+                    break;
                 case "show":
                     {
                         GameObject target = GameObject.Find(words[1]);
@@ -126,6 +129,21 @@ namespace Example
                     throw new ArgumentException("unknown command: " + line);
             }
             EngineHost.Step();
+        }
+
+        /// <summary>What `download` put in place; the example removes it when the session ends.</summary>
+        public readonly List<string> Downloads = new List<string>();
+
+        /// <summary>The host's download: the folder <paramref name="from"/> is copied to <paramref name="to"/>.</summary>
+        void Download(string from, string to)
+        {
+            Downloads.Add(to);
+            foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+            {
+                string target = Path.Combine(to, Path.GetRelativePath(from, file));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target, true);
+            }
         }
 
         /// <summary>Fingers go down at <paramref name="from"/>, move to <paramref name="to"/> over

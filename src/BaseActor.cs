@@ -3,6 +3,7 @@ using UnityEngine.UI;
 using System.Collections;
 using KeJian.Data;
 using KeJian.Effect;
+using KeJian.Manager;
 
 /// <summary>
 /// On the object "Actor": the courseware model with its animations, audio, effects and pictures,
@@ -23,6 +24,7 @@ public class BaseActor : MonoBehaviour
     private AudioClipData.Data[] m_AudioClipDatas;
     private SoundClipData m_SoundClipData;
     private BaseEffect[] m_Effects;
+    private Coroutine m_ActionEnd;
 
     /// <summary>
     /// Puts the model under the actor as "Model" (mirrored and its ground shown as the data say),
@@ -94,11 +96,19 @@ public class BaseActor : MonoBehaviour
     }
 
     /// <summary>
-    /// Plays the action's state, its audio clip and its effect.
+    /// Plays the action's state, its audio clip and its effect; when the state's clip has played
+    /// its length, GameManager is told the action ended.
     /// </summary>
     public void PlayAction(ActionData.Data data)
     {
+        StopActionEnd();
         m_Animator.Play(data.m_AnimName);
+        AnimationClip clip = m_Animator.runtimeAnimatorController == null ? null
+            : System.Array.Find(m_Animator.runtimeAnimatorController.animationClips, c => c.name == data.m_AnimName);
+        if (clip != null)
+        {
+            m_ActionEnd = StartCoroutine(ActionEnd(clip.length));
+        }
         if (data.m_AudioIndex >= 0)
         {
             OnPlayAudio(data.m_AudioIndex);
@@ -114,6 +124,7 @@ public class BaseActor : MonoBehaviour
     /// </summary>
     public void PlayNPClear()
     {
+        StopActionEnd();
         m_AudioSource.Stop();
         StopEffs(true);
     }
@@ -168,6 +179,25 @@ public class BaseActor : MonoBehaviour
     public void OnPlaySnd(int index)
     {
         m_AudioSource.PlayOneShot(m_SoundClipData.m_Sounds[index]);
+    }
+
+    private IEnumerator ActionEnd(float length)
+    {
+        yield return new WaitForSeconds(length);
+        m_ActionEnd = null;
+        GameManager._Instance.WhenCurrenAcitonEnd();
+    }
+
+    /// <summary>
+    /// An action stopped or replaced before its end does not tell that it ended.
+    /// </summary>
+    private void StopActionEnd()
+    {
+        if (m_ActionEnd != null)
+        {
+            StopCoroutine(m_ActionEnd);
+            m_ActionEnd = null;
+        }
     }
 
     /// <summary>

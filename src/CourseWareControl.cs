@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.IO;
 using KeJian.Manager;
 
 /// <summary>
@@ -45,11 +46,21 @@ public class CourseWareControl : MonoBehaviour
 
     /// <summary>
     /// Shows the courseware of a page button (its folder, or its bundle file) in place of what
-    /// is shown, under the book's name.
+    /// is shown, under the book's name. A courseware not on disk yet is the pending download
+    /// that LoadResSuc loads.
     /// </summary>
     public IEnumerator LoadCourseWareModelByClick(string path)
     {
         yield return StartCoroutine(CourseWareResetParameter());
+        if (!Directory.Exists(path) && !File.Exists(path))
+        {
+            GameGlobal.allPath = path;
+            GameGlobal.commonPath = GameInteraction.MsgGetCommonPath();
+            GameGlobal.isModelType = true;
+            GameGlobal.isNormalModel = false;
+            GameInteraction.MsgShowDownloadingTips();
+            yield break;
+        }
         isShowModel = true;
         GameGlobal.m_NewCourseWareControl.GetBookName(bookName);
         yield return StartCoroutine(GameGlobal.m_NewCourseWareControl.LoadNewCourseWareModel(path, string.Empty));

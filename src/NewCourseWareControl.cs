@@ -72,7 +72,9 @@ public class NewCourseWareControl : MonoBehaviour
             data.m_Image = LoadSprite(data.m_ImageName);
         }
         UIImageData_FrameAnim frameAnim = UIImageData_FrameAnim.Convert(Read("ImageFrames.txt").Trim());
-        UIImageData_FrameAnim[] uiImageDatas_Frame = frameAnim == null ? new UIImageData_FrameAnim[0] : new[] { frameAnim };
+        // A blank line converts to null: only the lines that convert are used.
+        UIImageData_FrameAnim[] uiImageDatas_Frame = frameAnim == null ? new UIImageData_FrameAnim[0]
+            : new[] { new UIImageData_FrameAnim(System.Array.FindAll(frameAnim.m_UIImages, data => data != null)) };
         foreach (UIImageData_FrameAnim frames in uiImageDatas_Frame)
         {
             foreach (UIImageData_FrameAnim.UIImage data in frames.m_UIImages)
@@ -97,6 +99,8 @@ public class NewCourseWareControl : MonoBehaviour
             soundClipData.m_BGM = bgm[0];
         }
 
+        // The resets before a load destroy the last actor at the end of the frame.
+        yield return null;
         GameObject actor = GameObject.Find("Actor") ?? new GameObject("Actor", typeof(BaseActor));
         if (courseWareMode == NewCourseWareModes.TwoStageNode)
         {

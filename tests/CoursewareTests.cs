@@ -237,4 +237,62 @@ public class CoursewareTests
         session.RunAll("send GameControl HideOrShowWind 0");
         Assert.Null(GameObject.Find(Book + "/HomePage_Vertical"));
     }
+
+    const string Plain = "answer MsgGetCommonPath $DATA/courseware\nsend GameControl Show4DCourseWareTemplates $DATA/courseware/plain\nwait 4\n";
+
+    static float ActorYaw => GameObject.Find("Actor").transform.eulerAngles.y;
+
+    [Fact]
+    public void ASecondCoursewareGetsAnActorOfItsOwn()
+    {
+        Host.Run(Load + "send GameControl ShowNewEggsTemplates $DATA/courseware/plain\nwait 4");
+
+        Assert.NotNull(GameObject.Find("Actor/Model/Body/Tail"));
+        Assert.Null(GameObject.Find("Actor/Model/Body/Head"));
+    }
+
+    [Fact]
+    public void ABlankLineInImageFramesIsSkipped()
+    {
+        Host.Run(Plain);
+
+        Assert.NotNull(GameObject.Find("Canvas_UIImage/f0.png"));
+        Assert.NotNull(GameObject.Find("Canvas_UIImage/f1.png"));
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void ClosingTheUpDownRotationPutsTheModelBackToTheKnowledgePointsPose()
+    {
+        Example.Session session = Loaded();
+        float yaw = ActorYaw;
+        session.RunAll("drag 300 900 700 900\nwait 1");
+        Assert.NotEqual(yaw, ActorYaw, 1);
+
+        session.RunAll("send GameControl OpenOrCloseUpDownRotate 0\nwait 1");
+        Assert.Equal(yaw, ActorYaw, 1);
+    }
+
+    [Fact]
+    public void AnActionPlayedToItsClipsEndMovesOnToTheNextOneAndAStoppedOneDoesNot()
+    {
+        Example.Session session = Host.Play(Plain + "send NewCourseWareBook BackToIdle\nwait 3");
+        Assert.Equal(0f, ActorYaw, 1);
+
+        Manager.PlayAction(0);
+        session.RunAll("wait 3");
+        Assert.Equal(90f, ActorYaw, 1);
+    }
+
+    [Fact]
+    public void ACoursewareNotDownloadedYetLoadsWhenTheHostHasDownloadedIt()
+    {
+        string book = "send GameControl LoadBookMarker {\"book_id\":\"cwbook\"}\nsend GameControl ShowFourDModelDetailEvent courseware/later\nwait 1";
+        Example.Session session = Host.Play(book, Host.CopyOfBook("cwbook"));
+        Assert.Contains("  MsgShowDownloadingTips()", Host.Output.ToString());
+        Assert.Null(GameObject.Find("Actor"));
+
+        session.RunAll("download " + Host.Sample + "/courseware/plain $DATA/courseware/later\nsend GameControl LoadResSuc 0\nwait 4");
+        Assert.NotNull(GameObject.Find("Actor/Model/Body/Tail"));
+    }
 }

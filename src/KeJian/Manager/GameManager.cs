@@ -573,6 +573,14 @@ namespace KeJian.Manager
                 }
             }
         }
+        /// <summary>
+        /// Puts the model back to the pose of the knowledge point shown.
+        /// </summary>
+        public void KnowledgePointReset()
+        {
+            m_HomePageControl.Reset_KnowPage();
+        }
+
         //改变互动按钮状态
         public void WhenCurrenAcitonEnd()
         {

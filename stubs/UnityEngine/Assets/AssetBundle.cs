@@ -2,7 +2,7 @@
 // per object path under the root ("." is the root itself), then the names of the components that
 // object carries, e.g. "Model/TheCollider BoxCollider"; a component name may be followed by a JSON
 // object of its serialized fields, e.g. `. MHS_TOUCHEVENT {"setting":{"lockWhenLost":true}}`,
-// applied with JsonUtility.FromJsonOverwrite; blank lines and lines starting with # are skipped. mainAsset builds that hierarchy once, outside the scene, rooted at the bundle's name.
+// applied with JsonUtility.FromJsonOverwrite (an Animator's JSON names its controller's clips); blank lines and lines starting with # are skipped. mainAsset builds that hierarchy once, outside the scene, rooted at the bundle's name.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -94,7 +94,11 @@ namespace UnityEngine
                     else
                     {
                         Component added = go.AddComponent(t);
-                        if (fields[n][k] != null)
+                        if (fields[n][k] != null && added is Animator animator)
+                        {
+                            animator.ControllerFromJson(fields[n][k]);
+                        }
+                        else if (fields[n][k] != null)
                         {
                             JsonUtility.FromJsonOverwrite(fields[n][k], added);
                         }
