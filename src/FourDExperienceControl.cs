@@ -34,9 +34,13 @@ public class FourDExperienceControl : MonoBehaviour
         return LoadFourDModel(path, true);
     }
 
+    /// <summary>
+    /// By GameControl.previewType: "1" a model bundle, "2" a courseware folder, "3" a courseware file.
+    /// </summary>
     public IEnumerator ShowPreviewFourDModelDetail(string path)
     {
-        return LoadFourDModel(path, true);
+        return GameGlobal.m_gamecontrol.previewType == "1" ? LoadFourDModel(path, true)
+            : GameGlobal.m_NewCourseWareControl.LoadNewCourseWareModel(path, string.Empty);
     }
 
     public IEnumerator IShowQrCodeScanningPreviewModel(string path)

@@ -58,7 +58,8 @@ public class MXRSDKFunction : MonoBehaviour
 
     /// <summary>
     /// 1 shows the model, 2 shows the buttons, 3 hides both. The model is also the custom-book
-    /// model where it has been moved off LoadModel (locked to the camera, a sphere).
+    /// model where it has been moved off LoadModel (locked to the camera, a sphere) and the 4D
+    /// control's model (a little game).
     /// </summary>
     public void ButtonsAndModelsShowControl(int index)
     {
@@ -66,10 +67,12 @@ public class MXRSDKFunction : MonoBehaviour
         {
             child.gameObject.SetActive(IsButton(child.gameObject) ? index == 2 : index == 1);
         }
-        GameObject model = GameGlobal.m_gamecontrol.customBookModelGameObject;
-        if (model != null)
+        foreach (GameObject model in new[] { GameGlobal.m_gamecontrol.customBookModelGameObject, GameGlobal.m_fourdexperiencecontrol.getFourDModelGameObject })
         {
-            model.SetActive(index == 1);
+            if (model != null)
+            {
+                model.SetActive(index == 1);
+            }
         }
     }
 
@@ -121,6 +124,7 @@ public class MXRSDKFunction : MonoBehaviour
             }
         }
         ModelOperate.Instance.DestroyModelMemory(GameGlobal.m_gamecontrol.customBookModelGameObject);
+        ModelOperate.Instance.DestroyModelMemory(GameGlobal.m_fourdexperiencecontrol.getFourDModelGameObject);
         isModelContainCollider = false;
     }
 

@@ -85,6 +85,19 @@ public class CustomBookModelsTests
     }
 
     [Fact]
+    public void BackHidesALittleGameOfThePageAndAnotherModelFreesIt()
+    {
+        Session s = Page("tap 540 760\nwait 0.2\nsend GameControl ResetParameterWhenBack\n");
+        GameObject game = GameGlobal.m_fourdexperiencecontrol.getFourDModelGameObject;
+        Assert.Null(Shown("race_dzcbs5x_android(Clone)"));
+
+        s.RunAll("lost 0\nmarker 0\nwait 0.2\n" + Lion);
+        Assert.True(game == null);
+        Assert.NotNull(Shown("lion5x_android(Clone)"));
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
     public void AVideoPlaysLoopingOnAPlaneOnThePageUntilBackParksIt()
     {
         Session s = Page("send GameControl PlayVideo /videos/fox.mp4\nwait 0.2");

@@ -57,6 +57,17 @@ public class ModelViewingTests
         Assert.Empty(EngineHost.Exceptions);
     }
 
+    [Theory]
+    [InlineData("2", "$DATA/courseware/demo")]
+    [InlineData("3", "$DATA/courseware/demo/NMLBundle/NmlBundle.unity3d")]
+    public void APreviewOfType2Or3LoadsACoursewareFolderOrFile(string type, string path)
+    {
+        Host.Run("send GameControl ShowPreviewFourDModelDetailEventType " + type + "\nsend GameControl ShowPreviewFourDModelDetailEvent " + path + "\nwait 4\n");
+
+        Assert.NotNull(GameObject.Find("Actor/Model"));
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
     [Fact]
     public void AMissingBundleIsReportedAndDestroyFreesTheModel()
     {
