@@ -144,12 +144,13 @@ public class PointControl : MonoBehaviour
     }
 
     /// <summary>
-    /// A point from the prefab at <paramref name="position"/> from the camera (the panorama's
-    /// centre), under the panorama sphere when there is one, facing the camera.
+    /// A point from the prefab at <paramref name="position"/> from the panorama's centre (0, 25, 0),
+    /// where the camera is put, under the panorama sphere when there is one, facing the camera.
     /// </summary>
     T NewPoint<T>(GameObject prefab, Vector3 position, string pointName) where T : IPoint
     {
         Transform centre = Camera.main.transform;
+        centre.position = new Vector3(0, 25, 0);
         GameObject go = (GameObject)Instantiate(prefab, GameGlobal.m_panoramaControl.SphereTransform());
         go.name = pointName;
         go.transform.position = centre.position + position;

@@ -49,11 +49,18 @@ public class PanoramaTests
     public void TheHostsShowPanoramaEventCreatesTheButtonsPointsAtTheirPositions()
     {
         Play(Points);
-        Assert.Equal(new Vector3(0, 0, 5), Find("Image1").position);
-        Assert.Equal(new Vector3(1.2f, 0, 5), Find("Audio1").position);
-        Assert.Equal(new Vector3(-1.2f, 0, 5), Find("Video1").position);
-        Assert.Equal(new Vector3(0, 2, 5), Find("Safety1").position);
+        Assert.Equal(new Vector3(0, 25, 5), Find("Image1").position);
+        Assert.Equal(new Vector3(1.2f, 25, 5), Find("Audio1").position);
+        Assert.Equal(new Vector3(-1.2f, 25, 5), Find("Video1").position);
+        Assert.Equal(new Vector3(0, 27, 5), Find("Safety1").position);
         Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void TheHostsPointsStayAroundTheCentreAndTappableAfterAModelPointQuits()
+    {
+        Play(Points + "tap 540 1625\nwait 1\ntap 540 1625\nwait 0.5\ntap 540 960\nwait 0.5");
+        Assert.Equal(new Vector3(1, 0.5f, 1), Find("Image1/Show").localScale);
     }
 
     [Fact]
