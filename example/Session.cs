@@ -138,6 +138,12 @@ namespace Example
         void Download(string from, string to)
         {
             Downloads.Add(to);
+            CopyFolder(from, to);
+        }
+
+        /// <summary>Copies every file under <paramref name="from"/> to the same place under <paramref name="to"/>.</summary>
+        public static void CopyFolder(string from, string to)
+        {
             foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
             {
                 string target = Path.Combine(to, Path.GetRelativePath(from, file));

@@ -44,12 +44,7 @@ static class Host
     public static string CopyOfBook(string book)
     {
         string root = Path.Combine(Path.GetTempPath(), "book-" + Guid.NewGuid().ToString("N"));
-        foreach (string file in Directory.GetFiles(Path.Combine(Sample, "books", book), "*", SearchOption.AllDirectories))
-        {
-            string to = Path.Combine(root, Path.GetRelativePath(Sample, file));
-            Directory.CreateDirectory(Path.GetDirectoryName(to));
-            File.Copy(file, to);
-        }
+        Session.CopyFolder(Path.Combine(Sample, "books", book), Path.Combine(root, "books", book));
         return root;
     }
 
