@@ -33,11 +33,11 @@ public class AudioPoint : IPoint
 
 	/// <summary>
 	/// When playback ends on its own, Stop runs once and clears the flag. Playing with no
-	/// AudioSource set makes this line throw.
+	/// AudioSource set stops at once.
 	/// </summary>
 	void Update()
 	{
-		if(isScriptBool && !audio.isPlaying)
+		if(isScriptBool && (audio == null || !audio.isPlaying))
 		{
 			Stop();
 		}

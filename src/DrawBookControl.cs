@@ -200,6 +200,7 @@ public class DrawBookControl : MonoBehaviour{
 		markerEulerAngleY = 0f;
 		markerEulerAngleYDelta = 0f;
 		modelLocalAngleY = 0f;
+		isUpdateMarkerRotation = false;
 
 		enableMarkerAppearEvent = true;
 		enableResetModel = true;

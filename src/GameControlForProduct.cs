@@ -123,11 +123,9 @@ public class GameControlForProduct : MonoBehaviour
                     PlayAudioControl[] playaudiocontrols = m_Anim.gameObject.GetComponentsInChildren<PlayAudioControl>();
                     if (playaudiocontrols.Length != 0)
                     {
-                        // GetComponentInParent is given GameObject, which is not a component type,
-                        // so these branches are not expected to run.
-                        if (m_Anim.gameObject.GetComponentInParent<GameObject>() != null)
+                        if (m_Anim.transform.parent != null)
                         {
-                            GameObject obj = m_Anim.gameObject.GetComponentInParent<GameObject>();
+                            GameObject obj = m_Anim.transform.parent.gameObject;
                             int index=obj.transform.GetSiblingIndex();
                             GameGlobal.m_soundcontrol.PlayBtnAninationSingle(index);
                         }
@@ -148,9 +146,9 @@ public class GameControlForProduct : MonoBehaviour
                     PlayAudioControl[] playaudiocontrols = m_Anim.gameObject.GetComponentsInChildren<PlayAudioControl>();
                     if (playaudiocontrols.Length != 0)
                     {
-                        if (m_Anim.gameObject.GetComponentInParent<GameObject>() != null)
+                        if (m_Anim.transform.parent != null)
                         {
-                            GameObject obj = m_Anim.gameObject.GetComponentInParent<GameObject>();
+                            GameObject obj = m_Anim.transform.parent.gameObject;
                             int index = obj.transform.GetSiblingIndex();
                             GameGlobal.m_soundcontrol.PlayBtnAninationIndex(index, 0);
                         }
@@ -168,9 +166,9 @@ public class GameControlForProduct : MonoBehaviour
                         PlayAudioControl[] playaudiocontrols = mAnim.gameObject.GetComponentsInChildren<PlayAudioControl>();
                         if (playaudiocontrols.Length != 0)
                         {
-                            if (mAnim.gameObject.GetComponentInParent<GameObject>() != null)
+                            if (mAnim.transform.parent != null)
                             {
-                                GameObject obj = mAnim.gameObject.GetComponentInParent<GameObject>();
+                                GameObject obj = mAnim.transform.parent.gameObject;
                                 int index = obj.transform.GetSiblingIndex();
                                 GameGlobal.m_soundcontrol.PlayBtnAninationIndex(index, 0);
                             }
@@ -213,9 +211,9 @@ public class GameControlForProduct : MonoBehaviour
                     PlayAudioControl[] playaudiocontrols = m_Anim.gameObject.GetComponentsInChildren<PlayAudioControl>();
                     if (playaudiocontrols.Length != 0)
                     {
-                        if (m_Anim.gameObject.GetComponentInParent<GameObject>() != null)
+                        if (m_Anim.transform.parent != null)
                         {
-                            GameObject obj = m_Anim.gameObject.GetComponentInParent<GameObject>();
+                            GameObject obj = m_Anim.transform.parent.gameObject;
                             int index = obj.transform.GetSiblingIndex();
                             GameGlobal.m_soundcontrol.PlayBtnAninationSingle(index);
                         }
@@ -235,9 +233,9 @@ public class GameControlForProduct : MonoBehaviour
                     PlayAudioControl[] playaudiocontrols = m_Anim.gameObject.GetComponentsInChildren<PlayAudioControl>();
                     if (playaudiocontrols.Length != 0)
                     {
-                        if (m_Anim.gameObject.GetComponentInParent<GameObject>() != null)
+                        if (m_Anim.transform.parent != null)
                         {
-                            GameObject obj = m_Anim.gameObject.GetComponentInParent<GameObject>();
+                            GameObject obj = m_Anim.transform.parent.gameObject;
 
                             int index = obj.transform.GetSiblingIndex();
                             GameGlobal.m_soundcontrol.PlayBtnAninationSingle(index);
@@ -272,9 +270,9 @@ public class GameControlForProduct : MonoBehaviour
                         PlayAudioControl[] playaudiocontrols = m_Anim.gameObject.GetComponentsInChildren<PlayAudioControl>();
                         if (playaudiocontrols.Length != 0)
                         {
-                            if (m_Anim.gameObject.GetComponentInParent<GameObject>() != null)
+                            if (m_Anim.transform.parent != null)
                             {
-                                GameObject obj = m_Anim.gameObject.GetComponentInParent<GameObject>();
+                                GameObject obj = m_Anim.transform.parent.gameObject;
                                 int index = obj.transform.GetSiblingIndex();
                                 GameGlobal.m_soundcontrol.PlayBtnAninationSingle(index);
                             }
@@ -297,9 +295,9 @@ public class GameControlForProduct : MonoBehaviour
                     PlayAudioControl[] playaudiocontrols = m_Anim.gameObject.GetComponentsInChildren<PlayAudioControl>();
                     if (playaudiocontrols.Length != 0)
                     {
-                        if (m_Anim.gameObject.GetComponentInParent<GameObject>() != null)
+                        if (m_Anim.transform.parent != null)
                         {
-                            GameObject obj = m_Anim.gameObject.GetComponentInParent<GameObject>();
+                            GameObject obj = m_Anim.transform.parent.gameObject;
                             int index = obj.transform.GetSiblingIndex();
                             GameGlobal.m_soundcontrol.PlayBtnAninationSingle(index);
                         }

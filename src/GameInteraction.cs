@@ -463,7 +463,7 @@ public class GameInteraction : MonoBehaviour
     {
         if (sAndroidJavaObject != null)
         {
-            sAndroidJavaObject.Call<bool>("MsgIsNewCwResetMode");
+            sAndroidJavaObject.Call("MsgIsNewCwResetMode", bl);
         }
     }
 
@@ -573,6 +573,7 @@ public class GameInteraction : MonoBehaviour
         if (TELLALORConstant != null)
         {
             resPath = TELLALORConstant.GetStatic<string>("COMMON_PATH");
+            TELLALORConstant.Dispose();
         }
         return resPath;
     }

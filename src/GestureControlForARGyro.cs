@@ -234,13 +234,12 @@ public class GestureControlForARGyro : MonoBehaviour
     #region 复原旋转值
     /// <summary>
     /// Makes the model's current rotation the new base for the next drag step, so each step starts
-    /// from where the last one ended. deltaY takes the raw quaternion y component, not an angle in
-    /// degrees.
+    /// from where the last one ended, with no turn of its own yet.
     /// </summary>
     public void RestRotValue(Transform Item)
     //控制上下左右的旋转
     {
-        deltaY = Item.transform.rotation.y;
+        deltaY = 0f;
         deltaX = 0f;
         TrsBackRot = Item.transform.rotation;
     }
@@ -321,7 +320,7 @@ public class GestureControlForARGyro : MonoBehaviour
             if (GameGlobal.m_gamecontrol.isSuperFourD && !isDraging)
             {
                 // Viewport space runs from 0 to 1 across the visible screen. These wider limits
-                // (-0.6/-0.8 to 1.5, and -1 to 1 vertically) let the model sit partly off screen
+                // (-0.6 to 1.5, and -1 to 1 vertically) let the model sit partly off screen
                 // before an arrow appears.
                 temp = Camera.main.WorldToViewportPoint(ModelNode.transform.position);
                 forward = Camera.main.transform.TransformDirection(Vector3.forward);
@@ -331,8 +330,8 @@ public class GestureControlForARGyro : MonoBehaviour
                 // cover the rest, so at most one arrow is active at a time.
                 m_SphereLeft.SetActive(temp.x < -0.6f && temp.y <= 1f && temp.y >= -1f);
                 m_SphereRight.SetActive(temp.x > 1.5f && temp.y <= 1f && temp.y >= -1f);
-                m_SphereTop.SetActive(temp.y > 1f && temp.x < 1.5f && temp.x > -0.8f);
-                m_SphereBottom.SetActive(temp.y < -1f && temp.x < 1.5f && temp.x > -0.8f);
+                m_SphereTop.SetActive(temp.y > 1f && temp.x < 1.5f && temp.x > -0.6f);
+                m_SphereBottom.SetActive(temp.y < -1f && temp.x < 1.5f && temp.x > -0.6f);
 
                 m_SphereTop_Right.SetActive(temp.x > 1.5f && temp.y > 1f);
                 m_SphereTop_Left.SetActive(temp.x < -0.6f && temp.y > 1f);
@@ -903,7 +902,8 @@ public class GestureControlForARGyro : MonoBehaviour
     }
 
     /// <summary>
-    /// Zoom starts from the model's current x scale, which assumes a uniform scale.
+    /// Zoom starts from the model's current x scale as a multiplier on its initial scale, which
+    /// assumes a uniform scale.
     /// </summary>
     void OnPinchBegin(Vector2 fingerPos1, Vector2 fingerPos2)
     {
@@ -915,8 +915,8 @@ public class GestureControlForARGyro : MonoBehaviour
             isZooming = true;
             ModelUIControl.Instance.hideUITip();
 
-            scaleValue = transform.localScale.x;
-            idealScaleValue = transform.localScale.x;
+            scaleValue = transform.localScale.x / initialScaleValue.x;
+            idealScaleValue = scaleValue;
         }
     }
 
@@ -987,7 +987,7 @@ public class GestureControlForARGyro : MonoBehaviour
             }
             isDraging = true;
             // Single-finger rotation is switched off during a two-finger move and switched back on
-            // in OnTwoFingerDragEnd.
+            // in OnTwoFingerDragEnd, except in modes 1 and 4, which keep it off.
             canRotate = false;
             isRotating = false;
             prevValue = fingerPos;
@@ -1019,7 +1019,7 @@ public class GestureControlForARGyro : MonoBehaviour
     void OnTwoFingerDragEnd(Vector2 fingerPos)
     {
         isDraging = false;
-        canRotate = true;
+        canRotate = !isGestureControlForARGyrol1 && !isGestureControlForAR1;
         canZoom = true;
 
         if (GameGlobal.m_gamecontrol.isSuperFourD)
@@ -1157,6 +1157,7 @@ public class GestureControlForARGyro : MonoBehaviour
                     {
                         transform.localPosition += GetWorldPos(dragValue) - GetWorldPos(prevValue);
                     }
+                    prevValue = dragValue;
                 }
             }
             else

@@ -403,6 +403,10 @@ public class HomePageControl : MonoBehaviour
 	{
 		Debug.Log ("==== knowledgeBtns null==="+(knowledgeBtns == null));
 		Debug.Log ("==== knowledgeBtns.Length==="+knowledgeBtns.Length);
+		if (knowledgeBtns.Length == 0)
+		{
+			return;
+		}
 		// Wraps to 0 after the last button.
 		int index = nowKnowledgeIndex + 1;
 		if (index >= knowledgeBtns.Length)

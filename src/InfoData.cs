@@ -86,6 +86,7 @@ public class WebsiteData
 /// <summary>
 /// 游戏输出
 /// </summary>
+[System.Serializable]
 public class GameOutData
 {
 	public string gameOutDataName;

@@ -44,6 +44,7 @@ public class LoadOnLineButtonTexture : MonoBehaviour
             // runs, so width and height below are the real image dimensions.
             Texture2D texture = new Texture2D(1024, 1024, TextureFormat.ARGB32, false);
             wwwTexture.LoadImageIntoTexture(texture);
+            wwwTexture.Dispose();
             selfTexture = texture;
             GetComponent<Renderer>().material.mainTexture = texture;
 

@@ -552,11 +552,12 @@ private   void TouchDownEvent(Vector2 fingerPos) {
       if (dreamBookMode.Equals(DreamBookModes.WordRecognitionMode) || dreamBookMode.Equals(DreamBookModes.WordRecognitionModeForBtnList))
       {
 
-          // Button-list word mode also matched the branch above, so a hit runs both handlers.
+          // Button-list word mode also matched the branch above, so a hit runs both handlers; the
+          // buttons that branch left out of the screen tap stay out of it here.
           if (selection != null)
           {
               GameGlobal.m_fourdexperiencecontrol.TouchModelColliderEventFourDExperience(selection.name);
-              if (!selection.name.Contains("ollider"))
+              if (!selection.name.Contains("ollider") && !(dreamBookMode.Equals(DreamBookModes.WordRecognitionModeForBtnList) && (selection.tag.Equals("OnLineButton") || selection.tag.Equals("CustomButton"))))
               {
                   GameInteraction.MsgClickScreenEvent();
                   GameInteraction.MsgImmersionModel(false);

@@ -71,11 +71,11 @@ public class ModelPoint : IPoint {
 			MainCamera = GameObject.Find("Main Camera").transform;
 		}
 		
-		SecuritySystem_v1 SecuritySystem_v1 = GameObject.Find("SecuritySystem").GetComponent<SecuritySystem_v1>();
-		// Runs before the null check below, so a missing SecuritySystem component throws here.
-		SecuritySystem_v1.SecurityStep = SecurityStep.WaitDoSomething;
+		GameObject securitySystem = GameObject.Find("SecuritySystem");
+		SecuritySystem_v1 SecuritySystem_v1 = securitySystem != null ? securitySystem.GetComponent<SecuritySystem_v1>() : null;
 		
 		if(SecuritySystem_v1 != null){
+			SecuritySystem_v1.SecurityStep = SecurityStep.WaitDoSomething;
 			// The summary images load only when exactly 13 slots exist. They are named XMZJ01 to
 			// XMZJ13, with a zero pad for i under 10.
 			if(SecuritySystem_v1.FinalUI.ChangeTextureList.Length.Equals(13))
@@ -154,7 +154,8 @@ public class ModelPoint : IPoint {
 		modelGameObject.transform.FindChild("BGM").GetComponent<AudioSource>().Play();
 		yield return 1;
 		GameInteraction.MsgRemoveModelLoadingView(); 
-		SecuritySystem_v1.SecurityStep = SecurityStep.ShowChooseUI;
+		if(SecuritySystem_v1 != null)
+			SecuritySystem_v1.SecurityStep = SecurityStep.ShowChooseUI;
 		
 	}
 	

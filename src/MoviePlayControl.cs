@@ -29,7 +29,7 @@ public class MoviePlayControl : MonoBehaviour
 		}
 		
 		ADLog.Log("cccccc  "  +  m_MoviePlayer);
-		ADLog.Log("dddddd  "  +  m_MoviePlayer == null);
+		ADLog.Log("dddddd  "  +  (m_MoviePlayer == null));
 		customMovie = new MoviePlayer.Movie();
 		customMovie.MovieFile = moviePath;
 		customMovie.Type = MoviePlayer.Movie_Type.STREAMING;

@@ -95,6 +95,7 @@ public class BookTypesTests
     public void AButtonListCardGoesBackOneLevelAtATime()
     {
         Session s = Play(Open("wordlist") + "recognize 0\nwait 0.2\ntap 540 1160\nwait 0.2");
+        Assert.DoesNotContain("MsgClickScreenEvent()", Host.Output.ToString());
         Assert.Equal(3, Find("WordUIBtn").childCount);
         Assert.False(Find("WordUIBtn").GetChild(0).gameObject.activeSelf);
         Assert.NotNull(GameGlobal.m_fourdexperiencecontrol.getFourDModelGameObject);

@@ -85,6 +85,25 @@ public class CustomBookModelsTests
     }
 
     [Fact]
+    public void LeavingAModelsAnimatedGroupJumpsItsButtonAndPutsThePageBack()
+    {
+        Session s = Page(Lion);
+        GameObject lion = Shown("lion5x_android(Clone)");
+        GameObject body = lion.transform.Find("Body").gameObject;
+        body.AddComponent<Animator>();
+        body.AddComponent<PlayAudioControl>();
+        Animation jump = lion.AddComponent<Animation>();
+        jump.clip = new AnimationClip { name = "Jump", length = 1 };
+
+        GameGlobal.m_gamecontrol.GetComponent<GameControlForProduct>().ModelButtonClickEvent(body);
+        s.RunAll("send GameControl ModelLeaveButtonClickEvent\nwait 0.1");
+        Assert.True(jump.isPlaying);
+        Assert.Null(GameGlobal.m_mxrsdkfunction.ReviewSingleBtnGameObj);
+        Assert.Equal(string.Empty, GameGlobal.m_gamecontrol.modelButtonId);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
     public void BackHidesALittleGameOfThePageAndAnotherModelFreesIt()
     {
         Session s = Page("tap 540 760\nwait 0.2\nsend GameControl ResetParameterWhenBack\n");

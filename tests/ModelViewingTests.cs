@@ -161,6 +161,37 @@ public class ModelViewingTests
     }
 
     [Fact]
+    public void APinchZoomsAModelFromTheScaleItStartedAt()
+    {
+        Session s = Host.Play(Show4D);
+        GameObject model = new GameObject("Model");
+        model.transform.localScale = Vector3.one * 2;
+        model.AddComponent<GestureControlForARGyro>();
+        s.RunAll("pinch 540 960 100 140\n");
+        Assert.InRange(model.transform.localScale.x, 2f, 2.4f);
+    }
+
+    [Fact]
+    public void TwoFingersHeldStillAfterAMoveLeaveTheModelWhereTheMoveTookIt()
+    {
+        Session s = Host.Play(Show4D);
+        Vector3 moved = Vector3.zero;
+        for (int frame = 0; frame < 10; frame++)
+        {
+            // Two fingers go down, move 60 px right over three frames and hold still.
+            float x = 440 + 20 * Mathf.Min(frame, 3);
+            Input.SetTouches(new Touch { fingerId = 0, position = new Vector2(x, 960) }, new Touch { fingerId = 1, position = new Vector2(x + 200, 960) });
+            EngineHost.Step();
+            if (frame == 4)
+            {
+                moved = FourD.transform.position;
+            }
+        }
+        Assert.True(moved.x > 0.1f);
+        AssertNear(moved, FourD.transform.position);
+    }
+
+    [Fact]
     public void TurningThePhoneTurnsTheCameraOffTheModelUntilTheFourDViewEnds()
     {
         Session s = Host.Play(Show4D);
@@ -184,16 +215,18 @@ public class ModelViewingTests
     }
 
     [Theory]
-    [InlineData(0, true)]
-    [InlineData(1, false)]
-    public void TheGestureModeDecidesWhetherOneFingerTurnsTheModel(int mode, bool turns)
+    [InlineData(0, 67.5f)]
+    [InlineData(1, 0f)]
+    public void TheGestureModeDecidesWhetherOneFingerTurnsTheModel(int mode, float turn)
     {
         Session s = Host.Play(Show4D);
+        FourD.GetComponent<GestureControlForARGyro>().switchGestureMode(mode);
+        // A two-finger move keeps the mode's rule; a turn is 0.15 degrees a pixel of the drag after it starts.
+        s.RunAll("drag2 540 960 640 960\n");
         Quaternion before = FourD.transform.rotation;
 
-        FourD.GetComponent<GestureControlForARGyro>().switchGestureMode(mode);
         s.RunAll("drag 300 900 800 900\n");
-        Assert.Equal(turns, Quaternion.Angle(before, FourD.transform.rotation) > 10);
+        Assert.Equal(turn, Quaternion.Angle(before, FourD.transform.rotation), 0.5f);
     }
 
     const string DrawBook = "send GameControl LoadBookMarker {\"book_id\":\"drawbook\"}\nmarker 0\n";
@@ -225,10 +258,17 @@ public class ModelViewingTests
         Assert.Equal(768, body.GetComponent<Renderer>().material.mainTexture.width);
         Assert.EndsWith("page1/modelTexture.jpg", TrackerHost.SavedImages[0]);
 
+        // The model's group animated, with audio: leaving it lets its button, the model, jump.
+        body.gameObject.AddComponent<Animator>();
+        body.gameObject.AddComponent<PlayAudioControl>();
+        Animation jump = model.AddComponent<Animation>();
+        jump.clip = new AnimationClip { name = "Jump", length = 1 };
         GameControlForProduct product = GameGlobal.m_gamecontrol.GetComponent<GameControlForProduct>();
         product.ModelButtonClickEvent(body.gameObject);
         Assert.Same(body, GameGlobal.m_drawbookcontrol.getModelTran4Me);
         product.ModelLeaveButtonClickEvent();
+        s.RunAll("wait 0.1\n");
+        Assert.True(jump.isPlaying);
 
         Animation animation = body.GetComponent<Animation>();
         animation.clip = new AnimationClip { name = "Dance", length = 1 };

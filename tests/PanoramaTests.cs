@@ -53,6 +53,7 @@ public class PanoramaTests
         Assert.Equal(new Vector3(1.2f, 25, 5), Find("Audio1").position);
         Assert.Equal(new Vector3(-1.2f, 25, 5), Find("Video1").position);
         Assert.Equal(new Vector3(0, 27, 5), Find("Safety1").position);
+        Assert.Equal("Game1", PointControl.ReadInfoData("pano", "Button1").gameOutDatas[0].gameOutDataName);
         Assert.Empty(EngineHost.Exceptions);
     }
 
@@ -94,6 +95,16 @@ public class PanoramaTests
         Assert.True(Find("Audio1/Biao").GetComponent<Renderer>().enabled);
         s.RunAll("tap 940 960");
         Assert.True(audio.isPlaying);
+
+        // A point without an AudioSource stops at once.
+        GameObject bare = new GameObject("Audio2");
+        new GameObject("Biao", typeof(MeshRenderer)).transform.SetParent(bare.transform);
+        AudioPoint point = bare.AddComponent<AudioPoint>();
+        point.Play();
+        s.RunAll("wait 0.1");
+        Assert.False(point.isScriptBool);
+        Assert.True(bare.transform.Find("Biao").GetComponent<Renderer>().enabled);
+        Assert.Empty(EngineHost.Exceptions);
     }
 
     [Fact]
@@ -121,6 +132,17 @@ public class PanoramaTests
         s.RunAll("tap 540 1625\nwait 0.5");
         Assert.Null(Find("safety(Clone)"));
         Assert.Equal(new Vector3(0, 25, 0), Camera.main.transform.position);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void AModelPointLoadsItsModelWithoutTheSafetySystem()
+    {
+        Session s = Start();
+        Find("SecuritySystem").gameObject.SetActive(false);
+        s.RunAll(Points + "tap 540 1625\nwait 1");
+        Assert.NotNull(Find("safety(Clone)"));
+        Assert.Contains("  MsgRemoveModelLoadingView()", Host.Output.ToString());
         Assert.Empty(EngineHost.Exceptions);
     }
 

@@ -10,5 +10,8 @@ public class StartTests
 
         Assert.Contains("  MsgSetHeadFooterVisibility(True)", output);
         Assert.Empty(EngineHost.Exceptions);
+
+        GameInteraction.MsgIsNewCwResetMode(true);
+        Assert.Equal("MsgIsNewCwResetMode(True)", AndroidHost.Calls[AndroidHost.Calls.Count - 1].ToString());
     }
 }

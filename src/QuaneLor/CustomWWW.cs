@@ -29,9 +29,9 @@ namespace QuaneLor
                     if (this.m_ContainCHS)
                     {
                         string str2 = sourceFileName.Substring(sourceFileName.LastIndexOf('.') + 1);
-                        // The copy is named extension, then a timestamp to the second, then
-                        // extension again, so the original file type is kept.
-                        string str3 = str2 + "-" + System.DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss") + "." + str2;
+                        // The copy is named extension, then an id of its own, then extension
+                        // again, so the original file type is kept.
+                        string str3 = str2 + "-" + System.Guid.NewGuid().ToString("N") + "." + str2;
                         this.m_TargetPath = Application.persistentDataPath + "/" + str3;
                         File.Copy(sourceFileName, this.m_TargetPath, true);
                         this.m_TargetPath = "file:///" + this.m_TargetPath;

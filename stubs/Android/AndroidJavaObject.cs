@@ -31,6 +31,11 @@ namespace UnityEngine
             return (T)Convert.ChangeType(answer, typeof(T), System.Globalization.CultureInfo.InvariantCulture);
         }
 
+        /// <summary>Releases the Java reference; the stand-in holds none.</summary>
+        public void Dispose()
+        {
+        }
+
         /// <summary>Runs the method on the Java side and returns its answer (null for none).</summary>
         internal virtual object Invoke(string methodName, object[] args)
         {

@@ -206,7 +206,10 @@ namespace KeJian.Manager
         {
             m_Actor.Reset();
 
-            FindObjectOfType<ModelBtnActPlayer>().Reset();
+            if (FindObjectOfType<ModelBtnActPlayer>() != null)
+            {
+                FindObjectOfType<ModelBtnActPlayer>().Reset();
+            }
         }
 
         public void Back_Home()
@@ -366,11 +369,8 @@ namespace KeJian.Manager
 
                 }
 
+                uc.ShowTipFirst();
             }
-
-            // Called after the null check, so a missing UIMoveControl on the knowledge panel
-            // throws here.
-            uc.ShowTipFirst();
 
         }
 
