@@ -902,8 +902,8 @@ public class GestureControlForARGyro : MonoBehaviour
     }
 
     /// <summary>
-    /// Zoom starts from the model's current x scale as a multiplier on its initial scale, which
-    /// assumes a uniform scale.
+    /// Zoom starts from the current x scale of the object it scales (ModelNode in super-4D mode)
+    /// as a multiplier on the initial scale, which assumes a uniform scale.
     /// </summary>
     void OnPinchBegin(Vector2 fingerPos1, Vector2 fingerPos2)
     {
@@ -915,7 +915,7 @@ public class GestureControlForARGyro : MonoBehaviour
             isZooming = true;
             ModelUIControl.Instance.hideUITip();
 
-            scaleValue = transform.localScale.x / initialScaleValue.x;
+            scaleValue = (GameGlobal.m_gamecontrol.isSuperFourD ? ModelNode.transform : transform).localScale.x / initialScaleValue.x;
             idealScaleValue = scaleValue;
         }
     }

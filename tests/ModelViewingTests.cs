@@ -169,6 +169,13 @@ public class ModelViewingTests
         model.AddComponent<GestureControlForARGyro>();
         s.RunAll("pinch 540 960 100 140\n");
         Assert.InRange(model.transform.localScale.x, 2f, 2.4f);
+
+        // In super-4D mode the pinch scales ModelNode, and a second pinch goes on from there.
+        s = Host.Play("answer MsgIsSuperColorEggs True\n" + Show4D + "pinch 540 960 100 1000\n");
+        Transform node = GameObject.Find("ModelNode").transform;
+        float zoomed = node.localScale.x;
+        s.RunAll("pinch 540 960 100 140\n");
+        Assert.InRange(node.localScale.x, zoomed, zoomed + 0.4f);
     }
 
     [Fact]
