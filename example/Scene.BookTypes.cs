@@ -1,4 +1,4 @@
-// Scene part of the book types (issue 6): the word-button list's place, the star widget with its
+// Scene part of the book types: the word-button list's place, the star widget with its
 // tweens and the shake book's count and avatars.
 using UnityEngine;
 using UnityEngine.UI;

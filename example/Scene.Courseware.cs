@@ -1,4 +1,4 @@
-// The courseware page's parts that only the courseware jobs need.
+// The courseware page's parts that only the courseware player needs.
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,4 +1,4 @@
-// Scene part of model viewing (issue 5): what the 4D view, the lost page and the drawing books
+// Scene part of model viewing: what the 4D view, the lost page and the drawing books
 // need beyond Scene.cs.
 using UnityEngine;
 

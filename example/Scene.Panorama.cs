@@ -1,4 +1,4 @@
-// Panorama books (issue 7): the sphere, button and point prefabs, and the safety model's UI slots.
+// Panorama books: the sphere, button and point prefabs, and the safety model's UI slots.
 using UnityEngine;
 
 namespace Example

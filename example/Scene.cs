@@ -136,8 +136,8 @@ namespace Example
             EngineHost.Step();
         }
 
-        // Where each part of the program adds the scene objects and inspector fields only its jobs
-        // need, each in its own file (Scene.<Part>.cs); they run before the scene is activated.
+        // Where each part of the program adds the scene objects and inspector fields only it
+        // needs, each in its own file (Scene.<Part>.cs); they run before the scene is activated.
         static partial void AddCustomBooks(GameObject game);
         static partial void AddCustomBookModels(GameObject game);
         static partial void AddModelViewing(GameObject game);
