@@ -506,10 +506,10 @@ public class GameControl : MonoBehaviour
 
                 // If LoadModel cannot be found the model keeps its current parent, but the local
                 // pose below is still reset.
-                GameObject obj = GameObject.Find("LoadModel");
-                if (obj != null)
+                GameObject loadModel = GameObject.Find("LoadModel");
+                if (loadModel != null)
                 {
-                    customBookModelGameObject.transform.parent = obj.transform;
+                    customBookModelGameObject.transform.parent = loadModel.transform;
                 }
                 customBookModelGameObject.transform.localPosition = Vector3.zero;
                 customBookModelGameObject.transform.localEulerAngles = Vector3.zero;
@@ -603,30 +603,30 @@ public class GameControl : MonoBehaviour
                 MHS_TOUCHEVENT t_mhsTouchEvent = customBookModelGameObject.GetComponent<MHS_TOUCHEVENT>();
                 MHS_Setting setting = t_mhsTouchEvent.setting;
                 Vector3 pos = setting.pos;
-                Vector3 roataion = setting.rotation;
+                Vector3 rotation = setting.rotation;
                 Vector3 vecscale = setting.scale;
 
                 if (!m_gyrogameupdate.gyroBool)
                 {
-                    GestureControlForARGyro t_gametouchcontrol = customBookModelGameObject.GetComponent<GestureControlForARGyro>();
-                    if (t_gametouchcontrol != null)
+                    GestureControlForARGyro t_gestureControlForARGyro = customBookModelGameObject.GetComponent<GestureControlForARGyro>();
+                    if (t_gestureControlForARGyro != null)
                     {
-                        Destroy(t_gametouchcontrol);
+                        Destroy(t_gestureControlForARGyro);
                     }
                 }
                 else
                 {
-                    GestureControlForARGyro t_gametouchcontrol = customBookModelGameObject.GetComponent<GestureControlForARGyro>();
-                    if (t_gametouchcontrol != null)
+                    GestureControlForARGyro t_gestureControlForARGyro = customBookModelGameObject.GetComponent<GestureControlForARGyro>();
+                    if (t_gestureControlForARGyro != null)
                     {
-                        Destroy(t_gametouchcontrol);
+                        Destroy(t_gestureControlForARGyro);
                     }
                 }
                 // Parenting to the camera keeps the model in the same place on screen while no
                 // marker is tracked; TrackMarkerEvent undoes this when isLockModel is set.
                 customBookModelGameObject.transform.parent = Camera.main.transform;
                 customBookModelGameObject.transform.localPosition = pos;
-                customBookModelGameObject.transform.localEulerAngles = roataion;
+                customBookModelGameObject.transform.localEulerAngles = rotation;
                 customBookModelGameObject.transform.localScale = vecscale;
 
             }
@@ -714,8 +714,8 @@ public class GameControl : MonoBehaviour
 
         customBookModelGameObject.AddComponent<FourDExperienceModelControl>();
 
-        FourDExperienceModelControl t_NormalToFourDExperienceModelGyroInfo = customBookModelGameObject.GetComponent<FourDExperienceModelControl>();
-        if (t_NormalToFourDExperienceModelGyroInfo != null)
+        FourDExperienceModelControl t_fourDExperienceModelControl = customBookModelGameObject.GetComponent<FourDExperienceModelControl>();
+        if (t_fourDExperienceModelControl != null)
         {
             Debug.Log("zzz");
             Debug.Log("===transform.parent==zzz=" + transform.parent);
@@ -724,7 +724,7 @@ public class GameControl : MonoBehaviour
             // Unparents this controller's own transform, not the model's, before the 4D control
             // sets up its transform.
             transform.SetParent(null);
-            t_NormalToFourDExperienceModelGyroInfo.InitModelTransformRotAndScale();
+            t_fourDExperienceModelControl.InitModelTransformRotAndScale();
         }
     }
 
@@ -743,16 +743,16 @@ public class GameControl : MonoBehaviour
                 t_SetModelTransform = customBookModelGameObject.GetComponent<SetModelTransform>();
             }
             customBookModelGameObject.AddComponent<FourDExperienceModelControl>();
-            FourDExperienceModelControl t_NormalToFourDExperienceModelGyroInfo = customBookModelGameObject.GetComponent<FourDExperienceModelControl>();
-            if (t_NormalToFourDExperienceModelGyroInfo != null)
+            FourDExperienceModelControl t_fourDExperienceModelControl = customBookModelGameObject.GetComponent<FourDExperienceModelControl>();
+            if (t_fourDExperienceModelControl != null)
             {
                 if (m_gyrogameupdate.gyroBool)
                 {
-                    t_NormalToFourDExperienceModelGyroInfo.InitModelTransformRotAndScale();
+                    t_fourDExperienceModelControl.InitModelTransformRotAndScale();
                 }
                 else
                 {
-                    t_NormalToFourDExperienceModelGyroInfo.ARToFourDExperience();
+                    t_fourDExperienceModelControl.ARToFourDExperience();
                 }
             }
         }
@@ -777,16 +777,16 @@ public class GameControl : MonoBehaviour
     {
         if (customBookModelGameObject != null)
         {
-            GameObject obj = GameObject.Find("LoadModel");
-            if (obj != null)
+            GameObject loadModel = GameObject.Find("LoadModel");
+            if (loadModel != null)
             {
-                FourDExperienceModelControl t_NormalToFourDExperienceModelGyroInfo = customBookModelGameObject.GetComponent<FourDExperienceModelControl>();
-                if (t_NormalToFourDExperienceModelGyroInfo != null)
+                FourDExperienceModelControl t_fourDExperienceModelControl = customBookModelGameObject.GetComponent<FourDExperienceModelControl>();
+                if (t_fourDExperienceModelControl != null)
                 {
-                    Destroy(t_NormalToFourDExperienceModelGyroInfo);
+                    Destroy(t_fourDExperienceModelControl);
                 }
 
-                customBookModelGameObject.transform.parent = obj.transform;
+                customBookModelGameObject.transform.parent = loadModel.transform;
                 customBookModelGameObject.transform.localPosition = Vector3.zero;
                 if (!m_gyrogameupdate.gyroBool)
                 {
@@ -1618,13 +1618,13 @@ public class GameControl : MonoBehaviour
             Debug.Log("======modelResourcePathTemp=====" + modelResourcePathTemp);
             // Cuts the file name, so "books/a/model.unity3d" gives the folder "books/a" under the
             // app path.
-            string floder = modelResourcePathTemp.Substring(0, modelResourcePathTemp.LastIndexOf('/'));
+            string folder = modelResourcePathTemp.Substring(0, modelResourcePathTemp.LastIndexOf('/'));
 
             // The folder scan can only set isMXRFBXFile to false, so the MXRFBX branch below never
             // runs.
-            if (Directory.Exists(floder))
+            if (Directory.Exists(folder))
             {
-                string[] files = System.IO.Directory.GetFiles(floder);
+                string[] files = System.IO.Directory.GetFiles(folder);
                 foreach (string file in files)
                 {
                     if (System.IO.Path.GetExtension(file).Equals(".unity3d"))
@@ -1772,10 +1772,10 @@ public class GameControl : MonoBehaviour
     /// </summary>
     public void ShowAndHideOnLineButtons(string index)
     {
-        GameObject[] ts = GameObject.FindGameObjectsWithTag("OnLineButton");
-        if (ts.Length != 0)
+        GameObject[] onLineButtons = GameObject.FindGameObjectsWithTag("OnLineButton");
+        if (onLineButtons.Length != 0)
         {
-            foreach (GameObject t_OnLineBtn in ts)
+            foreach (GameObject t_OnLineBtn in onLineButtons)
             {
                 if (index.Equals("1"))
                 {
@@ -1791,18 +1791,18 @@ public class GameControl : MonoBehaviour
 
     public void ShowAndHideCustomButtons(string index)
     {
-        GameObject[] ts = GameObject.FindGameObjectsWithTag("CustomButton");
-        if (ts.Length != 0)
+        GameObject[] customButtons = GameObject.FindGameObjectsWithTag("CustomButton");
+        if (customButtons.Length != 0)
         {
-            foreach (GameObject t_ts in ts)
+            foreach (GameObject t_customButton in customButtons)
             {
                 if (index.Equals("1"))
                 {
-                    t_ts.transform.localScale = Vector3.one;
+                    t_customButton.transform.localScale = Vector3.one;
                 }
                 else if (index.Equals("0"))
                 {
-                    t_ts.transform.localScale = Vector3.zero;
+                    t_customButton.transform.localScale = Vector3.zero;
                 }
             }
         }
@@ -2579,11 +2579,11 @@ public class GameControl : MonoBehaviour
 
 				isShowModel = false;
                 GameInteraction.MsgShowOperatinView(false);
-                GameObject obj = GameObject.Find("LoadModel");
-                if(obj != null)
+                GameObject loadModel = GameObject.Find("LoadModel");
+                if(loadModel != null)
                 {
                     Debug.Log("111bbbb");
-                    obj.transform.localScale = Vector3.zero;
+                    loadModel.transform.localScale = Vector3.zero;
                 }
                 WhenSwitchOnLineToOffline();
                 ResetDrawBookWhenClickButton();
@@ -2681,8 +2681,8 @@ public class GameControl : MonoBehaviour
     {
         if (touchModelRoot != null)
         {
-            ModelAnimationTouchSetting_V103 t_MHSScript = touchModelRoot.GetComponent<ModelAnimationTouchSetting_V103>();
-            if (t_MHSScript != null)
+            ModelAnimationTouchSetting_V103 t_ModelAnimationTouchSetting_V103 = touchModelRoot.GetComponent<ModelAnimationTouchSetting_V103>();
+            if (t_ModelAnimationTouchSetting_V103 != null)
             {
                 touchModelRoot.AddComponent<ModelAnimationTouchControl_V103>();
             }
@@ -2700,9 +2700,9 @@ public class GameControl : MonoBehaviour
         bool isNewModelAnimationMode = false;
         if (touchModelRoot != null)
         {
-            ModelAnimationTouchControl_V103 t_ModelAnimationTouchSetting_V103 = touchModelRoot.GetComponent<ModelAnimationTouchControl_V103>();
-            ModelAnimationTouchControl t_ModelAnimationTouchSetting = touchModelRoot.GetComponent<ModelAnimationTouchControl>();
-            if (t_ModelAnimationTouchSetting_V103 != null || t_ModelAnimationTouchSetting != null)
+            ModelAnimationTouchControl_V103 t_ModelAnimationTouchControl_V103 = touchModelRoot.GetComponent<ModelAnimationTouchControl_V103>();
+            ModelAnimationTouchControl t_ModelAnimationTouchControl = touchModelRoot.GetComponent<ModelAnimationTouchControl>();
+            if (t_ModelAnimationTouchControl_V103 != null || t_ModelAnimationTouchControl != null)
             {
                 isNewModelAnimationMode = true;
             }
@@ -2716,16 +2716,16 @@ public class GameControl : MonoBehaviour
     /// </summary>
     public void NewModelAnimationTouchEvent(string touchColliderName)
     {
-        ModelAnimationTouchControl_V103 t_ModelAnimationTouchSetting_V103 = touchModelRoot.GetComponent<ModelAnimationTouchControl_V103>();
-        if (t_ModelAnimationTouchSetting_V103 != null)
+        ModelAnimationTouchControl_V103 t_ModelAnimationTouchControl_V103 = touchModelRoot.GetComponent<ModelAnimationTouchControl_V103>();
+        if (t_ModelAnimationTouchControl_V103 != null)
         {
-            t_ModelAnimationTouchSetting_V103.TouchModelEvent(touchColliderName);
+            t_ModelAnimationTouchControl_V103.TouchModelEvent(touchColliderName);
         }
 
-        ModelAnimationTouchControl t_ModelAnimationTouchSetting = touchModelRoot.GetComponent<ModelAnimationTouchControl>();
-        if (t_ModelAnimationTouchSetting != null)
+        ModelAnimationTouchControl t_ModelAnimationTouchControl = touchModelRoot.GetComponent<ModelAnimationTouchControl>();
+        if (t_ModelAnimationTouchControl != null)
         {
-            t_ModelAnimationTouchSetting.TouchModelEvent(touchColliderName);
+            t_ModelAnimationTouchControl.TouchModelEvent(touchColliderName);
         }
     }
 
@@ -3028,10 +3028,10 @@ public class GameControl : MonoBehaviour
     {
         if (m_gyrogameupdate.gyroBool)
         {
-            FourDExperienceModelControl m_fourdexperiencemodelcontrol = customBookModelGameObject.GetComponent<FourDExperienceModelControl>();
-            if (m_fourdexperiencemodelcontrol != null)
+            FourDExperienceModelControl t_fourDExperienceModelControl = customBookModelGameObject.GetComponent<FourDExperienceModelControl>();
+            if (t_fourDExperienceModelControl != null)
             {
-                m_fourdexperiencemodelcontrol.InitModelTransformRotAndScale();
+                t_fourDExperienceModelControl.InitModelTransformRotAndScale();
             }
         }
         yield return 1;
@@ -3317,8 +3317,8 @@ public class GameControl : MonoBehaviour
         // 433x309 at ratios 1.6875/2.0 gives about 731x521.
         if (Mathf.Abs(scl.x - 960) >= 2)
         {
-            float maxSize = Mathf.Min(widthRatio, heightRatio);
-            trans.localScale = new Vector3(scl.x * maxSize, scl.y * maxSize, 1);
+            float minRatio = Mathf.Min(widthRatio, heightRatio);
+            trans.localScale = new Vector3(scl.x * minRatio, scl.y * minRatio, 1);
         }
         else if (Screen.width < Screen.height)
         {
@@ -4062,16 +4062,16 @@ public class GameControl : MonoBehaviour
     /// </summary>
     public void resetVideoPosAndrRotation()
     {
-        GameObject videoPlaneTemp = GameObject.Find("LoadModel");
-        if (videoPlaneTemp != null)
+        GameObject loadModel = GameObject.Find("LoadModel");
+        if (loadModel != null)
         {
             if (GameGlobal.videoTrackingPlane != null)
             {
                 // Parented to the camera first and then to LoadModel, so the plane is detached
                 // while LoadModel's rotation is set.
                 GameGlobal.videoTrackingPlane.transform.parent = Camera.main.transform;
-                videoPlaneTemp.transform.localEulerAngles = new Vector3(0, 90, 0);
-                GameGlobal.videoTrackingPlane.transform.parent = videoPlaneTemp.transform;
+                loadModel.transform.localEulerAngles = new Vector3(0, 90, 0);
+                GameGlobal.videoTrackingPlane.transform.parent = loadModel.transform;
                 // Plane scale is the marker size times 0.585 times markerRatio, e.g. a 2x3 marker
                 // with ratio 1 gives 1.17 x 1 x 1.755.
                 GameGlobal.videoTrackingPlane.transform.localScale = new Vector3(TrackerManager.markerScaleX, 1, TrackerManager.markerScaleZ) * 0.585f * GameGlobal.markerRatio;
@@ -5004,15 +5004,15 @@ public class GameControl : MonoBehaviour
     /// </summary>
     public void setWordRecBtnVisible(bool bl)
     {
-        GameObject parant = GameObject.Find("WordUIBtn");
-        if (parant != null)
+        GameObject wordUIBtn = GameObject.Find("WordUIBtn");
+        if (wordUIBtn != null)
         {
             Debug.Log("===setWordRecBtnVisible===");
-            int num = parant.transform.childCount;
-            Debug.Log("==setWordRecBtnVisible=childCount===" + num);
-            for (int i = 0; i < num; i++)
+            int childCount = wordUIBtn.transform.childCount;
+            Debug.Log("==setWordRecBtnVisible=childCount===" + childCount);
+            for (int i = 0; i < childCount; i++)
             {
-                parant.transform.GetChild(i).gameObject.SetActive(bl);
+                wordUIBtn.transform.GetChild(i).gameObject.SetActive(bl);
             }
         }
     }
@@ -5023,17 +5023,17 @@ public class GameControl : MonoBehaviour
     /// </summary>
     public void DestroyWordRecBtn()
     {
-        GameObject parant = GameObject.Find("WordUIBtn");
-        if (parant != null)
+        GameObject wordUIBtn = GameObject.Find("WordUIBtn");
+        if (wordUIBtn != null)
         {
-            int num = parant.transform.childCount;
-            Debug.Log("===DestroyWordRecBtn===" + num);
-            for (int i = 0; i < num; i++)
+            int childCount = wordUIBtn.transform.childCount;
+            Debug.Log("===DestroyWordRecBtn===" + childCount);
+            for (int i = 0; i < childCount; i++)
             {
 
-                if (parant.transform.GetChild(i).gameObject != null)
+                if (wordUIBtn.transform.GetChild(i).gameObject != null)
                 {
-                    Destroy(parant.transform.GetChild(i).gameObject);
+                    Destroy(wordUIBtn.transform.GetChild(i).gameObject);
                 }
             }
         }
