@@ -4657,9 +4657,9 @@ public class GameControl : MonoBehaviour
     /// "0" turns off up/down rotation and resets the model pose (courseware through its
     /// KnowledgePointReset message); "1" turns it on; other values do nothing.
     /// </summary>
-    public void OpenOrCloseUpDownRotate(string m_Message)
+    public void OpenOrCloseUpDownRotate(string message)
     {
-        if (m_Message == "0")
+        if (message == "0")
         {
             GameGlobal.m_gamecontrol.IsCanUpDownRotate = false;
             Debug.Log("OpenOrCloseUpDownRotate 0");
@@ -4674,7 +4674,7 @@ public class GameControl : MonoBehaviour
             }
             isUpDownRotate = false;
         }
-        if (m_Message == "1")
+        if (message == "1")
         {
             GameGlobal.m_gamecontrol.IsCanUpDownRotate = true;
             Debug.Log("OpenOrCloseUpDownRotate 1");
@@ -5002,7 +5002,7 @@ public class GameControl : MonoBehaviour
     /// <summary>
     /// Shows or hides the word-recognition buttons, which are the children of WordUIBtn.
     /// </summary>
-    public void setWordRecBtnVisible(bool bl)
+    public void setWordRecBtnVisible(bool isVisible)
     {
         GameObject wordUIBtn = GameObject.Find("WordUIBtn");
         if (wordUIBtn != null)
@@ -5012,7 +5012,7 @@ public class GameControl : MonoBehaviour
             Debug.Log("==setWordRecBtnVisible=childCount===" + childCount);
             for (int i = 0; i < childCount; i++)
             {
-                wordUIBtn.transform.GetChild(i).gameObject.SetActive(bl);
+                wordUIBtn.transform.GetChild(i).gameObject.SetActive(isVisible);
             }
         }
     }
@@ -5054,9 +5054,9 @@ public class GameControl : MonoBehaviour
         GameInteraction.MsgTakePicture();
     }
 
-    public void MsgShowOperatinView(bool bl)
+    public void MsgShowOperatinView(bool isVisible)
     {
-        bottomView.SetActive(bl);
+        bottomView.SetActive(isVisible);
     }
 
     public GameObject bottomView;
