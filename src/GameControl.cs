@@ -588,8 +588,7 @@ public class GameControl : MonoBehaviour
             MHS_TOUCHEVENT t_mhsTouchEvent = customBookModelGameObject.GetComponent<MHS_TOUCHEVENT>();
             if (t_mhsTouchEvent != null)
             {
-                MHS_Setting setting = t_mhsTouchEvent.setting;
-                lockWhenLost = setting.lockWhenLost;
+                lockWhenLost = t_mhsTouchEvent.setting.lockWhenLost;
             }
         }
         Debug.Log("===lockWhenLost===" + lockWhenLost);
@@ -844,8 +843,7 @@ public class GameControl : MonoBehaviour
     /// </summary>
     public void TouchModelColliderEventMHS(String colliderName)
     {
-        bool isNewModelAnimationMode = GameGlobal.m_gamecontrol.CheckIfNewModelAnimationMode();
-        if (isNewModelAnimationMode)
+        if (GameGlobal.m_gamecontrol.CheckIfNewModelAnimationMode())
         {
             GameGlobal.m_gamecontrol.NewModelAnimationTouchEvent(colliderName);
         }
@@ -2919,8 +2917,7 @@ public class GameControl : MonoBehaviour
     {
         if (templateModeValue != 17)
         {
-            int recIndexValueInt = int.Parse(recIndexValue);
-            GameGlobal.m_baikebookcontrol.BaiKeBookMarkerChangedEvent(0, recIndexValueInt);
+            GameGlobal.m_baikebookcontrol.BaiKeBookMarkerChangedEvent(0, int.Parse(recIndexValue));
         }
         else
         {
@@ -2933,8 +2930,7 @@ public class GameControl : MonoBehaviour
     {
         if (templateModeValue != 17)
         {
-            int recIndexValueInt = int.Parse(recIndexValue);
-            GameGlobal.m_baikebookcontrol.BaiKeBookMarkerChangedEvent(1, recIndexValueInt);
+            GameGlobal.m_baikebookcontrol.BaiKeBookMarkerChangedEvent(1, int.Parse(recIndexValue));
         }
         else
         {
@@ -2954,14 +2950,12 @@ public class GameControl : MonoBehaviour
 
     private void ClassScheduleModelMarkerChanged(string recIndexValue)
     {
-        int recIndexValueInt = int.Parse(recIndexValue);
-        GameGlobal.m_classschedulecontrol.ClassScheduleMarkerChangedEvent(0, recIndexValueInt);
+        GameGlobal.m_classschedulecontrol.ClassScheduleMarkerChangedEvent(0, int.Parse(recIndexValue));
     }
 
     private void ClassScheduleOtherMarkerChanged(string recIndexValue)
     {
-        int recIndexValueInt = int.Parse(recIndexValue);
-        GameGlobal.m_classschedulecontrol.ClassScheduleMarkerChangedEvent(1, recIndexValueInt);
+        GameGlobal.m_classschedulecontrol.ClassScheduleMarkerChangedEvent(1, int.Parse(recIndexValue));
     }
 
     public void ChangeScreenOrientation(string type)
@@ -3195,7 +3189,6 @@ public class GameControl : MonoBehaviour
         Debug.Log("===ResetUIPosAndrScale===");
 
         float ptToPix = 1.3f;
-        float ptToPix1 = 1.5f;
         float ptToPix2 = 1.5f;
         // Only fingerTip is checked; if it was found but another object was not, that object stays
         // null and later calls fail.
@@ -3347,8 +3340,7 @@ public class GameControl : MonoBehaviour
             UIController modelUC = customBookModelGameObject.GetComponentInChildren<UIController>();
             if (modelUC != null)
             {
-                GameObject modelUi = modelUC.gameObject;
-                modelUi.SendMessage("Start");
+                modelUC.gameObject.SendMessage("Start");
             }
         }
         if (GameGlobal.m_fourdexperiencecontrol.getFourDModelGameObject != null)
@@ -3356,8 +3348,7 @@ public class GameControl : MonoBehaviour
             UIController modelUC = GameGlobal.m_fourdexperiencecontrol.getFourDModelGameObject.GetComponentInChildren<UIController>();
             if (modelUC != null)
             {
-                GameObject modelUi = modelUC.gameObject;
-                modelUi.SendMessage("Start");
+                modelUC.gameObject.SendMessage("Start");
             }
         }
         if (GameGlobal.m_drawbookcontrol.getModel != null)
@@ -3365,8 +3356,7 @@ public class GameControl : MonoBehaviour
             UIController modelUC = GameGlobal.m_drawbookcontrol.getModel.GetComponentInChildren<UIController>();
             if (modelUC != null)
             {
-                GameObject modelUi = modelUC.gameObject;
-                modelUi.SendMessage("Start");
+                modelUC.gameObject.SendMessage("Start");
             }
         }
 
@@ -3382,8 +3372,7 @@ public class GameControl : MonoBehaviour
             {
                 if (uc != null)
                 {
-                    GameObject modelUi = uc.gameObject;
-                    modelUi.SendMessage("Start");
+                    uc.gameObject.SendMessage("Start");
                 }
                 
             }
@@ -3397,8 +3386,7 @@ public class GameControl : MonoBehaviour
         {
             if (uc != null)
             {
-                GameObject modelUi = uc.gameObject;
-                modelUi.SendMessage("Start");
+                uc.gameObject.SendMessage("Start");
             }
         }
     }
@@ -3440,8 +3428,7 @@ public class GameControl : MonoBehaviour
         }
         if (modelUC != null)
         {
-            GameObject modelUi = modelUC.gameObject;
-            modelUi.SendMessage("Start");
+            modelUC.gameObject.SendMessage("Start");
         }
     }
 
@@ -3959,8 +3946,7 @@ public class GameControl : MonoBehaviour
         {
             if (!doNeedCloseAntiAliasing)
             {
-                bool needCloseAntiAliasing = GameInteraction.MsgNeedCloseAntiAliasing();
-                if (needCloseAntiAliasing)
+                if (GameInteraction.MsgNeedCloseAntiAliasing())
                 {
                     QualitySettings.antiAliasing = 0;
                 }
@@ -4041,7 +4027,7 @@ public class GameControl : MonoBehaviour
         isShowModel = false;
         if (GameGlobal.videoTrackingPlane == null)
         {
-            GameGlobal.videoTrackingPlane = (GameObject)GameObject.Instantiate(videoGameObject);
+            GameGlobal.videoTrackingPlane = GameObject.Instantiate(videoGameObject);
         }
 
         GameGlobal.videoTrackingPlane.transform.parent = Camera.main.transform;
@@ -4150,8 +4136,7 @@ public class GameControl : MonoBehaviour
     /// </summary>
     public void imageFaded(GameObject go, int type)
     {
-        Component[] tempComponents = go.GetComponents(typeof(Component));
-        foreach (Component component in tempComponents)
+        foreach (Component component in go.GetComponents(typeof(Component)))
         {
             if (component is UnityEngine.UI.Graphic)
             {
@@ -4505,8 +4490,7 @@ public class GameControl : MonoBehaviour
     public void JudgetCameraisOpen()
     {
         Debug.Log("====dreamBookMode=初始化摄像头==" + dreamBookMode);
-        bool t_isCamereOpen = GameInteraction.MsgGetIsARCamereOn();
-        if (!t_isCamereOpen)
+        if (!GameInteraction.MsgGetIsARCamereOn())
         {
             if (!dreamBookMode.Equals(DreamBookModes.DrawBooksMode))
             {
