@@ -4560,15 +4560,15 @@ public class GameControl : MonoBehaviour
     /// <summary>
     /// "1" mutes all audio; "0" only clears the flag and leaves AudioListener.volume as it is.
     /// </summary>
-    public void MsgIsMuteMode(string str)
+    public void MsgIsMuteMode(string muteMode)
     {
 
-        if (str.Equals("0"))
+        if (muteMode.Equals("0"))
         {
             isMuteMode = false;
             Debug.Log("==MsgIsMuteMode==false");
         }
-        else if (str.Equals("1"))
+        else if (muteMode.Equals("1"))
         {
             isMuteMode = true;
             Debug.Log("==MsgIsMuteMode==true");
@@ -4962,9 +4962,9 @@ public class GameControl : MonoBehaviour
     /// "0" means the book was entered by tapping a model, so no marker data is loaded; any other
     /// value means it came from scanning.
     /// </summary>
-    public void MsgIsNeedLoadMarker(string s)
+    public void MsgIsNeedLoadMarker(string needLoadMarker)
     {
-        if (s.Equals("0"))
+        if (needLoadMarker.Equals("0"))
         {
             Debug.Log("点模型进");
             isNeedLoadMarker = false;
