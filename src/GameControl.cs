@@ -1321,7 +1321,7 @@ public class GameControl : MonoBehaviour
 
             // The guide and the one-second recognition pause run only after the guide has been
             // shown once before in this session.
-            if (isNotFirstToGuideUIYip)
+            if (isNotFirstToGuideUITip)
             {
                 ShowGuideUITip();
                 // Started by name so the next line can stop an earlier run; at most one
@@ -1332,7 +1332,7 @@ public class GameControl : MonoBehaviour
 
             // In special mode the guide also shows on first entry, but only when entered by
             // scanning.
-            if (GameGlobal.isSpecialMode && !isNotFirstToGuideUIYip && isNeedLoadMarker)
+            if (GameGlobal.isSpecialMode && !isNotFirstToGuideUITip && isNeedLoadMarker)
             {
                 Debug.Log("===isSpecialMode===");
                 ShowGuideUITip();
@@ -2760,7 +2760,7 @@ public class GameControl : MonoBehaviour
         GameGlobal.m_uitipcontrol.HideAllUITip();
     }
 
-    bool isNotFirstToGuideUIYip = false;
+    bool isNotFirstToGuideUITip = false;
     /// <summary>
     /// Starts the first-time guide for the current mode. soundTipIndex is reset so the repeating
     /// sound tip starts from its first clip.
@@ -2792,7 +2792,7 @@ public class GameControl : MonoBehaviour
                 GameInteraction.MsgShowARTipToast();
                 break;
             case DreamBookModes.BaiKeBookMode:
-                isNotFirstToGuideUIYip = true;
+                isNotFirstToGuideUITip = true;
                 GameGlobal.m_uitiprecwordcontrol.enabled = true;
                 if (!isNotFirstToShow)
                 {
@@ -4544,7 +4544,7 @@ public class GameControl : MonoBehaviour
         m_NoCameraBg.SetActive(true);
     }
 
-    AudioSource[] ass;
+    AudioSource[] audioSources;
     public void showNoCameraLog()
     {
         Debug.Log("==showNoCameraLog==" + GameInteraction.MsgGetIsARCamereOn());
@@ -4577,8 +4577,8 @@ public class GameControl : MonoBehaviour
         }
     }
 
-    private float isDayAndNight = -1; //-1 为昼间  0为夜间
-    public float DayAndNight { get { return isDayAndNight; } set { isDayAndNight = value; } }
+    private float dayAndNight = -1; //-1 为昼间  0为夜间
+    public float DayAndNight { get { return dayAndNight; } set { dayAndNight = value; } }
 
     private bool on = true;
     /// <summary>
