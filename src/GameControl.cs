@@ -1622,8 +1622,7 @@ public class GameControl : MonoBehaviour
             // runs.
             if (Directory.Exists(folder))
             {
-                string[] files = System.IO.Directory.GetFiles(folder);
-                foreach (string file in files)
+                foreach (string file in System.IO.Directory.GetFiles(folder))
                 {
                     if (System.IO.Path.GetExtension(file).Equals(".unity3d"))
                     {
@@ -3381,8 +3380,7 @@ public class GameControl : MonoBehaviour
 
     public void resetBaikePhere()
     {
-        UIController[] ucs = GameGlobal.m_baikebookcontrol.getModel.GetComponentsInChildren<UIController>();
-        foreach (var uc in ucs)
+        foreach (var uc in GameGlobal.m_baikebookcontrol.getModel.GetComponentsInChildren<UIController>())
         {
             if (uc != null)
             {
@@ -3735,8 +3733,7 @@ public class GameControl : MonoBehaviour
             else
             {
                 GameGlobal.m_NewCourseWareControl.courseWareMode = NewCourseWareModes.CustomTemplete_PML;
-                string path = "file://" + tempPath + "/NMLBundle/NmlBundle.unity3d";
-                StartCoroutine(GameGlobal.m_NewCourseWareControl.LoadPreviewModel(path));
+                StartCoroutine(GameGlobal.m_NewCourseWareControl.LoadPreviewModel("file://" + tempPath + "/NMLBundle/NmlBundle.unity3d"));
             }
 
         }
@@ -3847,8 +3844,7 @@ public class GameControl : MonoBehaviour
             else
             {
                 GameGlobal.m_NewCourseWareControl.courseWareMode = NewCourseWareModes.CustomTemplete_PML;
-                string path = "file://" + tempPath + "/NMLBundle/NmlBundle.unity3d";
-                StartCoroutine(GameGlobal.m_NewCourseWareControl.LoadPreviewModel(path));
+                StartCoroutine(GameGlobal.m_NewCourseWareControl.LoadPreviewModel("file://" + tempPath + "/NMLBundle/NmlBundle.unity3d"));
             }
 
         }
