@@ -30,9 +30,7 @@ public class GestureControlForARGyro : MonoBehaviour
     /// </summary>
     public void JudgeInitialLandSpace()
     {
-        float nAccelerationZ = Input.acceleration.z;
         float nAccelerationX = Input.acceleration.x;
-        float nAccelerationY = Input.acceleration.y;
 
         if (nAccelerationX >= -1f && nAccelerationX <= -0.2f)
         {
@@ -241,7 +239,7 @@ public class GestureControlForARGyro : MonoBehaviour
     {
         deltaY = 0f;
         deltaX = 0f;
-        TrsBackRot = Item.transform.rotation;
+        TrsBackRot = Item.rotation;
     }
     #endregion
     #region 控制按钮显示的次数
@@ -324,7 +322,6 @@ public class GestureControlForARGyro : MonoBehaviour
                 // before an arrow appears.
                 temp = Camera.main.WorldToViewportPoint(ModelNode.transform.position);
                 forward = Camera.main.transform.TransformDirection(Vector3.forward);
-                Vector3 toTarget = this.transform.position - Camera.main.transform.position;
 
                 // Each edge arrow needs the other axis inside its range, and the corner arrows
                 // cover the rest, so at most one arrow is active at a time.
@@ -603,7 +600,6 @@ public class GestureControlForARGyro : MonoBehaviour
                         m_ARObj.transform.localRotation = Quaternion.Euler(Vector3.zero);
                         deltaX += delta.y * rotateSensitivity;
                         deltaX = ClampAngle(deltaX);
-                        Quaternion rot = m_ARObj.transform.localRotation;
 
                         if (m_BornLandSpace == BornLandSpace.CrossLeft)
                         {
@@ -642,28 +638,27 @@ public class GestureControlForARGyro : MonoBehaviour
                     RestRotValue(transform);
                     deltaY += delta.x * rotateSensitivity;
                     deltaY = ClampAngle(deltaY);
-                    Quaternion rot = m_ARObj.transform.localRotation;
 
                     if (m_BornLandSpace == BornLandSpace.CrossLeft)
                     {
                         // Parenting to the camera for one step makes the local multiply below
                         // rotate the model about the camera's axis, not about its own axis. The
                         // model is unparented again right after.
-                        transform.gameObject.transform.SetParent(Camera.main.transform);
+                        transform.SetParent(Camera.main.transform);
                         m_ARObj.transform.localRotation = Quaternion.Euler(Vector3.zero);
                         m_ARObj.transform.localRotation =
                             Quaternion.Euler(new Vector3(0, -1f * deltaY, 0));
                     }
                     else if (m_BornLandSpace == BornLandSpace.CrossRight)
                     {
-                        transform.gameObject.transform.SetParent(Camera.main.transform);
+                        transform.SetParent(Camera.main.transform);
                         m_ARObj.transform.localRotation = Quaternion.Euler(Vector3.zero);
                         m_ARObj.transform.localRotation =
                             Quaternion.Euler(new Vector3(0, -1f * deltaY, 0));
                     }
                     else
                     {
-                        transform.gameObject.transform.SetParent(Camera.main.transform);
+                        transform.SetParent(Camera.main.transform);
 
 
                         m_ARObj.transform.localRotation =
@@ -675,7 +670,7 @@ public class GestureControlForARGyro : MonoBehaviour
                     // Pre-multiplying applies the new yaw in the parent (camera) space, then the
                     // model is detached, which keeps its world pose.
                     transform.localRotation = m_ARObj.transform.localRotation * transform.localRotation;
-                    transform.gameObject.transform.SetParent(null);
+                    transform.SetParent(null);
                 }
             }
             else if (LandscapeRight)
@@ -707,7 +702,6 @@ public class GestureControlForARGyro : MonoBehaviour
                         m_ARObj.transform.localRotation = Quaternion.Euler(Vector3.zero);
                         deltaX += delta.y * rotateSensitivity;
                         deltaX = ClampAngle(deltaX);
-                        Quaternion rot = m_ARObj.transform.localRotation;
 
                         if (m_BornLandSpace == BornLandSpace.CrossLeft)
                         {
@@ -744,24 +738,23 @@ public class GestureControlForARGyro : MonoBehaviour
                     deltaY += delta.x * rotateSensitivity;
                     deltaY = ClampAngle(deltaY);
 
-                    Quaternion rot = m_ARObj.transform.localRotation;
                     if (m_BornLandSpace == BornLandSpace.CrossLeft)
                     {
-                        transform.gameObject.transform.SetParent(Camera.main.transform);
+                        transform.SetParent(Camera.main.transform);
                         m_ARObj.transform.localRotation = Quaternion.Euler(Vector3.zero);
                         m_ARObj.transform.localRotation =
                             Quaternion.Euler(new Vector3(0, -1f * deltaY, 0));
                     }
                     else if (m_BornLandSpace == BornLandSpace.CrossRight)
                     {
-                        transform.gameObject.transform.SetParent(Camera.main.transform);
+                        transform.SetParent(Camera.main.transform);
                         m_ARObj.transform.localRotation = Quaternion.Euler(Vector3.zero);
                         m_ARObj.transform.localRotation =
                             Quaternion.Euler(new Vector3(0, -1f * deltaY, 0));
                     }
                     else
                     {
-                        transform.gameObject.transform.SetParent(Camera.main.transform);
+                        transform.SetParent(Camera.main.transform);
 
                         m_ARObj.transform.localRotation =
                             Quaternion.Euler(Vector3.zero);
@@ -769,7 +762,7 @@ public class GestureControlForARGyro : MonoBehaviour
                             Quaternion.Euler(new Vector3(0, -1f * deltaY, 0));
                     }
                     transform.localRotation = m_ARObj.transform.localRotation * transform.localRotation;
-                    transform.gameObject.transform.SetParent(null);
+                    transform.SetParent(null);
                 }
             }
             else if (gyroBool)
@@ -807,25 +800,24 @@ public class GestureControlForARGyro : MonoBehaviour
 
                         deltaX += delta.y * rotateSensitivity;
                         deltaX = ClampAngle(deltaX);
-                        Quaternion rot = m_ARObj.transform.localRotation;
 
                         if (m_BornLandSpace == BornLandSpace.CrossLeft)
                         {
-                            transform.gameObject.transform.SetParent(Camera.main.transform);
+                            transform.SetParent(Camera.main.transform);
                             m_ARObj.transform.localRotation = Quaternion.Euler(Vector3.zero);
                             m_ARObj.transform.localRotation =
                                 Quaternion.Euler(new Vector3(deltaX, 0, 0));
                         }
                         else if (m_BornLandSpace == BornLandSpace.CrossRight)
                         {
-                            transform.gameObject.transform.SetParent(Camera.main.transform);
+                            transform.SetParent(Camera.main.transform);
                             m_ARObj.transform.localRotation = Quaternion.Euler(Vector3.zero);
                             m_ARObj.transform.localRotation =
                                 Quaternion.Euler(new Vector3(deltaX, 0, 0));
                         }
                         else
                         {
-                            transform.gameObject.transform.SetParent(Camera.main.transform);
+                            transform.SetParent(Camera.main.transform);
                             m_ARObj.transform.localRotation =
                                 Quaternion.Euler(new Vector3(deltaX, 0, 0));
                             MDLog.Log("CameraRot------------------" + Camera.main.transform.eulerAngles);
@@ -846,7 +838,6 @@ public class GestureControlForARGyro : MonoBehaviour
                     RestRotValue(transform);
                     deltaY += delta.x * rotateSensitivity;
                     deltaY = ClampAngle(deltaY);
-                    Quaternion rot = m_ARObj.transform.localRotation;
                     if (m_BornLandSpace == BornLandSpace.CrossLeft)
                     {
                         m_ARObj.transform.localRotation = Quaternion.Euler(Vector3.zero);
@@ -978,7 +969,7 @@ public class GestureControlForARGyro : MonoBehaviour
                 lastfingerpos = fingerPos;
                 ParentObj.transform.position = MoveObj.position;
                 ParentObj.transform.localEulerAngles = new Vector3(0, ShowCamera.transform.eulerAngles.y, 0);
-                MoveObj.transform.parent = ParentObj.transform;
+                MoveObj.parent = ParentObj.transform;
                 lastMoveWorldCubepos = MoveObj.localPosition;
                 // The start position is stored so that each move places the model at start +
                 // offset and does not add up per-frame steps.
@@ -1025,7 +1016,7 @@ public class GestureControlForARGyro : MonoBehaviour
         if (GameGlobal.m_gamecontrol.isSuperFourD)
         {
             // Detaching the model keeps its world pose and ends the helper-parent move.
-            MoveObj.transform.parent = null;
+            MoveObj.parent = null;
         }
     }
     #endregion
@@ -1075,7 +1066,6 @@ public class GestureControlForARGyro : MonoBehaviour
     #region RotApply
     void Apply()
     {
-        float nAccelerationZ = Input.acceleration.z;
         float nAccelerationX = Input.acceleration.x;
         float nAccelerationY = Input.acceleration.y;
         // Landscape holds are detected only with a gyroscope that gives real data. Otherwise both
