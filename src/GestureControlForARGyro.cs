@@ -188,8 +188,8 @@ public class GestureControlForARGyro : MonoBehaviour
     /// jugeGyro tests the gyroscope only while this counter is below 1, so the test runs once and
     /// its result is cached in canGetGyro.
     /// </summary>
-    private int time;//第一次启用仅读取一次，节省运算资源
-    private Vector3 temp;
+    private int gyroTestCount;//第一次启用仅读取一次，节省运算资源
+    private Vector3 viewportPos;
     private Vector3 forward;
     private GameObject ModelNode;
     public GameObject m_ARObj;
@@ -215,18 +215,18 @@ public class GestureControlForARGyro : MonoBehaviour
         m_gyrogameupdate = Camera.main.GetComponent<GyroGameUpdate>();
         gyroBool = SystemInfo.supportsGyroscope;
 
-        var mpt = GameObject.Find("ModelPosTips");
-        m_SphereLeft = mpt.transform.Find("SphereLeft").gameObject;
-        m_SphereRight = mpt.transform.Find("SphereRight").gameObject;
-        m_SphereTop = mpt.transform.Find("SphereTop").gameObject;
-        m_SphereBottom = mpt.transform.Find("SphereBottom").gameObject;
+        var modelPosTips = GameObject.Find("ModelPosTips");
+        m_SphereLeft = modelPosTips.transform.Find("SphereLeft").gameObject;
+        m_SphereRight = modelPosTips.transform.Find("SphereRight").gameObject;
+        m_SphereTop = modelPosTips.transform.Find("SphereTop").gameObject;
+        m_SphereBottom = modelPosTips.transform.Find("SphereBottom").gameObject;
 
-        m_SphereTop_Right = mpt.transform.Find("SphereTop_Right").gameObject;
-        m_SphereTop_Left = mpt.transform.Find("SphereTop_Left").gameObject;
-        m_SphereBottom_Right = mpt.transform.Find("SphereBottom_Right").gameObject;
-        m_SphereBottom_Left = mpt.transform.Find("SphereBottom_Left").gameObject;
+        m_SphereTop_Right = modelPosTips.transform.Find("SphereTop_Right").gameObject;
+        m_SphereTop_Left = modelPosTips.transform.Find("SphereTop_Left").gameObject;
+        m_SphereBottom_Right = modelPosTips.transform.Find("SphereBottom_Right").gameObject;
+        m_SphereBottom_Left = modelPosTips.transform.Find("SphereBottom_Left").gameObject;
 
-        m_CP = mpt.transform.Find("CenterPoint").gameObject;
+        m_CP = modelPosTips.transform.Find("CenterPoint").gameObject;
         ModelNode = GameObject.Find("ModelNode");
     }
     #region 复原旋转值
@@ -320,24 +320,24 @@ public class GestureControlForARGyro : MonoBehaviour
                 // Viewport space runs from 0 to 1 across the visible screen. These wider limits
                 // (-0.6 to 1.5, and -1 to 1 vertically) let the model sit partly off screen
                 // before an arrow appears.
-                temp = Camera.main.WorldToViewportPoint(ModelNode.transform.position);
+                viewportPos = Camera.main.WorldToViewportPoint(ModelNode.transform.position);
                 forward = Camera.main.transform.TransformDirection(Vector3.forward);
 
                 // Each edge arrow needs the other axis inside its range, and the corner arrows
                 // cover the rest, so at most one arrow is active at a time.
-                m_SphereLeft.SetActive(temp.x < -0.6f && temp.y <= 1f && temp.y >= -1f);
-                m_SphereRight.SetActive(temp.x > 1.5f && temp.y <= 1f && temp.y >= -1f);
-                m_SphereTop.SetActive(temp.y > 1f && temp.x < 1.5f && temp.x > -0.6f);
-                m_SphereBottom.SetActive(temp.y < -1f && temp.x < 1.5f && temp.x > -0.6f);
+                m_SphereLeft.SetActive(viewportPos.x < -0.6f && viewportPos.y <= 1f && viewportPos.y >= -1f);
+                m_SphereRight.SetActive(viewportPos.x > 1.5f && viewportPos.y <= 1f && viewportPos.y >= -1f);
+                m_SphereTop.SetActive(viewportPos.y > 1f && viewportPos.x < 1.5f && viewportPos.x > -0.6f);
+                m_SphereBottom.SetActive(viewportPos.y < -1f && viewportPos.x < 1.5f && viewportPos.x > -0.6f);
 
-                m_SphereTop_Right.SetActive(temp.x > 1.5f && temp.y > 1f);
-                m_SphereTop_Left.SetActive(temp.x < -0.6f && temp.y > 1f);
-                m_SphereBottom_Right.SetActive(temp.y < -1f && temp.x > 1.5f);
-                m_SphereBottom_Left.SetActive(temp.y < -1f && temp.x < -0.6f);
+                m_SphereTop_Right.SetActive(viewportPos.x > 1.5f && viewportPos.y > 1f);
+                m_SphereTop_Left.SetActive(viewportPos.x < -0.6f && viewportPos.y > 1f);
+                m_SphereBottom_Right.SetActive(viewportPos.y < -1f && viewportPos.x > 1.5f);
+                m_SphereBottom_Left.SetActive(viewportPos.y < -1f && viewportPos.x < -0.6f);
             }
             else
             {
-                temp = Camera.main.WorldToViewportPoint(transform.localPosition);
+                viewportPos = Camera.main.WorldToViewportPoint(transform.localPosition);
                 forward = Camera.main.transform.TransformDirection(Vector3.forward);
                 Vector3 toTarget = this.transform.position - Camera.main.transform.position;
 
@@ -345,34 +345,34 @@ public class GestureControlForARGyro : MonoBehaviour
                 // the camera give mirrored viewport coordinates and would light the wrong arrow.
                 if (Vector3.Dot(forward, toTarget.normalized) > 0)
                 {
-                    if (temp.x <= 5 && GameGlobal.canMove && GameGlobal.m_gamecontrol.dreamBookMode != DreamBookModes.DIY)
+                    if (viewportPos.x <= 5 && GameGlobal.canMove && GameGlobal.m_gamecontrol.dreamBookMode != DreamBookModes.DIY)
                     {
                         // The allowed band here is -0.25 to 1.25, a quarter screen beyond each
-                        // edge. For example, x = 1.4 with y = 0.5 sets only CP_y, the right arrow.
-                        bool CP_x = temp.x < -0.25f && temp.y <= 1.25f && temp.y >= -0.25f;
-                        bool CP_y = temp.x > 1.25f && temp.y <= 1.25f && temp.y >= -0.25f;
-                        bool CP_z = temp.y > 1.25f && temp.x <= 1.25f && temp.x >= -0.25f;
-                        bool CP_a = temp.y < -0.25f && temp.x <= 1.25f && temp.x >= -0.25f;
-                        bool CP_b = temp.y > 1.25f && temp.x > 1.25f;
-                        bool CP_c = temp.y > 1.25f && temp.x < -0.25f;
-                        bool CP_d = temp.y < -0.25f && temp.x > 1.25f;
-                        bool CP_e = temp.y < -0.25f && temp.x < -0.25f;
+                        // edge. For example, x = 1.4 with y = 0.5 sets only showRight, the right arrow.
+                        bool showLeft = viewportPos.x < -0.25f && viewportPos.y <= 1.25f && viewportPos.y >= -0.25f;
+                        bool showRight = viewportPos.x > 1.25f && viewportPos.y <= 1.25f && viewportPos.y >= -0.25f;
+                        bool showTop = viewportPos.y > 1.25f && viewportPos.x <= 1.25f && viewportPos.x >= -0.25f;
+                        bool showBottom = viewportPos.y < -0.25f && viewportPos.x <= 1.25f && viewportPos.x >= -0.25f;
+                        bool showTopRight = viewportPos.y > 1.25f && viewportPos.x > 1.25f;
+                        bool showTopLeft = viewportPos.y > 1.25f && viewportPos.x < -0.25f;
+                        bool showBottomRight = viewportPos.y < -0.25f && viewportPos.x > 1.25f;
+                        bool showBottomLeft = viewportPos.y < -0.25f && viewportPos.x < -0.25f;
 
                         // While either tracker has found the page, the model sits on the page, so
                         // arrows and the centre point are hidden.
                         if (!GameGlobal.m_gamecontrol.isTracking && !GameGlobal.m_drawbookcontrol.isTracking)
                         {
-                            m_SphereLeft.SetActive(CP_x);
-                            m_SphereRight.SetActive(CP_y);
-                            m_SphereTop.SetActive(CP_z);
-                            m_SphereBottom.SetActive(CP_a);
+                            m_SphereLeft.SetActive(showLeft);
+                            m_SphereRight.SetActive(showRight);
+                            m_SphereTop.SetActive(showTop);
+                            m_SphereBottom.SetActive(showBottom);
 
-                            m_SphereTop_Right.SetActive(CP_b);
-                            m_SphereTop_Left.SetActive(CP_c);
-                            m_SphereBottom_Right.SetActive(CP_d);
-                            m_SphereBottom_Left.SetActive(CP_e);
+                            m_SphereTop_Right.SetActive(showTopRight);
+                            m_SphereTop_Left.SetActive(showTopLeft);
+                            m_SphereBottom_Right.SetActive(showBottomRight);
+                            m_SphereBottom_Left.SetActive(showBottomLeft);
 
-                            m_CP.SetActive(CP_x || CP_y || CP_z || CP_a || CP_b || CP_c || CP_d || CP_e);
+                            m_CP.SetActive(showLeft || showRight || showTop || showBottom || showTopRight || showTopLeft || showBottomRight || showBottomLeft);
                         }
                         else
                         {
@@ -389,7 +389,7 @@ public class GestureControlForARGyro : MonoBehaviour
                             m_CP.SetActive(false);
                         }
                     }
-                    else if (temp.x <= 5 && !GameGlobal.canMove)
+                    else if (viewportPos.x <= 5 && !GameGlobal.canMove)
                     {
                         m_SphereLeft.SetActive(false);
                         m_SphereRight.SetActive(false);
@@ -1137,11 +1137,11 @@ public class GestureControlForARGyro : MonoBehaviour
                     Debug.Log("transform position" + transform.localPosition);
                     if (isNoGyroMove)
                     {
-                        Vector3 v = GetWorldPos(dragValue) - GetWorldPos(prevValue);
+                        Vector3 move = GetWorldPos(dragValue) - GetWorldPos(prevValue);
                         // With no gyroscope, the world y and z of the move are swapped, so a
                         // vertical swipe moves the model in depth.
-                        v = new Vector3(v.x, v.z, v.y);
-                        transform.localPosition += v;
+                        move = new Vector3(move.x, move.z, move.y);
+                        transform.localPosition += move;
                     }
                     else
                     {
@@ -1238,7 +1238,7 @@ public class GestureControlForARGyro : MonoBehaviour
     //just for gyro rotation
     private bool jugeGyro()
     {
-        if (time++ < 1)
+        if (gyroTestCount++ < 1)
         {
             if (gyroBool)
             {
