@@ -271,8 +271,7 @@ public class GameInteraction : MonoBehaviour
         // path.
         if (sAndroidJavaObject != null)
         {
-            int randomIndex = sAndroidJavaObject.Call<int>("MsgGetRandomModelPathIndex");
-            return randomIndex;
+            return sAndroidJavaObject.Call<int>("MsgGetRandomModelPathIndex");
         }
         return 0;
     }
@@ -445,8 +444,7 @@ public class GameInteraction : MonoBehaviour
     {
         if (sAndroidJavaObject != null)
         {
-            bool level = sAndroidJavaObject.Call<bool>("MsgNeedCloseAntiAliasing");
-            return level;
+            return sAndroidJavaObject.Call<bool>("MsgNeedCloseAntiAliasing");
         }
         return false;
     }
@@ -507,8 +505,7 @@ public class GameInteraction : MonoBehaviour
     {
         if (sAndroidJavaObject != null)
         {
-            string bookGuId = sAndroidJavaObject.Call<string>("getBookGuid");
-            return bookGuId;
+            return sAndroidJavaObject.Call<string>("getBookGuid");
         }
         return string.Empty;
     }
@@ -520,8 +517,7 @@ public class GameInteraction : MonoBehaviour
     {
         if (sAndroidJavaObject != null)
         {
-            string ModelId = sAndroidJavaObject.Call<string>("getCurrentModelID");
-            return ModelId;
+            return sAndroidJavaObject.Call<string>("getCurrentModelID");
         }
         return string.Empty;
     }
@@ -530,8 +526,7 @@ public class GameInteraction : MonoBehaviour
     {
         if (sAndroidJavaObject != null)
         {
-            bool isSuperColorEggs = sAndroidJavaObject.Call<bool>("MsgIsSuperColorEggs");
-            return isSuperColorEggs;
+            return sAndroidJavaObject.Call<bool>("MsgIsSuperColorEggs");
         }
         return false;
     }
@@ -556,8 +551,7 @@ public class GameInteraction : MonoBehaviour
     {
         if (sAndroidJavaObject != null)
         {
-            string resPath = sAndroidJavaObject.Call<string>("MsgGetCommonPath");
-            return resPath;
+            return sAndroidJavaObject.Call<string>("MsgGetCommonPath");
         }
         return string.Empty;
     }
@@ -672,8 +666,7 @@ public class GameInteraction : MonoBehaviour
     {
         if (sAndroidJavaObject != null)
         {
-            int iResult = sAndroidJavaObject.Call<int>("MsgCheckFolderIsDownloadedAtIndex", markerIndex);
-            return iResult;
+            return sAndroidJavaObject.Call<int>("MsgCheckFolderIsDownloadedAtIndex", markerIndex);
         }
         return 1;
     }
@@ -699,8 +692,7 @@ public class GameInteraction : MonoBehaviour
     {
         if (sAndroidJavaObject != null)
         {
-            string resPath = sAndroidJavaObject.Call<string>("MsgGetResStoreRootPath");
-            return resPath;
+            return sAndroidJavaObject.Call<string>("MsgGetResStoreRootPath");
         }
         return string.Empty;
     }
@@ -858,8 +850,7 @@ public class GameInteraction : MonoBehaviour
     {
         if (sAndroidJavaObject != null)
         {
-            string coverFolder = sAndroidJavaObject.Call<string>("MsgGetBookCoverFloder");
-            return coverFolder;
+            return sAndroidJavaObject.Call<string>("MsgGetBookCoverFloder");
         }
         return string.Empty;
     }
@@ -895,8 +886,7 @@ public class GameInteraction : MonoBehaviour
     {
         if (sAndroidJavaObject != null)
         {
-            float m = sAndroidJavaObject.Call<float>("MsgGetStatusBarHeight");
-            return m;
+            return sAndroidJavaObject.Call<float>("MsgGetStatusBarHeight");
         }
         return 0f;
     }
