@@ -404,40 +404,40 @@ public class GameInteraction : MonoBehaviour
         }
     }
 
-    public static void MsgSetHeadFooterVisibility(bool bl)
+    public static void MsgSetHeadFooterVisibility(bool visible)
     {
-        Debug.Log("==MsgSetHeadFooterVisibility==" + bl);
+        Debug.Log("==MsgSetHeadFooterVisibility==" + visible);
         if (sAndroidJavaObject != null)
         {
-            sAndroidJavaObject.Call("MsgSetHeadFooterVisibility", bl);
+            sAndroidJavaObject.Call("MsgSetHeadFooterVisibility", visible);
         }
     }
 
-    public static void MsgShowOperatinView(bool bl)
+    public static void MsgShowOperatinView(bool show)
     {
-        Debug.Log("==MsgSetHeadFooterVisibility==" + bl);
+        Debug.Log("==MsgSetHeadFooterVisibility==" + show);
         if (sAndroidJavaObject != null)
         {
-            sAndroidJavaObject.Call("MsgShowOperatinView", bl);
+            sAndroidJavaObject.Call("MsgShowOperatinView", show);
         }
     }
 
-    public static void MsgShowOperatinViewLand(bool bl)
+    public static void MsgShowOperatinViewLand(bool show)
     {
-        Debug.Log("==MsgShowOperatinViewLand==" + bl);
+        Debug.Log("==MsgShowOperatinViewLand==" + show);
         if (sAndroidJavaObject != null)
         {
-            sAndroidJavaObject.Call("MsgShowOperatinViewLand", bl);
+            sAndroidJavaObject.Call("MsgShowOperatinViewLand", show);
         }
     }
 
-    public static void MsgSetJumpToOffineBtnVisible(bool bl)
+    public static void MsgSetJumpToOffineBtnVisible(bool visible)
     {
         if (sAndroidJavaObject != null)
         {
-            sAndroidJavaObject.Call("MsgSetJumpToOffineBtnVisible", bl);
+            sAndroidJavaObject.Call("MsgSetJumpToOffineBtnVisible", visible);
         }
-        Debug.Log("==MsgSetJumpToOffineBtnVisible==" + bl);
+        Debug.Log("==MsgSetJumpToOffineBtnVisible==" + visible);
     }
 
     public static bool MsgNeedCloseAntiAliasing()
@@ -630,9 +630,9 @@ public class GameInteraction : MonoBehaviour
     {
         if (sAndroidJavaObject != null)
         {
-            bool b = sAndroidJavaObject.Call<bool>("MsgIsMarkerNotExist", index);
-            Debug.Log("==MsgIsMarkerNotExist==" + b);
-            return b;
+            bool isMarkerNotExist = sAndroidJavaObject.Call<bool>("MsgIsMarkerNotExist", index);
+            Debug.Log("==MsgIsMarkerNotExist==" + isMarkerNotExist);
+            return isMarkerNotExist;
         }
         return false;
     }
@@ -701,9 +701,9 @@ public class GameInteraction : MonoBehaviour
     {
         if (sAndroidJavaObject != null)
         {
-            bool b = sAndroidJavaObject.Call<bool>("MsgGetIsSmoothStyle");
-            Debug.Log("==MsgGetIsSmoothStyle==" + b);
-            return b;
+            bool isSmoothStyle = sAndroidJavaObject.Call<bool>("MsgGetIsSmoothStyle");
+            Debug.Log("==MsgGetIsSmoothStyle==" + isSmoothStyle);
+            return isSmoothStyle;
         }
         return false;
     }
@@ -712,9 +712,9 @@ public class GameInteraction : MonoBehaviour
     {
         if (sAndroidJavaObject != null)
         {
-            bool b = sAndroidJavaObject.Call<bool>("MsgGetIsARCamereOn");
-            Debug.Log("==MsgGetIsARCamereOn==" + b);
-            return b;
+            bool isARCameraOn = sAndroidJavaObject.Call<bool>("MsgGetIsARCamereOn");
+            Debug.Log("==MsgGetIsARCamereOn==" + isARCameraOn);
+            return isARCameraOn;
         }
         return false;
     }
@@ -838,11 +838,11 @@ public class GameInteraction : MonoBehaviour
         }
     }
 
-    public static void MsgSetBackViewVisibility(int i)
+    public static void MsgSetBackViewVisibility(int visibility)
     {
         if (sAndroidJavaObject != null)
         {
-            sAndroidJavaObject.Call("MsgSetBackViewVisibility", i);
+            sAndroidJavaObject.Call("MsgSetBackViewVisibility", visibility);
         }
     }
 
@@ -1081,8 +1081,8 @@ public class GameInteraction : MonoBehaviour
     {
         // UnityPlayer.currentActivity is the host activity; all calls below are invoked on it by
         // name.
-        AndroidJavaClass mJC = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        sAndroidJavaObject = mJC.GetStatic<AndroidJavaObject>("currentActivity");
+        AndroidJavaClass unityPlayerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        sAndroidJavaObject = unityPlayerClass.GetStatic<AndroidJavaObject>("currentActivity");
     }
 
     #endregion unity method
