@@ -244,7 +244,6 @@ public class DrawBookControl : MonoBehaviour{
 		//DrawBooksMode circumstance
 		//Marker disappear callback
 		if(dreamBookMode.Equals (DreamBookModes.DrawBooksMode)) {
-			int markerIdTemp = Marker.Index;
 			
 			isTracking = false;
 			StopCoroutine ("JudgeIfMarkerAllInScreen");
@@ -303,8 +302,8 @@ public class DrawBookControl : MonoBehaviour{
 			//决定动画播放控制开始
 			if (selection.name.Equals("TheCollider")) {
 				isTouchModel = true;
-				GameObject modelTemp = selection.transform.parent.gameObject;
-				DrawBookModelControl m_drawbookmodelcontrol = modelTemp.GetComponent<DrawBookModelControl>();
+				GameObject model = selection.transform.parent.gameObject;
+				DrawBookModelControl m_drawbookmodelcontrol = model.GetComponent<DrawBookModelControl>();
 				if(m_drawbookmodelcontrol != null){
 					m_drawbookmodelcontrol.TouchModelEvent();
 				}
@@ -611,15 +610,14 @@ public class DrawBookControl : MonoBehaviour{
 		string modelTexturePath = GameGlobal.defaultResourcePath + m_BookGUID + "/" + markerIdName + "/modelTexture.jpg";
 		
 		string newMarkerPathTemp = GameGlobal.appPath + newMarkerPath;
-		// In spite of its name, this holds the texture output path.
-		string newMarkerXMLPathTemp = GameGlobal.appPath + modelTexturePath;//jpg
+		string modelTexturePathTemp = GameGlobal.appPath + modelTexturePath;//jpg
 		
 		vecPt2D corners = Globals.TrackMgr.GetCornersTempValue;
 		
-		System.IntPtr testIntPtrValue = milpc.MILThread_RequestImgPtrDirect ();
+		System.IntPtr imagePtr = milpc.MILThread_RequestImgPtrDirect ();
 		
 		Debug.Log ("=CaptureNewMarker==Time.time==111="+Time.time);
-		milpc.MILThread_SaveTexImg(newMarkerXMLPathTemp,768,768, corners, testIntPtrValue,640, 480, newMarkerPathTemp,768,768);
+		milpc.MILThread_SaveTexImg(modelTexturePathTemp,768,768, corners, imagePtr,640, 480, newMarkerPathTemp,768,768);
 		Debug.Log ("=CaptureNewMarker==Time.time==222="+Time.time);
 		
 		StartCoroutine(ReLoadModelMaterials(modelTexturePath));
