@@ -449,19 +449,19 @@ public class GameInteraction : MonoBehaviour
         return false;
     }
 
-    public static void MsgIsNewCwScreenShotMode(bool bl)
+    public static void MsgIsNewCwScreenShotMode(bool isNewCwScreenShotMode)
     {
         if (sAndroidJavaObject != null)
         {
-            sAndroidJavaObject.Call("MsgIsNewCwScreenShotMode", bl);
+            sAndroidJavaObject.Call("MsgIsNewCwScreenShotMode", isNewCwScreenShotMode);
         }
     }
 
-    public static void MsgIsNewCwResetMode(bool bl)
+    public static void MsgIsNewCwResetMode(bool isNewCwResetMode)
     {
         if (sAndroidJavaObject != null)
         {
-            sAndroidJavaObject.Call("MsgIsNewCwResetMode", bl);
+            sAndroidJavaObject.Call("MsgIsNewCwResetMode", isNewCwResetMode);
         }
     }
 
@@ -823,11 +823,11 @@ public class GameInteraction : MonoBehaviour
     /// <summary>
     /// Same bool-to-int mapping as MsgIsShowModel: true sends 1, false sends 0.
     /// </summary>
-    public static void MsgIsJoystickGameModel(bool bl)
+    public static void MsgIsJoystickGameModel(bool isJoystickGameModel)
     {
         if (sAndroidJavaObject != null)
         {
-            if (bl)
+            if (isJoystickGameModel)
             {
                 sAndroidJavaObject.Call("MsgIsJoystickGameModel", 1);
             }
@@ -863,11 +863,11 @@ public class GameInteraction : MonoBehaviour
         }
     }
 
-    public static void MsgIsNewResetModel(bool bl)
+    public static void MsgIsNewResetModel(bool isNewResetModel)
     {
         if (sAndroidJavaObject != null)
         {
-            sAndroidJavaObject.Call("MsgIsNewResetModel", bl);
+            sAndroidJavaObject.Call("MsgIsNewResetModel", isNewResetModel);
         }
     }
 
