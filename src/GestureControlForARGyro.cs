@@ -1067,26 +1067,22 @@ public class GestureControlForARGyro : MonoBehaviour
     void Apply()
     {
         float nAccelerationX = Input.acceleration.x;
-        float nAccelerationY = Input.acceleration.y;
         // Landscape holds are detected only with a gyroscope that gives real data. Otherwise both
         // flags are cleared and the portrait branches are used.
         if (gyroBool && jugeGyro() && nAccelerationX >= -1f && nAccelerationX <= -0.2f)
         {
             LandscapeLeft = true;
             LandscapeRight = false;
-            nAccelerationY = 0f;
         }
         else if (gyroBool && jugeGyro() && nAccelerationX <= 1 && nAccelerationX >= 0.2f)
         {
             LandscapeLeft = false;
             LandscapeRight = true;
-            nAccelerationY = 0f;
         }
         else
         {
             LandscapeLeft = false;
             LandscapeRight = false;
-            nAccelerationY = 0f;
             nAccelerationX = 0f;
         }
 
