@@ -1126,9 +1126,9 @@ public class GestureControlForARGyro : MonoBehaviour
             if (!GameGlobal.m_gamecontrol.isSuperFourD)
             {
                 float point2pointDis = Vector2.Distance(prevValue, dragValue);
-                float disshold = 5.0f;
+                float moveThreshold = 5.0f;
                 // Moves of 5 px or less between two samples are ignored to filter jitter.
-                if (point2pointDis > disshold)
+                if (point2pointDis > moveThreshold)
                 {
                     Debug.Log("transform position" + transform.localPosition);
                     if (isNoGyroMove)
@@ -1149,8 +1149,8 @@ public class GestureControlForARGyro : MonoBehaviour
             else
             {
                 float point2pointDis = Vector2.Distance(prevValue, dragValue);
-                float disshold = 5.0f;
-                if (point2pointDis > disshold)
+                float moveThreshold = 5.0f;
+                if (point2pointDis > moveThreshold)
                 {
                     transform.localPosition += GetWorldPos(dragValue) - GetWorldPos(prevValue);
                 }
