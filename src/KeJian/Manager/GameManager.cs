@@ -66,8 +66,7 @@ namespace KeJian.Manager
         {
             m_gyrogameupdate = Camera.main.GetComponent<GyroGameUpdate>();
             m_Actor = GameObject.Find("Actor").GetComponent<BaseActor>();
-            GameObject m_NewCourseWarePage = GameObject.Find("NewCourseWarePage");
-            m_HomePageControl = m_NewCourseWarePage.GetComponent<HomePageControl>();
+            m_HomePageControl = GameObject.Find("NewCourseWarePage").GetComponent<HomePageControl>();
             this.m_SpeedIndex = this.m_Speeds.Length / 2;
             AckForSavedViews();
         }
@@ -143,8 +142,6 @@ namespace KeJian.Manager
 
             m_CurrentActionIndex = actionIndex;
 
-            Data.ActionData.Data _nowData = m_ActionDatas[actionIndex];
-
             // Reads m_CamData[0] without a length check, so every action reached by index is
             // expected to carry at least one camera entry.
             m_HomePageControl.LoadModelView(m_ActionDatas[actionIndex].m_CamData[0]);
@@ -173,8 +170,6 @@ namespace KeJian.Manager
         {
             // Replays the current action from its start; requires InitAllAssets to have filled
             // m_ActionDatas.
-            Data.ActionData.Data _nowData = m_ActionDatas[m_CurrentActionIndex];
-
             m_Actor.PlayAction(m_ActionDatas[m_CurrentActionIndex]);
         }
 
