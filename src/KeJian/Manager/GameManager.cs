@@ -290,14 +290,14 @@ namespace KeJian.Manager
                
             }
         }
-        public void CLoseOrOpenShouShi(bool isTrue)
+        public void CLoseOrOpenShouShi(bool enable)
         {
             // Requires Init_Model to have run so fourDModel is set; the gesture component is only
             // toggled when present.
-            GestureControlForARGyro m_GestureControlForARGyro = fourDModel.GetComponent<GestureControlForARGyro>();
-            if (m_GestureControlForARGyro != null)
+            GestureControlForARGyro gesture = fourDModel.GetComponent<GestureControlForARGyro>();
+            if (gesture != null)
             {
-                m_GestureControlForARGyro.enabled = isTrue;
+                gesture.enabled = enable;
             }
         }
 
@@ -402,13 +402,13 @@ namespace KeJian.Manager
             else
             {
                 fourDModel.AddComponent<GestureControlForARGyro>();
-                GestureControlForARGyro m_gesturecontrolforargyro = fourDModel.GetComponent<GestureControlForARGyro>();
-                if (m_gesturecontrolforargyro != null)
+                GestureControlForARGyro gesture = fourDModel.GetComponent<GestureControlForARGyro>();
+                if (gesture != null)
                 {
-                    m_gesturecontrolforargyro.switchGestureMode(3);
+                    gesture.switchGestureMode(3);
                 }
                 m_setmodeltransform.setIsSupportGyro = false;
-                m_gesturecontrolforargyro.isNoGyroMove = true;
+                gesture.isNoGyroMove = true;
             }
             fourDModel.AddComponent<FourDExperienceModelControl>();
 
@@ -419,7 +419,7 @@ namespace KeJian.Manager
             GameGlobal.canMove = true;
         }
 
-        public IEnumerator SetModelTransformPosAndScale(bool isTrue,Vector3 rotAng, Vector3 m_Pos)
+        public IEnumerator SetModelTransformPosAndScale(bool lookTransformPos,Vector3 rotAng, Vector3 pos)
         {
             if (m_gyrogameupdate.gyroBool)
             {
@@ -431,9 +431,9 @@ namespace KeJian.Manager
                 {
                     SetModelTransform m_setmodeltransform = fourDModel.GetComponent<SetModelTransform>();
                     m_setmodeltransform.rot = rotAng;
-                    m_setmodeltransform.pos = m_Pos;
+                    m_setmodeltransform.pos = pos;
                     m_fourdexperiencemodelcontrol.StopUpdateModelTransformPos();
-                    m_fourdexperiencemodelcontrol.islookTransformPos = isTrue;
+                    m_fourdexperiencemodelcontrol.islookTransformPos = lookTransformPos;
                     // Yielding a value waits one frame so the stopped transform update takes
                     // effect before rotation is reset.
                     yield return 2;
@@ -461,21 +461,21 @@ namespace KeJian.Manager
                 if (m_fourdexperiencemodelcontrol != null)
                 {
                     SetModelTransform m_setmodeltransform = fourDModel.GetComponent<SetModelTransform>();
-                    Debug.Log("m_setmodeltransform" +m_Pos);
+                    Debug.Log("m_setmodeltransform" +pos);
                     // Without gyro the x of the position is dropped and only y and z are kept.
-                    m_setmodeltransform.pos = new Vector3(0, m_Pos.y, m_Pos.z);
+                    m_setmodeltransform.pos = new Vector3(0, pos.y, pos.z);
                     Debug.Log("123===========");
                     m_fourdexperiencemodelcontrol.InitModelTransformRotAndScale();
                 }
             }
         }
-        public void ChangeTransLock( bool istrue)
+        public void ChangeTransLock( bool lookTransformPos)
         {
             FourDExperienceModelControl m_fourdexperiencemodelcontrol = fourDModel.GetComponent<FourDExperienceModelControl>();
-            m_fourdexperiencemodelcontrol.islookTransformPos = istrue;
+            m_fourdexperiencemodelcontrol.islookTransformPos = lookTransformPos;
             Debug.Log("====ChangeTransLock===22");
         }
-        public IEnumerator SetModelTransfromPos(bool isTrue,Vector3 rotAng,Vector3 m_Pos)
+        public IEnumerator SetModelTransfromPos(bool lookTransformPos,Vector3 rotAng,Vector3 pos)
         {
             
             if (m_gyrogameupdate.gyroBool)
@@ -486,9 +486,9 @@ namespace KeJian.Manager
                 {
                     SetModelTransform m_setmodeltransform = fourDModel.GetComponent<SetModelTransform>();
                     m_setmodeltransform.rot = rotAng;
-                    m_setmodeltransform.pos = m_Pos;
+                    m_setmodeltransform.pos = pos;
                     m_fourdexperiencemodelcontrol.StopUpdateModelTransformPos();
-                    m_fourdexperiencemodelcontrol.islookTransformPos = isTrue;
+                    m_fourdexperiencemodelcontrol.islookTransformPos = lookTransformPos;
                     yield return 2;
                     m_fourdexperiencemodelcontrol.InitModelTransformRot();
                     float new_Ang = fourDModel.transform.eulerAngles.y;
@@ -515,8 +515,8 @@ namespace KeJian.Manager
                 {
                     Debug.Log("2222===========");
                     SetModelTransform m_setmodeltransform = fourDModel.GetComponent<SetModelTransform>();
-                    Debug.Log("m_setmodeltransform" + m_Pos);
-                    m_setmodeltransform.pos = new Vector3(0, m_Pos.y, m_Pos.z);
+                    Debug.Log("m_setmodeltransform" + pos);
+                    m_setmodeltransform.pos = new Vector3(0, pos.y, pos.z);
 					m_fourdexperiencemodelcontrol.InitModelTransformRotAndScale();
                 }
             }
@@ -526,7 +526,7 @@ namespace KeJian.Manager
         /// <summary>
         /// Same as the three-argument overload but always sets islookTransformPos to true.
         /// </summary>
-        public IEnumerator SetModelTransfromPos(Vector3 rotAng, Vector3 m_Pos)
+        public IEnumerator SetModelTransfromPos(Vector3 rotAng, Vector3 pos)
         {
             if (m_gyrogameupdate.gyroBool)
             {
@@ -536,7 +536,7 @@ namespace KeJian.Manager
                 {
                     SetModelTransform m_setmodeltransform = fourDModel.GetComponent<SetModelTransform>();
                     m_setmodeltransform.rot = rotAng;
-                    m_setmodeltransform.pos = m_Pos;
+                    m_setmodeltransform.pos = pos;
                     m_fourdexperiencemodelcontrol.StopUpdateModelTransformPos();
                     m_fourdexperiencemodelcontrol.islookTransformPos = true;
                     yield return 2;
@@ -562,8 +562,8 @@ namespace KeJian.Manager
                 {
                     Debug.Log("2222===========");
                     SetModelTransform m_setmodeltransform = fourDModel.GetComponent<SetModelTransform>();
-                    Debug.Log("m_setmodeltransform" + m_Pos);
-                    m_setmodeltransform.pos = new Vector3(0, m_Pos.y, m_Pos.z);
+                    Debug.Log("m_setmodeltransform" + pos);
+                    m_setmodeltransform.pos = new Vector3(0, pos.y, pos.z);
                     m_fourdexperiencemodelcontrol.InitModelTransformRotAndScale();
                 }
             }
