@@ -592,8 +592,7 @@ namespace KeJian.Manager
             {
                 last_ScreenIndex = screenIndex;
                 SetModelTransform m_setmodeltransform = fourDModel.GetComponent<SetModelTransform>();
-                Vector3 m_rot = new Vector3(m_setmodeltransform.pos.y, m_setmodeltransform.pos.x, m_setmodeltransform.pos.z);
-                m_setmodeltransform.pos = m_rot;
+                m_setmodeltransform.pos = new Vector3(m_setmodeltransform.pos.y, m_setmodeltransform.pos.x, m_setmodeltransform.pos.z);
             }
         }
 
