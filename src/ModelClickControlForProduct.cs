@@ -165,12 +165,12 @@ private   void TouchDownEvent(Vector2 fingerPos) {
 
         timeDown = 0;
     
-    GameObject script = PickObject(fingerPos);
+    GameObject picked = PickObject(fingerPos);
 
-    if (script != null) {
-      if (script.tag == "OnLineButton") {
+    if (picked != null) {
+      if (picked.tag == "OnLineButton") {
       }
-      else if (script.tag == "CustomButton") {
+      else if (picked.tag == "CustomButton") {
         
       }
     }
@@ -409,7 +409,7 @@ private   void TouchDownEvent(Vector2 fingerPos) {
                 if (selection.tag == "OnLineButton" || selection.tag == "CustomButton") {
           // Button names begin with a 5-character type prefix followed by the resource address,
           // e.g. "video" + the rest. Names shorter than 5 characters throw here.
-          string str1 = selection.name.Substring (0, 5);
+          string typePrefix = selection.name.Substring (0, 5);
           int type = -1;
 
           Debug.Log("===btn click===");
@@ -417,7 +417,7 @@ private   void TouchDownEvent(Vector2 fingerPos) {
 
           // An unknown prefix leaves type at -1, which still passes the type != 2 check and is
           // sent to the URL readers.
-          switch (str1) {
+          switch (typePrefix) {
             case "video":
               type = 0;
               break;
@@ -458,7 +458,7 @@ private   void TouchDownEvent(Vector2 fingerPos) {
                     }
 
           //在线资源的完整URL
-          string urlSwich = selection.name.Substring (5, selection.name.Length - 5);
+          string resourceUrl = selection.name.Substring (5, selection.name.Length - 5);
 
           Vector3 position = selection.transform.position;
 
@@ -508,12 +508,12 @@ private   void TouchDownEvent(Vector2 fingerPos) {
             // Online buttons go to the XML parser and custom buttons to the JSON parser, both with
             // the button's world position.
             if (selection.tag == "OnLineButton") {
-                            GameGlobal.m_vxmlparse.ReadButtonURL(type, urlSwich, position, true);
+                            GameGlobal.m_vxmlparse.ReadButtonURL(type, resourceUrl, position, true);
             } else if (selection.tag == "CustomButton") {
                             //定制包卡片
 
                             Debug.Log("====CustomButton===");
-                            GameGlobal.m_vjsonparse.ReadCustomButtonURL (type, urlSwich,position,true);
+                            GameGlobal.m_vjsonparse.ReadCustomButtonURL (type, resourceUrl,position,true);
 
             }
                         
@@ -529,7 +529,7 @@ private   void TouchDownEvent(Vector2 fingerPos) {
 
             if (selection.tag == "OnLineButton") {
                             Debug.Log("==ModelClickControlForProduct==模型的按钮=");
-              GameGlobal.m_vxmlparse.ReadButtonURL (type, urlSwich, position, true);
+              GameGlobal.m_vxmlparse.ReadButtonURL (type, resourceUrl, position, true);
 
                          
             }
@@ -607,10 +607,10 @@ private   void TouchDownEvent(Vector2 fingerPos) {
         {
             //设置重置按钮  
             GameObject[] onLinebtnLst = GameObject.FindGameObjectsWithTag("OnLineButton");
-            foreach (GameObject model1 in onLinebtnLst)
+            foreach (GameObject onLineBtn in onLinebtnLst)
             {
 
-                SetUITextures setTexs = model1.transform.GetChild(0).GetComponent<SetUITextures>();
+                SetUITextures setTexs = onLineBtn.transform.GetChild(0).GetComponent<SetUITextures>();
                 if (setTexs != null)
                 {
                     setTexs.SetClickTexture();
@@ -633,8 +633,8 @@ private   void TouchDownEvent(Vector2 fingerPos) {
 
           if (recordButton.transform.childCount > 0)
           {
-             UIAnimation  m_uianimation1 = recordButton.transform.GetChild(0).GetComponent<UIAnimation>();
-             m_uianimation1.enabled = true;
+             UIAnimation  recordAnimation = recordButton.transform.GetChild(0).GetComponent<UIAnimation>();
+             recordAnimation.enabled = true;
           }
 
         // Stop is called after enabling the animation, in this order.
