@@ -63,7 +63,7 @@ public class HomePageControl : MonoBehaviour
         // so building is spread over frames.
         int buttonCount = uiBtnDatas.Length;
         GameGlobal.m_gamecontrol.kejianBtnCount = buttonCount;
-        Vector3[] m_rate = new Vector3[uiBtnDatas.Length]; // 知识点按钮的点击缩放比例
+        Vector3[] rates = new Vector3[uiBtnDatas.Length]; // 知识点按钮的点击缩放比例
         knowledgeBtns = new GameObject[buttonCount];  //场景中需要点击的物体。
         nowKnowledgeIndex = -1;
         //----------------------------------------
@@ -95,11 +95,11 @@ public class HomePageControl : MonoBehaviour
                 btn.Init(modelTrans, m_LinkPointPrefab, i, count, actorTrans);
                 if (count == 0)
                 {
-                    m_rate[i] = btn.m_Rate;
+                    rates[i] = btn.m_Rate;
                 }
                 else if (count == 1)
                 {
-                    btn.m_Rate = m_rate[i];
+                    btn.m_Rate = rates[i];
                 }
                 knowledgeBtns[i] = knowBtn;
             }
@@ -120,12 +120,12 @@ public class HomePageControl : MonoBehaviour
         //--适配问题--
         Debug.Log("==Screen.width==" + Screen.width);
         Debug.Log("==Screen.height==" + Screen.height);
-        int temp = GameInteraction.Msgdp2px();
+        int offsetY = GameInteraction.Msgdp2px();
         // Rescales the device dp-to-px value to a 1080-wide reference. For example, 96 on a
         // 1440-wide screen gives 96*1080/1440 = 72. Integer division truncates the result.
-        temp = temp * 1080 / Screen.width;
-        Debug.Log("测试像素转换 zzz :" + temp);
-        GameObject.Find("HomePage_Vertical").GetComponent<RectTransform>().anchoredPosition = new Vector3(0, temp);
+        offsetY = offsetY * 1080 / Screen.width;
+        Debug.Log("测试像素转换 zzz :" + offsetY);
+        GameObject.Find("HomePage_Vertical").GetComponent<RectTransform>().anchoredPosition = new Vector3(0, offsetY);
     }
 
     /// <summary>
@@ -162,7 +162,7 @@ public class HomePageControl : MonoBehaviour
             transform.Find("HomePage_Horizontal").gameObject.SetActive(false);
         }
         int buttonCount = uiBtnDatas.Length;
-        Vector3[] m_rate = new Vector3[uiBtnDatas.Length]; // 知识点按钮的点击缩放比例
+        Vector3[] rates = new Vector3[uiBtnDatas.Length]; // 知识点按钮的点击缩放比例
         knowledgeBtns = new GameObject[buttonCount];  //场景中需要点击的物体。
         nowKnowledgeIndex = -1;
         //----------------------------------------
@@ -208,11 +208,11 @@ public class HomePageControl : MonoBehaviour
                     btn.Init(modelTrans, m_LinkPointPrefab, i, count, actorTrans);
                     if (count == 0)
                     {
-                        m_rate[i] = btn.m_Rate;
+                        rates[i] = btn.m_Rate;
                     }
                     else if (count == 1)
                     {
-                        btn.m_Rate = m_rate[i];
+                        btn.m_Rate = rates[i];
                     }
                     knowledgeBtns[i] = knowBtn;
                 }
@@ -231,10 +231,10 @@ public class HomePageControl : MonoBehaviour
                 //--适配问题--
                 Debug.Log("==Screen.width==" + Screen.width);
                 Debug.Log("==Screen.height==" + Screen.height);
-                int temp=GameInteraction.Msgdp2px();
-                temp = temp * 1080 / Screen.width;
-                Debug.Log("测试像素转换 zzz :"+temp);
-                GameObject.Find("HomePage_Vertical").GetComponent<RectTransform>().anchoredPosition = new Vector3(0,temp);
+                int offsetY=GameInteraction.Msgdp2px();
+                offsetY = offsetY * 1080 / Screen.width;
+                Debug.Log("测试像素转换 zzz :"+offsetY);
+                GameObject.Find("HomePage_Vertical").GetComponent<RectTransform>().anchoredPosition = new Vector3(0,offsetY);
             }
             //----横屏页面----
             else
@@ -261,11 +261,11 @@ public class HomePageControl : MonoBehaviour
                     btn.Init(modelTrans, m_LinkPointPrefab, i, count, actorTrans);
                     if (count == 0)
                     {
-                        m_rate[i] = btn.m_Rate;
+                        rates[i] = btn.m_Rate;
                     }
                     else if (count == 1)
                     {
-                        btn.m_Rate = m_rate[i];
+                        btn.m_Rate = rates[i];
                     }
                     knowledgeBtns[i] = knowBtn;
                 }
@@ -344,17 +344,17 @@ public class HomePageControl : MonoBehaviour
     /// <summary>
     /// 页数显示
     /// </summary>
-    /// <param name="num">一共的知识点数量</param>
-    void SetLab(int num)
+    /// <param name="pageCount">一共的知识点数量</param>
+    void SetLab(int pageCount)
     {
         // The label is looked up only in landscape, which is the only branch that calls SetLab.
         if (labTex == null&&isHeng)
         {
             labTex = transform.Find("HomePage_Horizontal/Panel_Knowledge_horizontal/Text_Tile/Text").GetComponent<Text>();
         }
-        labTex.text = "共" + num + "页";
+        labTex.text = "共" + pageCount + "页";
         // With one page or none the label is hidden. Nothing here shows it again.
-        if (num <= 1)
+        if (pageCount <= 1)
         {
             labTex.gameObject.SetActive(false);
         }
@@ -424,10 +424,10 @@ public class HomePageControl : MonoBehaviour
 	/// <summary>
 	/// 加载模型视角
 	/// </summary>
-	/// <param name="m_actionData">视角数据</param>
-	public void LoadModelView(ViewPointData m_actionData)
+	/// <param name="viewData">视角数据</param>
+	public void LoadModelView(ViewPointData viewData)
 	{
-		currentModelTran = m_actionData;
+		currentModelTran = viewData;
 		StartCoroutine(GameManager._Instance.SetModelTransformPosAndScale (false, currentModelTran.m_AngleVector, currentModelTran.m_PosVector));
 	}
 
@@ -463,15 +463,15 @@ public class HomePageControl : MonoBehaviour
 	/// <summary>
 	/// 展示当前播放的按钮 并设置图片
 	/// </summary>
-	private void CurrentBtnState(GameObject btnObj, bool isTrue, bool isChangeState)
+	private void CurrentBtnState(GameObject btnObj, bool showPlay, bool isChangeState)
 	{
 		Debug.Log("CurrentBtnState111" + btnObj.name);
-		btnObj.transform.FindChild("Play").GetComponent<Image>().sprite = isTrue ? spr_Btn_Play : spr_Btn_Pause;
+		btnObj.transform.FindChild("Play").GetComponent<Image>().sprite = showPlay ? spr_Btn_Play : spr_Btn_Pause;
 		Debug.Log("CurrentBtnState222");
 		if (isChangeState)
 		{
 			Debug.Log("CurrentBtnState333");
-			btnObj.transform.FindChild("BG/BG_State").GetComponent<Image>().sprite = isTrue ? spr_BG_Play : spr_BG_Pause;
+			btnObj.transform.FindChild("BG/BG_State").GetComponent<Image>().sprite = showPlay ? spr_BG_Play : spr_BG_Pause;
 			Debug.Log("CurrentBtnState444");
 		}
 	}
