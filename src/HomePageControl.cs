@@ -334,7 +334,7 @@ public class HomePageControl : MonoBehaviour
     {
         if (scroll == null)
         {
-            scroll = knowledge_Grid_horizontal.transform.parent.GetComponent<ScrollRect>();
+            scroll = knowledge_Grid_horizontal.parent.GetComponent<ScrollRect>();
         }
         // 1 is the top of the ScrollRect.
         scroll.verticalNormalizedPosition = 1.0f;
