@@ -30,8 +30,7 @@ namespace KeJian.Data
                 eff.m_TargetObjs = new Transform[m_ChangeMatObjPath.Length];
                 for (int i = 0; i < m_ChangeMatObjPath.Length; i++)
                 {
-                    string path = m_ChangeMatObjPath[i];
-                    eff.m_TargetObjs[i] = actorTrans.FindChild(path);
+                    eff.m_TargetObjs[i] = actorTrans.FindChild(m_ChangeMatObjPath[i]);
                 }
                 eff.Init();
                 return eff;
