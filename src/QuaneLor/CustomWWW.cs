@@ -28,11 +28,11 @@ namespace QuaneLor
                     this.CheckContainCHS(sourceFileName);
                     if (this.m_ContainCHS)
                     {
-                        string str2 = sourceFileName.Substring(sourceFileName.LastIndexOf('.') + 1);
+                        string extension = sourceFileName.Substring(sourceFileName.LastIndexOf('.') + 1);
                         // The copy is named extension, then an id of its own, then extension
                         // again, so the original file type is kept.
-                        string str3 = str2 + "-" + System.Guid.NewGuid().ToString("N") + "." + str2;
-                        this.m_TargetPath = Application.persistentDataPath + "/" + str3;
+                        string copyName = extension + "-" + System.Guid.NewGuid().ToString("N") + "." + extension;
+                        this.m_TargetPath = Application.persistentDataPath + "/" + copyName;
                         File.Copy(sourceFileName, this.m_TargetPath, true);
                         this.m_TargetPath = "file:///" + this.m_TargetPath;
                     }
