@@ -61,7 +61,6 @@ public class NftStartValueCrlNGUI : MonoBehaviour
         gameObject.SetActive(true);
 
         // 如果本来星级和colorIndex一样，则只使界面缩放不变化颜色，还需判断是振动模式还是非振动模式
-        BMGlyph _glyph = null;
         // In shake mode the star object is hidden and a close is scheduled in 3 seconds, but the
         // CancelInvoke below cancels it.
         if (BarcodeMission.getInstance().isShakeMode)
@@ -82,13 +81,11 @@ public class NftStartValueCrlNGUI : MonoBehaviour
 			BaiEggs_Data_item _color = BaiEggs_Data.instance().GetBaiEgg_BtnColor(starNum-1);
 			if (_color != null)
 			{
-				Vector3 t_scale = string.IsNullOrEmpty(_color.scale) ? Vector3.one : BarcodeMission.getInstance().getScaleByJsonScale(_color.scale);
-				nftObj.transform.localScale = t_scale;
+				nftObj.transform.localScale = string.IsNullOrEmpty(_color.scale) ? Vector3.one : BarcodeMission.getInstance().getScaleByJsonScale(_color.scale);
         
 			}
 			else {
-				Vector3 t_scale = Vector3.one;
-				nftObj.transform.localScale = t_scale;
+				nftObj.transform.localScale = Vector3.one;
 
 			}
 			nftObj.SetActive(true);
