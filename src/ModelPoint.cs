@@ -72,13 +72,13 @@ public class ModelPoint : IPoint {
 		}
 		
 		GameObject securitySystem = GameObject.Find("SecuritySystem");
-		SecuritySystem_v1 SecuritySystem_v1 = securitySystem != null ? securitySystem.GetComponent<SecuritySystem_v1>() : null;
+		SecuritySystem_v1 security = securitySystem != null ? securitySystem.GetComponent<SecuritySystem_v1>() : null;
 		
-		if(SecuritySystem_v1 != null){
-			SecuritySystem_v1.SecurityStep = SecurityStep.WaitDoSomething;
+		if(security != null){
+			security.SecurityStep = SecurityStep.WaitDoSomething;
 			// The summary images load only when exactly 13 slots exist. They are named XMZJ01 to
 			// XMZJ13, with a zero pad for i under 10.
-			if(SecuritySystem_v1.FinalUI.ChangeTextureList.Length.Equals(13))
+			if(security.FinalUI.ChangeTextureList.Length.Equals(13))
 			{
 				// Textures are downloaded once per session and then reused from tempZongjieUI.
 				if (GameGlobal.m_panoramaControl.isLoadedSafetyUI == false) 
@@ -99,41 +99,41 @@ public class ModelPoint : IPoint {
 						}
 						
 						yield return data;
-						SecuritySystem_v1.FinalUI.ChangeTextureList[i-1] = data.texture;
+						security.FinalUI.ChangeTextureList[i-1] = data.texture;
 						data = null;
 						System.GC.Collect();
 					}
-					GameGlobal.m_panoramaControl.tempZongjieUI = SecuritySystem_v1.FinalUI.ChangeTextureList;
+					GameGlobal.m_panoramaControl.tempZongjieUI = security.FinalUI.ChangeTextureList;
 				}
 				else
 				{
-					SecuritySystem_v1.FinalUI.ChangeTextureList = GameGlobal.m_panoramaControl.tempZongjieUI;
+					security.FinalUI.ChangeTextureList = GameGlobal.m_panoramaControl.tempZongjieUI;
 				}
-				(SecuritySystem_v1.FinalUI.MeshRenderer as MeshRenderer).material.mainTexture = SecuritySystem_v1.FinalUI.ChangeTextureList[0];
+				(security.FinalUI.MeshRenderer as MeshRenderer).material.mainTexture = security.FinalUI.ChangeTextureList[0];
 			} 
 			
 			
-			int count = 0 ;
-			int counts = SecuritySystem_v1.ChooseUIs.Length;
+			int slot = 0 ;
+			int slotCount = security.ChooseUIs.Length;
 			// Index 0 is wrong.png, 1 is correct.png and the last is exit.png. Middle slots use
-			// final(count-1).png when there are more than 4 slots, otherwise final.png. With 5
+			// final(slot-1).png when there are more than 4 slots, otherwise final.png. With 5
 			// slots, slots 2 and 3 are final1 and final2.
-			foreach(SecurityModelUI chooseui in SecuritySystem_v1.ChooseUIs)
+			foreach(SecurityModelUI chooseui in security.ChooseUIs)
 			{
 				WWW data = null;
 				string url = string.Empty;
-				if(count == 0)
+				if(slot == 0)
 				{
 					url = loadUIPath + "/choose/wrong.png";
-				}else if (count == 1) 
+				}else if (slot == 1) 
 				{
 					url = loadUIPath + "/choose/correct.png";
-				} else if (count == (counts - 1)) 
+				} else if (slot == (slotCount - 1)) 
 				{    
 					url = loadUIPath + "/choose/exit.png";
-				} else if(counts>4) 
+				} else if(slotCount>4) 
 				{
-					url = loadUIPath + "/choose/final" + (count-1) +".png";
+					url = loadUIPath + "/choose/final" + (slot-1) +".png";
 				}
 				else{
 					url = loadUIPath + "/choose/final.png";
@@ -143,7 +143,7 @@ public class ModelPoint : IPoint {
 				(chooseui.MeshRenderer as MeshRenderer).material.mainTexture = data.texture;
 				data = null;
 				System.GC.Collect();
-				count++;
+				slot++;
 			}
 		}
 		
@@ -154,8 +154,8 @@ public class ModelPoint : IPoint {
 		modelGameObject.transform.FindChild("BGM").GetComponent<AudioSource>().Play();
 		yield return 1;
 		GameInteraction.MsgRemoveModelLoadingView(); 
-		if(SecuritySystem_v1 != null)
-			SecuritySystem_v1.SecurityStep = SecurityStep.ShowChooseUI;
+		if(security != null)
+			security.SecurityStep = SecurityStep.ShowChooseUI;
 		
 	}
 	
@@ -229,9 +229,9 @@ public class ModelPoint : IPoint {
 			SecurityUI = GameObject.Find("SecurityUI").transform;
 		}
 		// Every child of SecurityUI is destroyed through DestroyGameObject.
-		foreach (Transform tempgm in SecurityUI) {
-			tempgm.gameObject.AddComponent<DestroyGameObject>();
-			tempgm.GetComponent<DestroyGameObject> ().DestroyObj();
+		foreach (Transform child in SecurityUI) {
+			child.gameObject.AddComponent<DestroyGameObject>();
+			child.GetComponent<DestroyGameObject> ().DestroyObj();
 		}
 		
 		if(MainCamera == null)
@@ -245,7 +245,7 @@ public class ModelPoint : IPoint {
 		MainCamera.GetComponent<GyroGameUpdate>().resumeCamera();
 		ModelOperate.Instance.DestroyModelMemory(modelGameObject);
 		if (modelGameObject != null) {
-			modelGameObject.gameObject.AddComponent<DestroyGameObject>();
+			modelGameObject.AddComponent<DestroyGameObject>();
 			modelGameObject.GetComponent<DestroyGameObject> ().DestroyObj();
 			modelGameObject = null;
 		}
