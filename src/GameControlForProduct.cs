@@ -125,8 +125,7 @@ public class GameControlForProduct : MonoBehaviour
                     {
                         if (m_Anim.transform.parent != null)
                         {
-                            GameObject obj = m_Anim.transform.parent.gameObject;
-                            int index=obj.transform.GetSiblingIndex();
+                            int index=m_Anim.transform.parent.GetSiblingIndex();
                             GameGlobal.m_soundcontrol.PlayBtnAninationSingle(index);
                         }
                       
@@ -148,8 +147,7 @@ public class GameControlForProduct : MonoBehaviour
                     {
                         if (m_Anim.transform.parent != null)
                         {
-                            GameObject obj = m_Anim.transform.parent.gameObject;
-                            int index = obj.transform.GetSiblingIndex();
+                            int index = m_Anim.transform.parent.GetSiblingIndex();
                             GameGlobal.m_soundcontrol.PlayBtnAninationIndex(index, 0);
                         }
                     }
@@ -168,8 +166,7 @@ public class GameControlForProduct : MonoBehaviour
                         {
                             if (mAnim.transform.parent != null)
                             {
-                                GameObject obj = mAnim.transform.parent.gameObject;
-                                int index = obj.transform.GetSiblingIndex();
+                                int index = mAnim.transform.parent.GetSiblingIndex();
                                 GameGlobal.m_soundcontrol.PlayBtnAninationIndex(index, 0);
                             }
                         }
@@ -213,8 +210,7 @@ public class GameControlForProduct : MonoBehaviour
                     {
                         if (m_Anim.transform.parent != null)
                         {
-                            GameObject obj = m_Anim.transform.parent.gameObject;
-                            int index = obj.transform.GetSiblingIndex();
+                            int index = m_Anim.transform.parent.GetSiblingIndex();
                             GameGlobal.m_soundcontrol.PlayBtnAninationSingle(index);
                         }
                     }
@@ -235,9 +231,7 @@ public class GameControlForProduct : MonoBehaviour
                     {
                         if (m_Anim.transform.parent != null)
                         {
-                            GameObject obj = m_Anim.transform.parent.gameObject;
-
-                            int index = obj.transform.GetSiblingIndex();
+                            int index = m_Anim.transform.parent.GetSiblingIndex();
                             GameGlobal.m_soundcontrol.PlayBtnAninationSingle(index);
                         }
                     }
@@ -272,8 +266,7 @@ public class GameControlForProduct : MonoBehaviour
                         {
                             if (m_Anim.transform.parent != null)
                             {
-                                GameObject obj = m_Anim.transform.parent.gameObject;
-                                int index = obj.transform.GetSiblingIndex();
+                                int index = m_Anim.transform.parent.GetSiblingIndex();
                                 GameGlobal.m_soundcontrol.PlayBtnAninationSingle(index);
                             }
                         }
@@ -297,8 +290,7 @@ public class GameControlForProduct : MonoBehaviour
                     {
                         if (m_Anim.transform.parent != null)
                         {
-                            GameObject obj = m_Anim.transform.parent.gameObject;
-                            int index = obj.transform.GetSiblingIndex();
+                            int index = m_Anim.transform.parent.GetSiblingIndex();
                             GameGlobal.m_soundcontrol.PlayBtnAninationSingle(index);
                         }
                     }
