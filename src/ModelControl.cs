@@ -8,7 +8,7 @@ public static class ModelControl
 {
     public static GameObject modelInstantiate(GameObject prefab)
     {
-        return (GameObject)Object.Instantiate(prefab);
+        return Object.Instantiate(prefab);
     }
 
     /// <summary>

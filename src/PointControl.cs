@@ -151,7 +151,7 @@ public class PointControl : MonoBehaviour
     {
         Transform centre = Camera.main.transform;
         centre.position = new Vector3(0, 25, 0);
-        GameObject go = (GameObject)Instantiate(prefab, GameGlobal.m_panoramaControl.SphereTransform());
+        GameObject go = Instantiate(prefab, GameGlobal.m_panoramaControl.SphereTransform());
         go.name = pointName;
         go.transform.position = centre.position + position;
         go.transform.LookAt(centre.position);
