@@ -42,16 +42,16 @@ public class SoundControl : MonoBehaviour
     }
 
     /// <summary>
-    /// Lets the button at that place under LoadModel jump after <paramref name="n"/> seconds.
+    /// Lets the button at that place under LoadModel jump after <paramref name="delay"/> seconds.
     /// </summary>
-    public void PlayBtnAninationIndex(int index, int n)
+    public void PlayBtnAninationIndex(int index, int delay)
     {
-        StartCoroutine(Jump(index, n));
+        StartCoroutine(Jump(index, delay));
     }
 
-    IEnumerator Jump(int index, int n)
+    IEnumerator Jump(int index, int delay)
     {
-        yield return new WaitForSeconds(n);
+        yield return new WaitForSeconds(delay);
         Transform loadModel = GameObject.Find("LoadModel").transform;
         if (index >= 0 && index < loadModel.childCount)
         {
