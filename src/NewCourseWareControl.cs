@@ -30,13 +30,13 @@ public class NewCourseWareControl : MonoBehaviour
     }
 
     /// <summary>
-    /// Loads the courseware in the folder <paramref name="tempPath"/>, or the bundle file
-    /// <paramref name="tempPath"/> itself with its data beside it; the common folder's
+    /// Loads the courseware in the folder <paramref name="path"/>, or the bundle file
+    /// <paramref name="path"/> itself with its data beside it; the common folder's
     /// preprocess data has been read by then.
     /// </summary>
-    public IEnumerator LoadNewCourseWareModel(string tempPath, string commonPath)
+    public IEnumerator LoadNewCourseWareModel(string path, string commonPath)
     {
-        string bundle = File.Exists(tempPath) ? tempPath : tempPath + BundlePath;
+        string bundle = File.Exists(path) ? path : path + BundlePath;
         yield return StartCoroutine(LoadPreviewModel("file://" + bundle));
     }
 
