@@ -892,7 +892,7 @@ public class GameControl : MonoBehaviour
         Debug.Log("ResetParameterCommonaaa");
         GameGlobal.m_fourdexperiencecontrol.FourDExperienceResetParameter();
         Debug.Log("ResetParameterCommonsss");
-        GameGlobal.m_wordrecognitioncpntrol.WordRecognitionResetParameter();
+        GameGlobal.m_wordrecognitioncontrol.WordRecognitionResetParameter();
         Debug.Log("ResetParameterCommonddd");
         GameGlobal.m_WordRecognitionControlForBtnList.WordRecognitionResetParameter();
         Debug.Log("ResetParameterCommonfff");
@@ -1046,7 +1046,7 @@ public class GameControl : MonoBehaviour
                 GameGlobal.m_fourdexperiencecontrol.dreamBookMode = t_dreamBookMode;
                 GameGlobal.m_mxrsdkfunction.dreamBookMode = t_dreamBookMode;
                 GameGlobal.m_modelclickcontrolforproduct.dreamBookMode = t_dreamBookMode;
-                GameGlobal.m_wordrecognitioncpntrol.dreamBookMode = t_dreamBookMode;
+                GameGlobal.m_wordrecognitioncontrol.dreamBookMode = t_dreamBookMode;
                 GameGlobal.m_WordRecognitionControlForBtnList.dreamBookMode = t_dreamBookMode;
             }
         }
@@ -1141,7 +1141,7 @@ public class GameControl : MonoBehaviour
                 GameGlobal.m_fourdexperiencecontrol.dreamBookMode = t_dreamBookMode;
                 GameGlobal.m_mxrsdkfunction.dreamBookMode = t_dreamBookMode;
                 GameGlobal.m_modelclickcontrolforproduct.dreamBookMode = t_dreamBookMode;
-                GameGlobal.m_wordrecognitioncpntrol.dreamBookMode = t_dreamBookMode;
+                GameGlobal.m_wordrecognitioncontrol.dreamBookMode = t_dreamBookMode;
                 GameGlobal.m_WordRecognitionControlForBtnList.dreamBookMode = t_dreamBookMode;
             }
             Globals.TrackMgr.RunFrameTrack=true;
@@ -1290,7 +1290,7 @@ public class GameControl : MonoBehaviour
             Globals.TrackOptions.EnableIsColorAR(0);
             Debug.Log("====ReadMarkerPathForRecWordCard===");
             GameGlobal.m_vxmlparse.ReadMarkerPathForRecWordCard(bookName);
-            StartCoroutine(GameGlobal.m_wordrecognitioncpntrol.LoadRunRecognitionFile(bookName));
+            StartCoroutine(GameGlobal.m_wordrecognitioncontrol.LoadRunRecognitionFile(bookName));
         }
         else if (dreamBookMode.Equals(DreamBookModes.WordRecognitionModeForBtnList))
         {
@@ -1908,7 +1908,7 @@ public class GameControl : MonoBehaviour
             GameGlobal.m_fourdexperiencecontrol.dreamBookMode = DreamBookModes.FourDExperienceMode;
             GameGlobal.m_mxrsdkfunction.dreamBookMode = DreamBookModes.FourDExperienceMode;
             GameGlobal.m_modelclickcontrolforproduct.dreamBookMode = DreamBookModes.FourDExperienceMode;
-            GameGlobal.m_wordrecognitioncpntrol.dreamBookMode = DreamBookModes.WordRecognitionMode;
+            GameGlobal.m_wordrecognitioncontrol.dreamBookMode = DreamBookModes.WordRecognitionMode;
             GameGlobal.m_WordRecognitionControlForBtnList.dreamBookMode = DreamBookModes.WordRecognitionModeForBtnList;
             GameGlobal.m_baikebookcontrol.dreamBookMode = DreamBookModes.FourDExperienceMode;
             StartCoroutine(GameGlobal.m_fourdexperiencecontrol.ShowFourDModelDetail(u3dModelPath));
@@ -1959,7 +1959,7 @@ public class GameControl : MonoBehaviour
         GameGlobal.m_fourdexperiencecontrol.dreamBookMode = DreamBookModes.FourDExperienceMode;
         GameGlobal.m_mxrsdkfunction.dreamBookMode = DreamBookModes.FourDExperienceMode;
         GameGlobal.m_modelclickcontrolforproduct.dreamBookMode = DreamBookModes.FourDExperienceMode;
-        GameGlobal.m_wordrecognitioncpntrol.dreamBookMode = DreamBookModes.WordRecognitionMode;
+        GameGlobal.m_wordrecognitioncontrol.dreamBookMode = DreamBookModes.WordRecognitionMode;
         GameGlobal.m_WordRecognitionControlForBtnList.dreamBookMode = DreamBookModes.WordRecognitionModeForBtnList;
         GameGlobal.m_baikebookcontrol.dreamBookMode = DreamBookModes.FourDExperienceMode;
         GameGlobal.m_classschedulecontrol.dreamBookMode = DreamBookModes.FourDExperienceMode;
@@ -1976,7 +1976,7 @@ public class GameControl : MonoBehaviour
         GameGlobal.m_fourdexperiencecontrol.dreamBookMode = DreamBookModes.FourDExperienceMode;
         GameGlobal.m_mxrsdkfunction.dreamBookMode = DreamBookModes.FourDExperienceMode;
         GameGlobal.m_modelclickcontrolforproduct.dreamBookMode = DreamBookModes.FourDExperienceMode;
-        GameGlobal.m_wordrecognitioncpntrol.dreamBookMode = DreamBookModes.WordRecognitionMode;
+        GameGlobal.m_wordrecognitioncontrol.dreamBookMode = DreamBookModes.WordRecognitionMode;
         GameGlobal.m_WordRecognitionControlForBtnList.dreamBookMode = DreamBookModes.WordRecognitionModeForBtnList;
         GameGlobal.m_baikebookcontrol.dreamBookMode = DreamBookModes.FourDExperienceMode;
         GameGlobal.m_classschedulecontrol.dreamBookMode = DreamBookModes.FourDExperienceMode;
@@ -2113,7 +2113,7 @@ public class GameControl : MonoBehaviour
                 {
 
                     Debug.Log("==返回到扫描==");
-                    GameGlobal.m_wordrecognitioncpntrol.ResetWhenOnlyScan();
+                    GameGlobal.m_wordrecognitioncontrol.ResetWhenOnlyScan();
                     GameGlobal.m_linemove.enabled = true;
                 }
                 else
@@ -2661,7 +2661,7 @@ public class GameControl : MonoBehaviour
     {
         if (dreamBookMode.Equals(DreamBookModes.WordRecognitionMode))
         {
-            GameGlobal.m_wordrecognitioncpntrol.EnableWordRecognition();
+            GameGlobal.m_wordrecognitioncontrol.EnableWordRecognition();
         }
 
         if (dreamBookMode.Equals(DreamBookModes.WordRecognitionModeForBtnList))
@@ -3911,7 +3911,7 @@ public class GameControl : MonoBehaviour
         GameGlobal.m_fourdexperiencecontrol.dreamBookMode = DreamBookModes.FourDExperienceMode;
         GameGlobal.m_mxrsdkfunction.dreamBookMode = DreamBookModes.FourDExperienceMode;
         GameGlobal.m_modelclickcontrolforproduct.dreamBookMode = DreamBookModes.FourDExperienceMode;
-        GameGlobal.m_wordrecognitioncpntrol.dreamBookMode = DreamBookModes.WordRecognitionMode;
+        GameGlobal.m_wordrecognitioncontrol.dreamBookMode = DreamBookModes.WordRecognitionMode;
         GameGlobal.m_WordRecognitionControlForBtnList.dreamBookMode = DreamBookModes.WordRecognitionModeForBtnList;
         GameGlobal.m_baikebookcontrol.dreamBookMode = DreamBookModes.FourDExperienceMode;
     }
@@ -4199,7 +4199,7 @@ public class GameControl : MonoBehaviour
         if (GameGlobal.isModelType)
         {
             if (markerIndex.Equals(currentMarkerIdTemp.ToString()) ||
-                markerIndex.Equals(GameGlobal.m_wordrecognitioncpntrol.currentMarkerIdTemp.ToString()) ||
+                markerIndex.Equals(GameGlobal.m_wordrecognitioncontrol.currentMarkerIdTemp.ToString()) ||
                 markerIndex.Equals(GameGlobal.m_WordRecognitionControlForBtnList.currentMarkerIdTemp.ToString()))
             {
                 Debug.Log("===LoadDownloadedModel===");
@@ -4450,7 +4450,7 @@ public class GameControl : MonoBehaviour
         GameGlobal.m_fourdexperiencecontrol.dreamBookMode = DreamBookModes.FourDExperienceMode;
         GameGlobal.m_mxrsdkfunction.dreamBookMode = DreamBookModes.FourDExperienceMode;
         GameGlobal.m_modelclickcontrolforproduct.dreamBookMode = DreamBookModes.FourDExperienceMode;
-        GameGlobal.m_wordrecognitioncpntrol.dreamBookMode = DreamBookModes.WordRecognitionMode;
+        GameGlobal.m_wordrecognitioncontrol.dreamBookMode = DreamBookModes.WordRecognitionMode;
         GameGlobal.m_WordRecognitionControlForBtnList.dreamBookMode = DreamBookModes.WordRecognitionModeForBtnList;
         GameGlobal.m_baikebookcontrol.dreamBookMode = DreamBookModes.FourDExperienceMode;
         GameGlobal.m_classschedulecontrol.dreamBookMode = DreamBookModes.FourDExperienceMode;
@@ -4780,7 +4780,7 @@ public class GameControl : MonoBehaviour
         GameGlobal.m_fourdexperiencecontrol.dreamBookMode = DreamBookModes.BookCoverMode;
         GameGlobal.m_mxrsdkfunction.dreamBookMode = DreamBookModes.BookCoverMode;
         GameGlobal.m_modelclickcontrolforproduct.dreamBookMode = DreamBookModes.BookCoverMode;
-        GameGlobal.m_wordrecognitioncpntrol.dreamBookMode = DreamBookModes.BookCoverMode;
+        GameGlobal.m_wordrecognitioncontrol.dreamBookMode = DreamBookModes.BookCoverMode;
         GameGlobal.m_WordRecognitionControlForBtnList.dreamBookMode = DreamBookModes.BookCoverMode;
         GameGlobal.m_baikebookcontrol.dreamBookMode = DreamBookModes.BookCoverMode;
         GameGlobal.m_ScanCoverToBookControl.dreamBookMode = DreamBookModes.BookCoverMode;
@@ -4937,7 +4937,7 @@ public class GameControl : MonoBehaviour
     {
         if (dreamBookMode.Equals(DreamBookModes.WordRecognitionMode))
         {
-            GameGlobal.m_wordrecognitioncpntrol.ResetWhenOnlyScan();
+            GameGlobal.m_wordrecognitioncontrol.ResetWhenOnlyScan();
 
         }
         else if (dreamBookMode.Equals(DreamBookModes.WordRecognitionModeForBtnList))

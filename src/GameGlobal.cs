@@ -55,7 +55,7 @@ public class GameGlobal : MonoBehaviour
     public static BaiKeBookControl m_baikebookcontrol;
     public static ClassScheduleControl m_classschedulecontrol;
     public static MagicMirrorBookControl m_magicMirrorBookControl;
-    public static WordRecognitionControl m_wordrecognitioncpntrol;
+    public static WordRecognitionControl m_wordrecognitioncontrol;
     public static WordRecognitionControlForBtnList m_WordRecognitionControlForBtnList;
     public static ScanCoverToBookControl m_ScanCoverToBookControl;
     public static PanoramaControl m_panoramaControl;
@@ -106,7 +106,7 @@ public class GameGlobal : MonoBehaviour
         m_baikebookcontrol = FindObjectOfType<BaiKeBookControl>();
         m_classschedulecontrol = FindObjectOfType<ClassScheduleControl>();
         m_magicMirrorBookControl = FindObjectOfType<MagicMirrorBookControl>();
-        m_wordrecognitioncpntrol = FindObjectOfType<WordRecognitionControl>();
+        m_wordrecognitioncontrol = FindObjectOfType<WordRecognitionControl>();
         m_WordRecognitionControlForBtnList = FindObjectOfType<WordRecognitionControlForBtnList>();
         m_ScanCoverToBookControl = FindObjectOfType<ScanCoverToBookControl>();
         m_panoramaControl = FindObjectOfType<PanoramaControl>();

@@ -159,7 +159,7 @@ public class VXMLParse : MonoBehaviour
         GameGlobal.m_baikebookcontrol.dreamBookMode = mode;
         GameGlobal.m_classschedulecontrol.dreamBookMode = mode;
         GameGlobal.m_fourdexperiencecontrol.dreamBookMode = mode;
-        GameGlobal.m_wordrecognitioncpntrol.dreamBookMode = mode;
+        GameGlobal.m_wordrecognitioncontrol.dreamBookMode = mode;
         GameGlobal.m_WordRecognitionControlForBtnList.dreamBookMode = mode;
     }
 

@@ -82,7 +82,7 @@ public class BookTypesTests
         Session s = Play(Open("wordcards") + "recognize 0\nwait 0.2");
         Assert.Equal("panda5x_android(Clone)", GameGlobal.m_fourdexperiencecontrol.getFourDModelGameObject.name);
         Assert.False(Globals.TrackMgr.RunRecognition);
-        Assert.Equal(0, GameGlobal.m_wordrecognitioncpntrol.currentMarkerIdTemp);
+        Assert.Equal(0, GameGlobal.m_wordrecognitioncontrol.currentMarkerIdTemp);
 
         s.RunAll("send GameControl MsgResetModelWhenOnlyScanMode\nwait 0.6");
         Assert.True(GameGlobal.m_fourdexperiencecontrol.getFourDModelGameObject == null);
